@@ -1,0 +1,52 @@
+using System.Collections;
+using UnityEngine;
+
+/// <summary>
+/// Victory banner with text, animation, sound and particles.
+/// </summary>
+public class CompeteWinParticleCtrl : MonoBehaviour
+{
+    public static CompeteWinParticleCtrl instance;
+    public ParticleSystem particleSys;
+    public Animator anim;
+    public GameObject TextCanvasObj;
+    public AudioClip winAudioClip;
+
+    private void Awake()
+    {
+        CompeteWinParticleCtrl.instance = this;
+    }
+
+    public void ShowVictory()
+    {
+        this.TextCanvasObj.SetActive(true);
+        // The Animator must define a trigger named "Start".
+        this.anim.SetTrigger("Start");
+        Sound_Controller.instance.PlayOneShot(this.winAudioClip);
+    }
+
+    public void PlayParticle()
+    {
+        this.particleSys.Play();
+    }
+
+    public void Hide()
+    {
+        // Restarting cancels an earlier pending hide so the 2.5-second timer starts fresh.
+        this.StopAllCoroutines();
+        this.StartCoroutine("cHide");
+    }
+
+    private IEnumerator cHide()
+    {
+        yield return new WaitForSeconds(2.5f);
+        this.TextCanvasObj.SetActive(false);
+    }
+
+    private void Update()
+    {
+        // Pressing Q shows the banner on any build, not only in the editor.
+        if (Input.GetKeyDown(KeyCode.Q))
+            this.ShowVictory();
+    }
+}

@@ -1,0 +1,383 @@
+using UnityEngine;
+
+/// <summary>
+/// Singleton holding the voice clip pools for each passenger class and character. Each pool is
+/// picked at random on pick-up, good drop-off or bad drop-off.
+/// </summary>
+public class DriverPassengerSounds_obleto : MonoBehaviour {
+
+	/// <summary>
+	/// Set in Awake, so callers reaching it from Start or later find it assigned. The last instance
+	/// to wake replaces any earlier one.
+	/// </summary>
+	public static DriverPassengerSounds_obleto instance = null;
+	public AudioSource audioSource;
+	/// <summary>
+	/// Kept as a field, not a local, so a value from an earlier call survives into the next one.
+	/// </summary>
+	AudioClip tempAudio;
+	/// <summary>
+	/// Volume scale passed to PlayOneShot for every voice line. It multiplies the AudioSource
+	/// volume rather than replacing it.
+	/// </summary>
+	float volScale = 0.8f;
+	AudioClip lastClip;
+	bool waitingToPlay = false;
+
+	/// <summary>
+	/// Inspector grouping only. Each group of three arrays (pick, bad drop, good drop) belongs to
+	/// one PassengerName value in the switches below.
+	/// </summary>
+	[Space(15)]
+	public AudioClip[] veryLowClassMan_Pick;
+	public AudioClip[] veryLowClassMan_BadDrop;
+	public AudioClip[] veryLowClassMan_GoodDrop;
+
+	[Space(9)]
+	public AudioClip[] lowClassMan_Pick;
+	public AudioClip[] lowClassMan_BadDrop;
+	public AudioClip[] lowClassMan_GoodDrop;
+
+	[Space(9)]
+	public AudioClip[] normalClassMan_Pick;
+	public AudioClip[] normalClassMan_BadDrop;
+	public AudioClip[] normalClassMan_GoodDrop;
+
+	[Space(9)]
+	public AudioClip[] highClassMan_Pick;
+	public AudioClip[] highClassMan_BadDrop;
+	public AudioClip[] highClassMan_GoodDrop;
+
+	[Space(9)]
+	public AudioClip[] veryHighClassMan_Pick;
+	public AudioClip[] veryHighClassMan_BadDrop;
+	public AudioClip[] veryHighClassMan_GoodDrop;
+
+	[Space(15)]
+	public AudioClip[] veryLowClassWoman_Pick;
+	public AudioClip[] veryLowClassWoman_BadDrop;
+	public AudioClip[] veryLowClassWoman_GoodDrop;
+
+	[Space(9)]
+	public AudioClip[] lowClassWoman_Pick;
+	public AudioClip[] lowClassWoman_BadDrop;
+	public AudioClip[] lowClassWoman_GoodDrop;
+
+	[Space(9)]
+	public AudioClip[] normalClassWoman_Pick;
+	public AudioClip[] normalClassWoman_BadDrop;
+	public AudioClip[] normalClassWoman_GoodDrop;
+
+	[Space(9)]
+	public AudioClip[] highClassWoman_Pick;
+	public AudioClip[] highClassWoman_BadDrop;
+	public AudioClip[] highClassWoman_GoodDrop;
+
+	[Space(9)]
+	public AudioClip[] veryHighClassWoman_Pick;
+	public AudioClip[] veryHighClassWoman_BadDrop;
+	public AudioClip[] veryHighClassWoman_GoodDrop;
+
+	/// <summary>
+	/// Character passengers start here. Their arrays use a lowercase "_pick" suffix, unlike the
+	/// class pools above.
+	/// </summary>
+	[Space(15)]
+	public AudioClip[] batman_pick;
+	public AudioClip[] batman_BadDrop;
+	public AudioClip[] batman_GoodDrop;
+
+	[Space(9)]
+	public AudioClip[] spiderMan_pick;
+	public AudioClip[] spiderMan_BadDrop;
+	public AudioClip[] spiderMan_GoodDrop;
+
+	[Space(9)]
+	public AudioClip[] looty_pick;
+	public AudioClip[] looty_BadDrop;
+	public AudioClip[] looty_GoodDrop;
+
+	[Space(9)]
+	public AudioClip[] mario_pick;
+	public AudioClip[] mario_BadDrop;
+	public AudioClip[] mario_GoodDrop;
+
+	[Space(9)]
+	public AudioClip[] sonic_pick;
+	public AudioClip[] sonic_BadDrop;
+	public AudioClip[] sonic_GoodDrop;
+
+	[Space(9)]
+	public AudioClip[] raphael_pick;
+	public AudioClip[] raphael_BadDrop;
+	public AudioClip[] raphael_GoodDrop;
+
+	[Space(9)]
+	public AudioClip[] charlie_pick;
+	public AudioClip[] charlie_BadDrop;
+	public AudioClip[] charlie_GoodDrop;
+
+	[Space(9)]
+	public AudioClip[] undertaker_pick;
+	public AudioClip[] undertaker_BadDrop;
+	public AudioClip[] undertaker_GoodDrop;
+
+	[Space(9)]
+	public AudioClip[] pinkPanther_pick;
+	public AudioClip[] pinkPanther_BadDrop;
+	public AudioClip[] pinkPanther_GoodDrop;
+
+	/// <summary>
+	/// The ragdoll arrays serve PassengerName.NMD; no enum value is named ragdoll.
+	/// </summary>
+	[Space(9)]
+	public AudioClip[] ragdoll_pick;
+	public AudioClip[] ragdoll_BadDrop;
+	public AudioClip[] ragdoll_GoodDrop;
+
+	/// <summary>
+	/// Awake rather than Start, so the instance exists before other scripts call it in their own
+	/// Start.
+	/// </summary>
+	void Awake() {
+		instance = this;
+	}
+
+	/// <summary>
+	/// Chooses a random pick-up line for the passenger and plays it unless sound is muted. The
+	/// chosen clip is recorded either way.
+	/// </summary>
+	public void PlayPickPassengerSound(PassengerName pName) {
+		// A PassengerName with no case leaves tempAudio unchanged, so the clip from the previous
+		// call plays again. On the very first call that clip is null.
+		switch (pName) {
+		case PassengerName.VeryLowClassMan:
+			// The int overload of Random.Range excludes its upper bound, so the index runs from 0
+			// to Length-2. With 4 clips it draws 0, 1 or 2; with 1 clip it always draws 0. The
+			// same pattern repeats in every case and in the two drop methods.
+			tempAudio = veryLowClassMan_Pick [Random.Range (0, veryLowClassMan_Pick.Length - 1)];
+			break;
+		case PassengerName.LowClassMan:
+			tempAudio = lowClassMan_Pick [Random.Range (0, lowClassMan_Pick.Length - 1)];
+			break;
+		case PassengerName.NormalClassMan:
+			tempAudio = normalClassMan_Pick [Random.Range (0, normalClassMan_Pick.Length - 1)];
+			break;
+		case PassengerName.HighClassMan:
+			tempAudio = highClassMan_Pick [Random.Range (0, highClassMan_Pick.Length - 1)];
+			break;
+		case PassengerName.VeryHighClassMan:
+			tempAudio = veryHighClassMan_Pick [Random.Range (0, veryHighClassMan_Pick.Length - 1)];
+			break;
+		case PassengerName.VeryLowClassWoman:
+			tempAudio = veryLowClassWoman_Pick [Random.Range (0, veryLowClassWoman_Pick.Length - 1)];
+			break;
+		case PassengerName.LowClassWoman:
+			tempAudio = lowClassWoman_Pick [Random.Range (0, lowClassWoman_Pick.Length - 1)];
+			break;
+		case PassengerName.NormalClassWoman:
+			tempAudio = normalClassWoman_Pick [Random.Range (0, normalClassWoman_Pick.Length - 1)];
+			break;
+		case PassengerName.HighClassWoman:
+			tempAudio = highClassWoman_Pick [Random.Range (0, highClassWoman_Pick.Length - 1)];
+			break;
+		case PassengerName.VeryHighClassWoman:
+			tempAudio = veryHighClassWoman_Pick [Random.Range (0, veryHighClassWoman_Pick.Length - 1)];
+			break;
+		case PassengerName.Batman:
+			tempAudio = batman_pick [Random.Range (0, batman_pick.Length - 1)];
+			break;
+		case PassengerName.SpiderMan:
+			tempAudio = spiderMan_pick [Random.Range (0, spiderMan_pick.Length - 1)];
+			break;
+		case PassengerName.Looty:
+			tempAudio = looty_pick [Random.Range (0, looty_pick.Length - 1)];
+			break;
+		case PassengerName.Mario:
+			tempAudio = mario_pick [Random.Range (0, mario_pick.Length - 1)];
+			break;
+		case PassengerName.Sonic:
+			tempAudio = sonic_pick [Random.Range (0, sonic_pick.Length - 1)];
+			break;
+		case PassengerName.Raphael:
+			tempAudio = raphael_pick [Random.Range (0, raphael_pick.Length - 1)];
+			break;
+		// NMD maps to the ragdoll pool.
+		case PassengerName.NMD:
+			tempAudio = ragdoll_pick [Random.Range (0, ragdoll_pick.Length - 1)];
+			break;
+		case PassengerName.Undertaker:
+			tempAudio = undertaker_pick [Random.Range (0, undertaker_pick.Length - 1)];
+			break;
+		case PassengerName.PinkPanther:
+			tempAudio = pinkPanther_pick [Random.Range (0, pinkPanther_pick.Length - 1)];
+			break;
+		case PassengerName.Charlie:
+			tempAudio = charlie_pick [Random.Range (0, charlie_pick.Length - 1)];
+			break;
+		}
+
+		// Recorded before the mute check, so lastClip updates even when nothing is heard.
+		lastClip = tempAudio;
+
+		// The mute flag is read on every call, so toggling it takes effect on the next line
+		// without resetting anything here.
+		if (false == GameOption.soundIsMute) {
+			// PlayOneShot layers over any line still playing on the same source instead of cutting
+			// it off.
+			audioSource.PlayOneShot (tempAudio, volScale);
+		}
+	}
+
+	/// <summary>
+	/// Same selection and mute rules as PlayPickPassengerSound, drawing from the good drop-off
+	/// pools.
+	/// </summary>
+	public void PlayGoodDropPassengerSound(PassengerName pName) {
+		switch (pName) {
+		case PassengerName.VeryLowClassMan:
+			tempAudio = veryLowClassMan_GoodDrop [Random.Range (0, veryLowClassMan_GoodDrop.Length - 1)];
+			break;
+		case PassengerName.LowClassMan:
+			tempAudio = lowClassMan_GoodDrop [Random.Range (0, lowClassMan_GoodDrop.Length - 1)];
+			break;
+		case PassengerName.NormalClassMan:
+			tempAudio = normalClassMan_GoodDrop [Random.Range (0, normalClassMan_GoodDrop.Length - 1)];
+			break;
+		case PassengerName.HighClassMan:
+			tempAudio = highClassMan_GoodDrop [Random.Range (0, highClassMan_GoodDrop.Length - 1)];
+			break;
+		case PassengerName.VeryHighClassMan:
+			tempAudio = veryHighClassMan_GoodDrop [Random.Range (0, veryHighClassMan_GoodDrop.Length - 1)];
+			break;
+		case PassengerName.VeryLowClassWoman:
+			tempAudio = veryLowClassWoman_GoodDrop [Random.Range (0, veryLowClassWoman_GoodDrop.Length - 1)];
+			break;
+		case PassengerName.LowClassWoman:
+			tempAudio = lowClassWoman_GoodDrop [Random.Range (0, lowClassWoman_GoodDrop.Length - 1)];
+			break;
+		case PassengerName.NormalClassWoman:
+			tempAudio = normalClassWoman_GoodDrop [Random.Range (0, normalClassWoman_GoodDrop.Length - 1)];
+			break;
+		case PassengerName.HighClassWoman:
+			tempAudio = highClassWoman_GoodDrop [Random.Range (0, highClassWoman_GoodDrop.Length - 1)];
+			break;
+		case PassengerName.VeryHighClassWoman:
+			tempAudio = veryHighClassWoman_GoodDrop [Random.Range (0, veryHighClassWoman_GoodDrop.Length - 1)];
+			break;
+		case PassengerName.Batman:
+			tempAudio = batman_GoodDrop [Random.Range (0, batman_GoodDrop.Length - 1)];
+			break;
+		case PassengerName.SpiderMan:
+			tempAudio = spiderMan_GoodDrop [Random.Range (0, spiderMan_GoodDrop.Length - 1)];
+			break;
+		case PassengerName.Looty:
+			tempAudio = looty_GoodDrop [Random.Range (0, looty_GoodDrop.Length - 1)];
+			break;
+		case PassengerName.Mario:
+			tempAudio = mario_GoodDrop [Random.Range (0, mario_GoodDrop.Length - 1)];
+			break;
+		case PassengerName.Sonic:
+			tempAudio = sonic_GoodDrop [Random.Range (0, sonic_GoodDrop.Length - 1)];
+			break;
+		case PassengerName.Raphael:
+			tempAudio = raphael_GoodDrop [Random.Range (0, raphael_GoodDrop.Length - 1)];
+			break;
+		// NMD maps to the ragdoll pool.
+		case PassengerName.NMD:
+			tempAudio = ragdoll_GoodDrop [Random.Range (0, ragdoll_GoodDrop.Length - 1)];
+			break;
+		case PassengerName.Undertaker:
+			tempAudio = undertaker_GoodDrop [Random.Range (0, undertaker_GoodDrop.Length - 1)];
+			break;
+		case PassengerName.PinkPanther:
+			tempAudio = pinkPanther_GoodDrop[Random.Range(0, pinkPanther_GoodDrop.Length - 1)];
+			break;
+		case PassengerName.Charlie:
+			tempAudio = charlie_GoodDrop[Random.Range(0, charlie_GoodDrop.Length - 1)];
+			break;
+		}
+
+		lastClip = tempAudio;
+
+		if (false == GameOption.soundIsMute) {
+			audioSource.PlayOneShot (tempAudio, volScale);
+		}
+	}
+
+	/// <summary>
+	/// Same selection and mute rules as PlayPickPassengerSound, drawing from the bad drop-off
+	/// pools.
+	/// </summary>
+	public void PlayBadDropPassengerSound(PassengerName pName) {
+		switch (pName) {
+		case PassengerName.VeryLowClassMan:
+			tempAudio = veryLowClassMan_BadDrop [Random.Range (0, veryLowClassMan_BadDrop.Length - 1)];
+			break;
+		case PassengerName.LowClassMan:
+			tempAudio = lowClassMan_BadDrop [Random.Range (0, lowClassMan_BadDrop.Length - 1)];
+			break;
+		case PassengerName.NormalClassMan:
+			tempAudio = normalClassMan_BadDrop [Random.Range (0, normalClassMan_BadDrop.Length - 1)];
+			break;
+		case PassengerName.HighClassMan:
+			tempAudio = highClassMan_BadDrop [Random.Range (0, highClassMan_BadDrop.Length - 1)];
+			break;
+		case PassengerName.VeryHighClassMan:
+			tempAudio = veryHighClassMan_BadDrop [Random.Range (0, veryHighClassMan_BadDrop.Length - 1)];
+			break;
+		case PassengerName.VeryLowClassWoman:
+			tempAudio = veryLowClassWoman_BadDrop [Random.Range (0, veryLowClassWoman_BadDrop.Length - 1)];
+			break;
+		case PassengerName.LowClassWoman:
+			tempAudio = lowClassWoman_BadDrop [Random.Range (0, lowClassWoman_BadDrop.Length - 1)];
+			break;
+		case PassengerName.NormalClassWoman:
+			tempAudio = normalClassWoman_BadDrop [Random.Range (0, normalClassWoman_BadDrop.Length - 1)];
+			break;
+		case PassengerName.HighClassWoman:
+			tempAudio = highClassWoman_BadDrop [Random.Range (0, highClassWoman_BadDrop.Length - 1)];
+			break;
+		case PassengerName.VeryHighClassWoman:
+			tempAudio = veryHighClassWoman_BadDrop [Random.Range (0, veryHighClassWoman_BadDrop.Length - 1)];
+			break;
+		case PassengerName.Batman:
+			tempAudio = batman_BadDrop [Random.Range (0, batman_BadDrop.Length - 1)];
+			break;
+		case PassengerName.SpiderMan:
+			tempAudio = spiderMan_BadDrop [Random.Range (0, spiderMan_BadDrop.Length - 1)];
+			break;
+		case PassengerName.Looty:
+			tempAudio = looty_BadDrop [Random.Range (0, looty_BadDrop.Length - 1)];
+			break;
+		case PassengerName.Mario:
+			tempAudio = mario_BadDrop [Random.Range (0, mario_BadDrop.Length - 1)];
+			break;
+		case PassengerName.Sonic:
+			tempAudio = sonic_BadDrop [Random.Range (0, sonic_BadDrop.Length - 1)];
+			break;
+		case PassengerName.Raphael:
+			tempAudio = raphael_BadDrop [Random.Range (0, raphael_BadDrop.Length - 1)];
+			break;
+		// NMD maps to the ragdoll pool.
+		case PassengerName.NMD:
+			tempAudio = ragdoll_BadDrop [Random.Range (0, ragdoll_BadDrop.Length - 1)];
+			break;
+		case PassengerName.Undertaker:
+			tempAudio = undertaker_BadDrop [Random.Range (0, undertaker_BadDrop.Length - 1)];
+			break;
+		case PassengerName.PinkPanther:
+			tempAudio = pinkPanther_BadDrop[Random.Range(0, pinkPanther_BadDrop.Length - 1)];
+			break;
+		case PassengerName.Charlie:
+			tempAudio = charlie_BadDrop[Random.Range(0, charlie_BadDrop.Length - 1)];
+			break;
+		}
+
+		lastClip = tempAudio;
+
+		if (false == GameOption.soundIsMute) {
+			audioSource.PlayOneShot (tempAudio, volScale);
+		}
+	}
+}

@@ -1,0 +1,6 @@
+public class NameJSONContent
+{
+    public string name;
+    public string error;
+    public string status;
+}
