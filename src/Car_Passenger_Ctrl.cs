@@ -77,7 +77,7 @@ public class Car_Passenger_Ctrl : MonoBehaviour {
 		
 			PassengerSound_DropPickUp.instance.PlayDropPassengerSound();
 
-			if (PlayerProperty_Controller.selectedDriver == DriverName.Maxim)
+			if (PlayerProperty_Controller.selectedDriver == DriverName.Hooshang)
 				DriverPassengerSounds.instance.PlayBadDropPassengerSound(myPassengerName);
 			
 			else if (PlayerProperty_Controller.selectedDriver == DriverName.Calbenor)
@@ -126,7 +126,7 @@ public class Car_Passenger_Ctrl : MonoBehaviour {
 		PassengerSound_DropPickUp.instance.PlayPickUpPassengerSound();
 
 		myPassengerName = pName;
-		if (PlayerProperty_Controller.selectedDriver == DriverName.Maxim)
+		if (PlayerProperty_Controller.selectedDriver == DriverName.Hooshang)
 			DriverPassengerSounds.instance.PlayPickPassengerSound(myPassengerName);
 		
 		else if (PlayerProperty_Controller.selectedDriver == DriverName.Calbenor)
@@ -174,7 +174,7 @@ public class Car_Passenger_Ctrl : MonoBehaviour {
 
 			PassengerSound_DropPickUp.instance.PlayDropPassengerSound();
 
-			if (PlayerProperty_Controller.selectedDriver == DriverName.Maxim)
+			if (PlayerProperty_Controller.selectedDriver == DriverName.Hooshang)
 				DriverPassengerSounds.instance.PlayGoodDropPassengerSound(myPassengerName);
 			
 			else if (PlayerProperty_Controller.selectedDriver == DriverName.Calbenor)

@@ -108,7 +108,7 @@ public class DriverDenUiController : MonoBehaviour
         {
             // Price is parsed from its string form; nothing is unlocked unless the coins are
             // consumed successfully.
-            if(PlayerProperty_Controller.instance.ConsumeMoney(driverCost.StringToInt()))
+            if(PlayerProperty_Controller.instance.ConsumeMoney(DataHiderTool.Stringer.StringToInt(driverCost)))
             {
                 DriverFaceUIElements.instance.SetTo(driverModel);
                 SaveLoad_Controller.instance.SaveDriver(driverModel);

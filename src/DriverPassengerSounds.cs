@@ -121,64 +121,64 @@ public class DriverPassengerSounds : MonoBehaviour
 	{
 		switch (pName) {
 		case PassengerName.VeryLowClassMan:
-			tempAudio = veryLowClassMan_Pick [Random.Range (0, veryLowClassMan_Pick.Length - 1)];
+			tempAudio = veryLowClassMan_Pick [Random.Range (0, veryLowClassMan_Pick.Length)];
 			break;
 		case PassengerName.LowClassMan:
-			tempAudio = lowClassMan_Pick [Random.Range (0, lowClassMan_Pick.Length - 1)];
+			tempAudio = lowClassMan_Pick [Random.Range (0, lowClassMan_Pick.Length)];
 			break;
 		case PassengerName.NormalClassMan:
-			tempAudio = normalClassMan_Pick [Random.Range (0, normalClassMan_Pick.Length - 1)];
+			tempAudio = normalClassMan_Pick [Random.Range (0, normalClassMan_Pick.Length)];
 			break;
 		case PassengerName.HighClassMan:
-			tempAudio = highClassMan_Pick [Random.Range (0, highClassMan_Pick.Length - 1)];
+			tempAudio = highClassMan_Pick [Random.Range (0, highClassMan_Pick.Length)];
 			break;
 		case PassengerName.VeryHighClassMan:
-			tempAudio = veryHighClassMan_Pick [Random.Range (0, veryHighClassMan_Pick.Length - 1)];
+			tempAudio = veryHighClassMan_Pick [Random.Range (0, veryHighClassMan_Pick.Length)];
 			break;
 		case PassengerName.VeryLowClassWoman:
-			tempAudio = veryLowClassWoman_Pick [Random.Range (0, veryLowClassWoman_Pick.Length - 1)];
+			tempAudio = veryLowClassWoman_Pick [Random.Range (0, veryLowClassWoman_Pick.Length)];
 			break;
 		case PassengerName.LowClassWoman:
-			tempAudio = lowClassWoman_Pick [Random.Range (0, lowClassWoman_Pick.Length - 1)];
+			tempAudio = lowClassWoman_Pick [Random.Range (0, lowClassWoman_Pick.Length)];
 			break;
 		case PassengerName.NormalClassWoman:
-			tempAudio = normalClassWoman_Pick [Random.Range (0, normalClassWoman_Pick.Length - 1)];
+			tempAudio = normalClassWoman_Pick [Random.Range (0, normalClassWoman_Pick.Length)];
 			break;
 		case PassengerName.HighClassWoman:
-			tempAudio = highClassWoman_Pick [Random.Range (0, highClassWoman_Pick.Length - 1)];
+			tempAudio = highClassWoman_Pick [Random.Range (0, highClassWoman_Pick.Length)];
 			break;
 		case PassengerName.VeryHighClassWoman:
-			tempAudio = veryHighClassWoman_Pick [Random.Range (0, veryHighClassWoman_Pick.Length - 1)];
+			tempAudio = veryHighClassWoman_Pick [Random.Range (0, veryHighClassWoman_Pick.Length)];
 			break;
 		case PassengerName.Batman:
-			tempAudio = batman_pick [Random.Range (0, batman_pick.Length - 1)];
+			tempAudio = batman_pick [Random.Range (0, batman_pick.Length)];
 			break;
 		case PassengerName.SpiderMan:
-			tempAudio = spiderMan_pick [Random.Range (0, spiderMan_pick.Length - 1)];
+			tempAudio = spiderMan_pick [Random.Range (0, spiderMan_pick.Length)];
 			break;
 		case PassengerName.Looty:
-			tempAudio = looty_pick [Random.Range (0, looty_pick.Length - 1)];
+			tempAudio = looty_pick [Random.Range (0, looty_pick.Length)];
 			break;
 		case PassengerName.Mario:
-			tempAudio = mario_pick [Random.Range (0, mario_pick.Length - 1)];
+			tempAudio = mario_pick [Random.Range (0, mario_pick.Length)];
 			break;
 		case PassengerName.Sonic:
-			tempAudio = sonic_pick [Random.Range (0, sonic_pick.Length - 1)];
+			tempAudio = sonic_pick [Random.Range (0, sonic_pick.Length)];
 			break;
 		case PassengerName.Raphael:
-			tempAudio = raphael_pick [Random.Range (0, raphael_pick.Length - 1)];
+			tempAudio = raphael_pick [Random.Range (0, raphael_pick.Length)];
 			break;
 		case PassengerName.NMD:
-			tempAudio = ragdoll_pick [Random.Range (0, ragdoll_pick.Length - 1)];
+			tempAudio = ragdoll_pick [Random.Range (0, ragdoll_pick.Length)];
 			break;
 		case PassengerName.Undertaker:
-			tempAudio = undertaker_pick [Random.Range (0, undertaker_pick.Length - 1)];
+			tempAudio = undertaker_pick [Random.Range (0, undertaker_pick.Length)];
 			break;
 		case PassengerName.PinkPanther:
-			tempAudio = pinkPanther_pick [Random.Range (0, pinkPanther_pick.Length - 1)];
+			tempAudio = pinkPanther_pick [Random.Range (0, pinkPanther_pick.Length)];
 			break;
 		case PassengerName.Charlie:
-			tempAudio = charlie_pick [Random.Range (0, charlie_pick.Length - 1)];
+			tempAudio = charlie_pick [Random.Range (0, charlie_pick.Length)];
 			break;
 		}
 
@@ -194,64 +194,64 @@ public class DriverPassengerSounds : MonoBehaviour
 	{
 		switch (pName) {
 		case PassengerName.VeryLowClassMan:
-			tempAudio = veryLowClassMan_GoodDrop [Random.Range (0, veryLowClassMan_GoodDrop.Length - 1)];
+			tempAudio = veryLowClassMan_GoodDrop [Random.Range (0, veryLowClassMan_GoodDrop.Length)];
 			break;
 		case PassengerName.LowClassMan:
-			tempAudio = lowClassMan_GoodDrop [Random.Range (0, lowClassMan_GoodDrop.Length - 1)];
+			tempAudio = lowClassMan_GoodDrop [Random.Range (0, lowClassMan_GoodDrop.Length)];
 			break;
 		case PassengerName.NormalClassMan:
-			tempAudio = normalClassMan_GoodDrop [Random.Range (0, normalClassMan_GoodDrop.Length - 1)];
+			tempAudio = normalClassMan_GoodDrop [Random.Range (0, normalClassMan_GoodDrop.Length)];
 			break;
 		case PassengerName.HighClassMan:
-			tempAudio = highClassMan_GoodDrop [Random.Range (0, highClassMan_GoodDrop.Length - 1)];
+			tempAudio = highClassMan_GoodDrop [Random.Range (0, highClassMan_GoodDrop.Length)];
 			break;
 		case PassengerName.VeryHighClassMan:
-			tempAudio = veryHighClassMan_GoodDrop [Random.Range (0, veryHighClassMan_GoodDrop.Length - 1)];
+			tempAudio = veryHighClassMan_GoodDrop [Random.Range (0, veryHighClassMan_GoodDrop.Length)];
 			break;
 		case PassengerName.VeryLowClassWoman:
-			tempAudio = veryLowClassWoman_GoodDrop [Random.Range (0, veryLowClassWoman_GoodDrop.Length - 1)];
+			tempAudio = veryLowClassWoman_GoodDrop [Random.Range (0, veryLowClassWoman_GoodDrop.Length)];
 			break;
 		case PassengerName.LowClassWoman:
-			tempAudio = lowClassWoman_GoodDrop [Random.Range (0, lowClassWoman_GoodDrop.Length - 1)];
+			tempAudio = lowClassWoman_GoodDrop [Random.Range (0, lowClassWoman_GoodDrop.Length)];
 			break;
 		case PassengerName.NormalClassWoman:
-			tempAudio = normalClassWoman_GoodDrop [Random.Range (0, normalClassWoman_GoodDrop.Length - 1)];
+			tempAudio = normalClassWoman_GoodDrop [Random.Range (0, normalClassWoman_GoodDrop.Length)];
 			break;
 		case PassengerName.HighClassWoman:
-			tempAudio = highClassWoman_GoodDrop [Random.Range (0, highClassWoman_GoodDrop.Length - 1)];
+			tempAudio = highClassWoman_GoodDrop [Random.Range (0, highClassWoman_GoodDrop.Length)];
 			break;
 		case PassengerName.VeryHighClassWoman:
-			tempAudio = veryHighClassWoman_GoodDrop [Random.Range (0, veryHighClassWoman_GoodDrop.Length - 1)];
+			tempAudio = veryHighClassWoman_GoodDrop [Random.Range (0, veryHighClassWoman_GoodDrop.Length)];
 			break;
 		case PassengerName.Batman:
-			tempAudio = batman_GoodDrop [Random.Range (0, batman_GoodDrop.Length - 1)];
+			tempAudio = batman_GoodDrop [Random.Range (0, batman_GoodDrop.Length)];
 			break;
 		case PassengerName.SpiderMan:
-			tempAudio = spiderMan_GoodDrop [Random.Range (0, spiderMan_GoodDrop.Length - 1)];
+			tempAudio = spiderMan_GoodDrop [Random.Range (0, spiderMan_GoodDrop.Length)];
 			break;
 		case PassengerName.Looty:
-			tempAudio = looty_GoodDrop [Random.Range (0, looty_GoodDrop.Length - 1)];
+			tempAudio = looty_GoodDrop [Random.Range (0, looty_GoodDrop.Length)];
 			break;
 		case PassengerName.Mario:
-			tempAudio = mario_GoodDrop [Random.Range (0, mario_GoodDrop.Length - 1)];
+			tempAudio = mario_GoodDrop [Random.Range (0, mario_GoodDrop.Length)];
 			break;
 		case PassengerName.Sonic:
-			tempAudio = sonic_GoodDrop [Random.Range (0, sonic_GoodDrop.Length - 1)];
+			tempAudio = sonic_GoodDrop [Random.Range (0, sonic_GoodDrop.Length)];
 			break;
 		case PassengerName.Raphael:
-			tempAudio = raphael_GoodDrop [Random.Range (0, raphael_GoodDrop.Length - 1)];
+			tempAudio = raphael_GoodDrop [Random.Range (0, raphael_GoodDrop.Length)];
 			break;
 		case PassengerName.NMD:
-			tempAudio = ragdoll_GoodDrop [Random.Range (0, ragdoll_GoodDrop.Length - 1)];
+			tempAudio = ragdoll_GoodDrop [Random.Range (0, ragdoll_GoodDrop.Length)];
 			break;
 		case PassengerName.Undertaker:
-			tempAudio = undertaker_GoodDrop [Random.Range (0, undertaker_GoodDrop.Length - 1)];
+			tempAudio = undertaker_GoodDrop [Random.Range (0, undertaker_GoodDrop.Length)];
 			break;
 		case PassengerName.PinkPanther:
-			tempAudio = pinkPanther_GoodDrop [Random.Range (0, pinkPanther_GoodDrop.Length - 1)];
+			tempAudio = pinkPanther_GoodDrop [Random.Range (0, pinkPanther_GoodDrop.Length)];
 			break;
 		case PassengerName.Charlie:
-			tempAudio = charlie_GoodDrop [Random.Range (0, charlie_GoodDrop.Length - 1)];
+			tempAudio = charlie_GoodDrop [Random.Range (0, charlie_GoodDrop.Length)];
 			break;
 		}
 
@@ -267,64 +267,64 @@ public class DriverPassengerSounds : MonoBehaviour
 	{
 		switch (pName) {
 		case PassengerName.VeryLowClassMan:
-			tempAudio = veryLowClassMan_BadDrop [Random.Range (0, veryLowClassMan_BadDrop.Length - 1)];
+			tempAudio = veryLowClassMan_BadDrop [Random.Range (0, veryLowClassMan_BadDrop.Length)];
 			break;
 		case PassengerName.LowClassMan:
-			tempAudio = lowClassMan_BadDrop [Random.Range (0, lowClassMan_BadDrop.Length - 1)];
+			tempAudio = lowClassMan_BadDrop [Random.Range (0, lowClassMan_BadDrop.Length)];
 			break;
 		case PassengerName.NormalClassMan:
-			tempAudio = normalClassMan_BadDrop [Random.Range (0, normalClassMan_BadDrop.Length - 1)];
+			tempAudio = normalClassMan_BadDrop [Random.Range (0, normalClassMan_BadDrop.Length)];
 			break;
 		case PassengerName.HighClassMan:
-			tempAudio = highClassMan_BadDrop [Random.Range (0, highClassMan_BadDrop.Length - 1)];
+			tempAudio = highClassMan_BadDrop [Random.Range (0, highClassMan_BadDrop.Length)];
 			break;
 		case PassengerName.VeryHighClassMan:
-			tempAudio = veryHighClassMan_BadDrop [Random.Range (0, veryHighClassMan_BadDrop.Length - 1)];
+			tempAudio = veryHighClassMan_BadDrop [Random.Range (0, veryHighClassMan_BadDrop.Length)];
 			break;
 		case PassengerName.VeryLowClassWoman:
-			tempAudio = veryLowClassWoman_BadDrop [Random.Range (0, veryLowClassWoman_BadDrop.Length - 1)];
+			tempAudio = veryLowClassWoman_BadDrop [Random.Range (0, veryLowClassWoman_BadDrop.Length)];
 			break;
 		case PassengerName.LowClassWoman:
-			tempAudio = lowClassWoman_BadDrop [Random.Range (0, lowClassWoman_BadDrop.Length - 1)];
+			tempAudio = lowClassWoman_BadDrop [Random.Range (0, lowClassWoman_BadDrop.Length)];
 			break;
 		case PassengerName.NormalClassWoman:
-			tempAudio = normalClassWoman_BadDrop [Random.Range (0, normalClassWoman_BadDrop.Length - 1)];
+			tempAudio = normalClassWoman_BadDrop [Random.Range (0, normalClassWoman_BadDrop.Length)];
 			break;
 		case PassengerName.HighClassWoman:
-			tempAudio = highClassWoman_BadDrop [Random.Range (0, highClassWoman_BadDrop.Length - 1)];
+			tempAudio = highClassWoman_BadDrop [Random.Range (0, highClassWoman_BadDrop.Length)];
 			break;
 		case PassengerName.VeryHighClassWoman:
-			tempAudio = veryHighClassWoman_BadDrop [Random.Range (0, veryHighClassWoman_BadDrop.Length - 1)];
+			tempAudio = veryHighClassWoman_BadDrop [Random.Range (0, veryHighClassWoman_BadDrop.Length)];
 			break;
 		case PassengerName.Batman:
-			tempAudio = batman_BadDrop [Random.Range (0, batman_BadDrop.Length - 1)];
+			tempAudio = batman_BadDrop [Random.Range (0, batman_BadDrop.Length)];
 			break;
 		case PassengerName.SpiderMan:
-			tempAudio = spiderMan_BadDrop [Random.Range (0, spiderMan_BadDrop.Length - 1)];
+			tempAudio = spiderMan_BadDrop [Random.Range (0, spiderMan_BadDrop.Length)];
 			break;
 		case PassengerName.Looty:
-			tempAudio = looty_BadDrop [Random.Range (0, looty_BadDrop.Length - 1)];
+			tempAudio = looty_BadDrop [Random.Range (0, looty_BadDrop.Length)];
 			break;
 		case PassengerName.Mario:
-			tempAudio = mario_BadDrop [Random.Range (0, mario_BadDrop.Length - 1)];
+			tempAudio = mario_BadDrop [Random.Range (0, mario_BadDrop.Length)];
 			break;
 		case PassengerName.Sonic:
-			tempAudio = sonic_BadDrop [Random.Range (0, sonic_BadDrop.Length - 1)];
+			tempAudio = sonic_BadDrop [Random.Range (0, sonic_BadDrop.Length)];
 			break;
 		case PassengerName.Raphael:
-			tempAudio = raphael_BadDrop [Random.Range (0, raphael_BadDrop.Length - 1)];
+			tempAudio = raphael_BadDrop [Random.Range (0, raphael_BadDrop.Length)];
 			break;
 		case PassengerName.NMD:
-			tempAudio = ragdoll_BadDrop [Random.Range (0, ragdoll_BadDrop.Length - 1)];
+			tempAudio = ragdoll_BadDrop [Random.Range (0, ragdoll_BadDrop.Length)];
 			break;
 		case PassengerName.Undertaker:
-			tempAudio = undertaker_BadDrop [Random.Range (0, undertaker_BadDrop.Length - 1)];
+			tempAudio = undertaker_BadDrop [Random.Range (0, undertaker_BadDrop.Length)];
 			break;
 		case PassengerName.PinkPanther:
-			tempAudio = pinkPanther_BadDrop [Random.Range (0, pinkPanther_BadDrop.Length - 1)];
+			tempAudio = pinkPanther_BadDrop [Random.Range (0, pinkPanther_BadDrop.Length)];
 			break;
 		case PassengerName.Charlie:
-			tempAudio = charlie_BadDrop [Random.Range (0, charlie_BadDrop.Length - 1)];
+			tempAudio = charlie_BadDrop [Random.Range (0, charlie_BadDrop.Length)];
 			break;
 		}
 

@@ -24,7 +24,7 @@ public class FriendButton_InviteFlier : MonoBehaviour {
 
 	public void OnClickFunction(){
 		
-		if(TicketSystem_Controller.instance.UseTicket() == true && UITutorialCtrl.multiPlayerUiTut == false){
+		if(UITutorialCtrl.multiPlayerUiTut == false && TicketSystem_Controller.instance.UseTicket() == true){
 			//Close the game menu panels.
 			InviteRecieverPanel_UI.instance.CloseFlierMakingInvitePanel ();
 

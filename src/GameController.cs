@@ -807,8 +807,7 @@ public class GameController : MonoBehaviour {
             rewardCoin = (int)Mathf.Floor(Mathf.Ceil(ScoreController.instance.Metre) * 0.001f);
             rewardCoin = Mathf.Max(1, rewardCoin);
             rewardCoin *= 25;
-            // The reward is passed as the second argument, with 0 as the first.
-            ArkPanel_Controller.instance.OpenPanel(0, rewardCoin, AfterArkClose_SendFlier);
+            ArkPanel_Controller.instance.OpenPanel(rewardCoin, 0, AfterArkClose_SendFlier);
         }
         else
         {

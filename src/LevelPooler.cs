@@ -444,7 +444,7 @@ public class LevelPooler : MonoBehaviour
             }
             else
             {
-                chance = Random.Range(0, normal_normalChance + normal_normalChance + normal_hardChance);
+                chance = Random.Range(0, normal_easyChance + normal_normalChance + normal_hardChance);
                 if (chance < normal_easyChance)
                     ChooseOfEasy();
                 else if (chance >= normal_easyChance && chance < normal_easyChance + normal_normalChance)

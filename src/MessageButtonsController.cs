@@ -120,7 +120,7 @@ public class MessageButtonsController : MonoBehaviour {
                     // rewarded.
                     if (cr.isReward)
                     {
-                        GetServerReward.instance.Initialize(RewardType.CompetitionReward, cr.reward_id);
+                        GetServerReward.instance.Initialize(RewardType.Competition, cr.reward_id);
                         mc.SetCompetitionGetRewardButton(GetServerReward.instance.GetReward);
                     }
                     MessagesPanelController.instance.ActiveWaitPanel(false);
@@ -169,7 +169,7 @@ public class MessageButtonsController : MonoBehaviour {
                     
                     // The leaderboard reward is always initialized, unlike the competition result,
                     // which checks isReward first.
-                    GetServerReward.instance.Initialize(RewardType.LeaderboardReward, lr.reward_id);
+                    GetServerReward.instance.Initialize(RewardType.Leaderboard, lr.reward_id);
                     mc.SetLeaderboardRewardButton(GetServerReward.instance.GetReward);
                     MessagesPanelController.instance.ActiveWaitPanel(false);
                     break;

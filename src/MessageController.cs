@@ -259,7 +259,7 @@ public class MessageController : MonoBehaviour
             this.bigText.gameObject.SetActive(true);
             this.bigText.text = bigText.faConvert();
         }
-        if (!string.IsNullOrEmpty(smallButtonLink))
+        if (smallButtonLink != "not_found")
         {
             smallbutton.gameObject.SetActive(true);
             link = smallButtonLink;

@@ -40,7 +40,7 @@ public class Mission_11 : Mission
 	
 	public override string DoneAmount()
 	{
-		return Mathf.Min (missionValue , MissionDataBase.totalCompetitionWinsCount).ToString ();
+		return Mathf.Min (MissionValue , MissionDataBase.totalCompetitionWinsCount).ToString ();
 	}
 	
 	public override string NessecaryAmount()

@@ -57,7 +57,6 @@ public class MorePageController : MonoBehaviour
 
 	public void OpenSettingTab()
 	{
-		settingAnim.SetTrigger(tabActiveTrigger);
 		// Re-tapping the open tab fires the animator trigger but does not close and reopen the
 		// tab.
 		if(settingTabObject.activeSelf == false)
@@ -66,10 +65,10 @@ public class MorePageController : MonoBehaviour
 
 			settingTabObject.SetActive(true);
 		}
+		settingAnim.SetTrigger(tabActiveTrigger);
 	}
 	public void OpenContactTab()
 	{
-		contactAnim.SetTrigger(tabActiveTrigger);
 		if(contactTabObject.activeSelf == false)
 		{
 			CloseAllTabs();
@@ -79,10 +78,10 @@ public class MorePageController : MonoBehaviour
 
 			contactTabObject.SetActive(true);
 		}
+		contactAnim.SetTrigger(tabActiveTrigger);
 	}
 	public void OpenDeveloperTab()
 	{
-		// Unlike the other tabs, this one closes all tabs before triggering its own animator.
 		CloseAllTabs();
 
 		developerAnim.SetTrigger(tabActiveTrigger);

@@ -209,7 +209,7 @@ public class PassengerArea_Controller : MonoBehaviour
                     if (transform.position.x >= -2.5f)
                     {
                         // Hidden if the car's class is below the passenger's class.
-                        if (Car_Controller.instance.carClass < myPassengerSpawner.passengerClass)
+                        if ((int)Car_Controller.instance.carClass < (int)myPassengerSpawner.passengerClass)
                         {
                             HidePassengerArea();
                         }
@@ -272,7 +272,7 @@ public class PassengerArea_Controller : MonoBehaviour
                         if (distanceToPlayerCar > pickupMaximumDistance + 1)
                         {
                             WhiteFlash.instance.Flash();
-                            LevelPooler.instance.ResetTutorial(tutStep: 3);
+                            LevelPooler.instance.ResetTutorial(tutorialLevel: 3);
                             GamePlayTutorialCtrl.instance.PlayFailPickPassengerSound();
                         }
                     }

@@ -198,7 +198,7 @@ public class PassengerArea_Controller_v2 : MonoBehaviour
                     // The zone has to move back to x >= 3 before its passenger is shown again.
                     if (transform.position.x >= secondChanceDis)
                     {
-                        if (Car_Controller.instance.carClass < myPassengerSpawner.passengerClass)
+                        if ((int)Car_Controller.instance.carClass < (int)myPassengerSpawner.passengerClass)
                         {
                             HidePassengerArea();
                         }

@@ -71,7 +71,7 @@ public class PassengerArea_Drop_Controller : MonoBehaviour
                 if (distanceToPlayerCar > dropDistance + 1)
                 {
                     WhiteFlash.instance.Flash();
-                    LevelPooler.instance.ResetTutorial(tutStep: 4);
+                    LevelPooler.instance.ResetTutorial(tutorialLevel: 4);
                     GamePlayTutorialCtrl.instance.PlayGeneralFailSound();
                 }
             }

@@ -369,7 +369,7 @@ public class Passenger_Spawner : MonoBehaviour
         }
         // The enum comparison depends on the declared order of PassengerClass. If the car's class
         // is lower, the passenger is marked inaccessible and Start hides the area.
-        if (Car_Controller.instance.carClass < passengerClass)
+        if ((int)Car_Controller.instance.carClass < (int)passengerClass)
         {
             accessable = false;
         }
@@ -644,7 +644,7 @@ public class Passenger_Spawner : MonoBehaviour
                 {
                     // These market loops have no break and stop before index 0. The last inactive
                     // entry they meet is kept, which is the lowest one above index 0.
-                    for (int i = pinkPanther_passenger.Length - 1; i > 0; i--)
+                    for (int i = pinkPanther_passenger.Length - 1; i >= 0; i--)
                     {
                         if (!pinkPanther_passenger[i].activeSelf)
                         {
@@ -655,7 +655,7 @@ public class Passenger_Spawner : MonoBehaviour
                 }
                 else if (chance >= ((TelvelinMarketController.pinkPantherPassenger) ? 0.15f : 0) && chance < ((TelvelinMarketController.pinkPantherPassenger) ? 0.15f : 0) + ((TelvelinMarketController.spiderManPassenger) ? 0.15f : 0))
                 {
-                    for (int i = spiderman_passenger.Length - 1; i > 0; i--)
+                    for (int i = spiderman_passenger.Length - 1; i >= 0; i--)
                     {
                         if (!spiderman_passenger[i].activeSelf)
                         {
@@ -666,7 +666,7 @@ public class Passenger_Spawner : MonoBehaviour
                 }
                 else if (chance >= ((TelvelinMarketController.pinkPantherPassenger) ? 0.15f : 0) + ((TelvelinMarketController.spiderManPassenger) ? 0.15f : 0) && chance < ((TelvelinMarketController.pinkPantherPassenger) ? 0.15f : 0) + ((TelvelinMarketController.spiderManPassenger) ? 0.15f : 0) + ((TelvelinMarketController.undertakerPassenger) ? 0.15f : 0))
                 {
-                    for (int i = undertaker_passenger.Length - 1; i > 0; i--)
+                    for (int i = undertaker_passenger.Length - 1; i >= 0; i--)
                     {
                         if (!undertaker_passenger[i].activeSelf)
                         {
@@ -677,7 +677,7 @@ public class Passenger_Spawner : MonoBehaviour
                 }
                 else if (chance >= ((TelvelinMarketController.pinkPantherPassenger) ? 0.15f : 0) + ((TelvelinMarketController.spiderManPassenger) ? 0.15f : 0) + ((TelvelinMarketController.undertakerPassenger) ? 0.15f : 0) && chance < ((TelvelinMarketController.pinkPantherPassenger) ? 0.15f : 0) + ((TelvelinMarketController.spiderManPassenger) ? 0.15f : 0) + ((TelvelinMarketController.undertakerPassenger) ? 0.15f : 0) + ((TelvelinMarketController.batmanPassenger) ? 0.15f : 0))
                 {
-                    for (int i = batman_passenger.Length - 1; i > 0; i--)
+                    for (int i = batman_passenger.Length - 1; i >= 0; i--)
                     {
                         if (!batman_passenger[i].activeSelf)
                         {
@@ -688,7 +688,7 @@ public class Passenger_Spawner : MonoBehaviour
                 }
                 else if (chance >= ((TelvelinMarketController.pinkPantherPassenger) ? 0.15f : 0) + ((TelvelinMarketController.spiderManPassenger) ? 0.15f : 0) + ((TelvelinMarketController.undertakerPassenger) ? 0.15f : 0) + ((TelvelinMarketController.batmanPassenger) ? 0.15f : 0) && chance < ((TelvelinMarketController.pinkPantherPassenger) ? 0.15f : 0) + ((TelvelinMarketController.spiderManPassenger) ? 0.15f : 0) + ((TelvelinMarketController.undertakerPassenger) ? 0.15f : 0) + ((TelvelinMarketController.batmanPassenger) ? 0.15f : 0) + ((TelvelinMarketController.sonicPassenger) ? 0.15f : 0))
                 {
-                    for (int i = sonic_passenger.Length - 1; i > 0; i--)
+                    for (int i = sonic_passenger.Length - 1; i >= 0; i--)
                     {
                         if (!sonic_passenger[i].activeSelf)
                         {
@@ -699,7 +699,7 @@ public class Passenger_Spawner : MonoBehaviour
                 }
                 else if (chance >= ((TelvelinMarketController.pinkPantherPassenger) ? 0.15f : 0) + ((TelvelinMarketController.spiderManPassenger) ? 0.15f : 0) + ((TelvelinMarketController.undertakerPassenger) ? 0.15f : 0) + ((TelvelinMarketController.batmanPassenger) ? 0.15f : 0) + ((TelvelinMarketController.sonicPassenger) ? 0.15f : 0) && chance < ((TelvelinMarketController.pinkPantherPassenger) ? 0.15f : 0) + ((TelvelinMarketController.spiderManPassenger) ? 0.15f : 0) + ((TelvelinMarketController.undertakerPassenger) ? 0.15f : 0) + ((TelvelinMarketController.batmanPassenger) ? 0.15f : 0) + ((TelvelinMarketController.sonicPassenger) ? 0.15f : 0) + ((TelvelinMarketController.marioPassenger) ? 0.15f : 0))
                 {
-                    for (int i = mario_passenger.Length - 1; i > 0; i--)
+                    for (int i = mario_passenger.Length - 1; i >= 0; i--)
                     {
                         if (!mario_passenger[i].activeSelf)
                         {
@@ -710,7 +710,7 @@ public class Passenger_Spawner : MonoBehaviour
                 }
                 else if (chance >= ((TelvelinMarketController.pinkPantherPassenger) ? 0.15f : 0) + ((TelvelinMarketController.spiderManPassenger) ? 0.15f : 0) + ((TelvelinMarketController.undertakerPassenger) ? 0.15f : 0) + ((TelvelinMarketController.batmanPassenger) ? 0.15f : 0) + ((TelvelinMarketController.sonicPassenger) ? 0.15f : 0) + ((TelvelinMarketController.marioPassenger) ? 0.15f : 0) && chance < ((TelvelinMarketController.pinkPantherPassenger) ? 0.15f : 0) + ((TelvelinMarketController.spiderManPassenger) ? 0.15f : 0) + ((TelvelinMarketController.undertakerPassenger) ? 0.15f : 0) + ((TelvelinMarketController.batmanPassenger) ? 0.15f : 0) + ((TelvelinMarketController.sonicPassenger) ? 0.15f : 0) + ((TelvelinMarketController.marioPassenger) ? 0.15f : 0) + ((TelvelinMarketController.raphaelPassenger) ? 0.15f : 0))
                 {
-                    for (int i = raphael_passenger.Length - 1; i > 0; i--)
+                    for (int i = raphael_passenger.Length - 1; i >= 0; i--)
                     {
                         if (!raphael_passenger[i].activeSelf)
                         {
@@ -721,7 +721,7 @@ public class Passenger_Spawner : MonoBehaviour
                 }
                 else if (chance >= ((TelvelinMarketController.pinkPantherPassenger) ? 0.15f : 0) + ((TelvelinMarketController.spiderManPassenger) ? 0.15f : 0) + ((TelvelinMarketController.undertakerPassenger) ? 0.15f : 0) + ((TelvelinMarketController.batmanPassenger) ? 0.15f : 0) + ((TelvelinMarketController.sonicPassenger) ? 0.15f : 0) + ((TelvelinMarketController.marioPassenger) ? 0.15f : 0) + ((TelvelinMarketController.raphaelPassenger) ? 0.15f : 0) && chance < ((TelvelinMarketController.pinkPantherPassenger) ? 0.15f : 0) + ((TelvelinMarketController.spiderManPassenger) ? 0.15f : 0) + ((TelvelinMarketController.undertakerPassenger) ? 0.15f : 0) + ((TelvelinMarketController.batmanPassenger) ? 0.15f : 0) + ((TelvelinMarketController.sonicPassenger) ? 0.15f : 0) + ((TelvelinMarketController.marioPassenger) ? 0.15f : 0) + ((TelvelinMarketController.raphaelPassenger) ? 0.15f : 0) + ((TelvelinMarketController.noMoreDollPassenger) ? 0.15f : 0))
                 {
-                    for (int i = ragdoll_passenger.Length - 1; i > 0; i--)
+                    for (int i = ragdoll_passenger.Length - 1; i >= 0; i--)
                     {
                         if (!ragdoll_passenger[i].activeSelf)
                         {
@@ -991,7 +991,7 @@ public class Passenger_Spawner : MonoBehaviour
                     // This comparison uses the enum's underlying values. The car can take this
                     // passenger only if its class is declared at or after the passenger's class in
                     // PassengerClass.
-                    if (Car_Controller.instance.carClass >= passengerClass)
+                    if ((int)Car_Controller.instance.carClass >= (int)passengerClass)
                     {
                         accessable = true;
                     }

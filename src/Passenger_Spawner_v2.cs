@@ -244,7 +244,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 				// pools.
 				chance = Random.Range(0.0f,2.0f);
 				if(chance<1.0f) {
-				for (int i = veryLowClassMan_passenger.Length - 1; i > 0; i--) {
+				for (int i = veryLowClassMan_passenger.Length - 1; i >= 0; i--) {
 					if (!veryLowClassMan_passenger [i].activeSelf) {
 						selectedPassenger = veryLowClassMan_passenger [i];
 						passengerProfilePic = veryLowClassMan_profilePic;
@@ -252,7 +252,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 					}
 				}
 				} else {
-				for (int i = veryLowClassWoman_passenger.Length - 1; i > 0; i--) {
+				for (int i = veryLowClassWoman_passenger.Length - 1; i >= 0; i--) {
 					if (!veryLowClassWoman_passenger [i].activeSelf) {
 						selectedPassenger = veryLowClassWoman_passenger [i];
 						passengerProfilePic = veryLowClassWoman_profilePic;
@@ -264,7 +264,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 		case PassengerClass.Two:
 				chance = Random.Range(0.0f,2.0f);
 				if(chance<1.0f) {
-					for (int i = lowClassMan_passenger.Length - 1; i > 0; i--) {
+					for (int i = lowClassMan_passenger.Length - 1; i >= 0; i--) {
 						if (!lowClassMan_passenger [i].activeSelf) {
 							selectedPassenger = lowClassMan_passenger [i];
 							passengerProfilePic = lowClassMan_profilePic;
@@ -272,7 +272,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 						}
 					}
 				} else {
-					for (int i = lowClassWoman_passenger.Length - 1; i > 0; i--) {
+					for (int i = lowClassWoman_passenger.Length - 1; i >= 0; i--) {
 						if (!lowClassWoman_passenger [i].activeSelf) {
 							selectedPassenger = lowClassWoman_passenger [i];
 							passengerProfilePic = lowClassWoman_profilePic;
@@ -284,7 +284,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 		case PassengerClass.Three:
 				chance = Random.Range(0.0f,2.0f);
 				if(chance<1.0f) {
-					for (int i = normalClassMan_passenger.Length - 1; i > 0; i--) {
+					for (int i = normalClassMan_passenger.Length - 1; i >= 0; i--) {
 						if (!normalClassMan_passenger [i].activeSelf) {
 							selectedPassenger = normalClassMan_passenger [i];
 							passengerProfilePic = normalClassMan_profilePic;
@@ -292,7 +292,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 						}
 					}
 				} else {
-					for (int i = normalClassWoman_passenger.Length - 1; i > 0; i--) {
+					for (int i = normalClassWoman_passenger.Length - 1; i >= 0; i--) {
 						if (!normalClassWoman_passenger [i].activeSelf) {
 							selectedPassenger = normalClassWoman_passenger [i];
 							passengerProfilePic = normalClassWoman_profilePic;
@@ -304,7 +304,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 		case PassengerClass.Four:
 				chance = Random.Range(0.0f,2.0f);
 				if(chance<1.0f) {
-					for (int i = highClassMan_passenger.Length - 1; i > 0; i--) {
+					for (int i = highClassMan_passenger.Length - 1; i >= 0; i--) {
 						if (!highClassMan_passenger [i].activeSelf) {
 							selectedPassenger = highClassMan_passenger [i];
 							passengerProfilePic = highClassMan_profilePic;
@@ -312,7 +312,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 						}
 					}
 				} else {
-					for (int i = highClassWoman_passenger.Length - 1; i > 0; i--) {
+					for (int i = highClassWoman_passenger.Length - 1; i >= 0; i--) {
 						if (!highClassWoman_passenger [i].activeSelf) {
 							selectedPassenger = highClassWoman_passenger [i];
 							passengerProfilePic = highClassWoman_profilePic;
@@ -324,7 +324,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 		case PassengerClass.Five:
 				chance = Random.Range(0.0f,2.0f);
 				if(chance<1.0f) {
-					for (int i = veryHighClassMan_passenger.Length - 1; i > 0; i--) {
+					for (int i = veryHighClassMan_passenger.Length - 1; i >= 0; i--) {
 						if (!veryHighClassMan_passenger [i].activeSelf) {
 							selectedPassenger = veryHighClassMan_passenger [i];
 							passengerProfilePic = veryHighClassMan_profilePic;
@@ -332,7 +332,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 						}
 					}
 				} else {
-					for (int i = veryHighClassWoman_passenger.Length - 1; i > 0; i--) {
+					for (int i = veryHighClassWoman_passenger.Length - 1; i >= 0; i--) {
 						if (!veryHighClassWoman_passenger [i].activeSelf) {
 							selectedPassenger = veryHighClassWoman_passenger [i];
 							passengerProfilePic = veryHighClassWoman_profilePic;
@@ -346,8 +346,8 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 			// Retries by name after 0.2 s until a passenger frees up. A retry that succeeds
 			// assigns selectedPassenger but does not spawn it.
 			Invoke("SelectCertainPassenger",0.2f);
-		}else if (Car_Controller.instance.carClass < passengerClass) {
-			accessable = false;
+		}else {
+			accessable = (int)Car_Controller.instance.carClass >= (int)passengerClass;
 		}
 	}
 
@@ -359,7 +359,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 		selectedPassenger = null;
 		switch (PlayerProperty_Controller.selectedCar) {
 		case CarModel.Zhian_spider:
-			for (int i = spiderman_passenger.Length - 1; i > 0; i--) {
+			for (int i = spiderman_passenger.Length - 1; i >= 0; i--) {
 				if (!spiderman_passenger [i].activeSelf) {
 					selectedPassenger = spiderman_passenger [i];
 						passengerProfilePic = spiderman_profilePic;
@@ -367,7 +367,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 			}
 			break;
 		case CarModel.Renault5_mario:
-			for (int i = mario_passenger.Length - 1; i > 0; i--) {
+			for (int i = mario_passenger.Length - 1; i >= 0; i--) {
 				if (!mario_passenger [i].activeSelf) {
 					selectedPassenger = mario_passenger [i];
 						passengerProfilePic = mario_profilePic;
@@ -375,7 +375,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 			}
 			break;
 		case CarModel.Peykan_javanan:
-			for (int i = looty_passenger.Length - 1; i > 0; i--) {
+			for (int i = looty_passenger.Length - 1; i >= 0; i--) {
 				if (!looty_passenger [i].activeSelf) {
 					selectedPassenger = looty_passenger [i];
 						passengerProfilePic = looty_profilePic;
@@ -383,7 +383,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 			}
 			break;
 		case CarModel.Pride_frank:
-			for (int i = batman_passenger.Length - 1; i > 0; i--) {
+			for (int i = batman_passenger.Length - 1; i >= 0; i--) {
 				if (!batman_passenger [i].activeSelf) {
 					selectedPassenger = batman_passenger [i];
 						passengerProfilePic = batman_profilePic;
@@ -391,7 +391,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 			}
 			break;
 		case CarModel.VolksWagen_turtles:
-			for (int i = raphael_passenger.Length - 1; i > 0; i--) {
+			for (int i = raphael_passenger.Length - 1; i >= 0; i--) {
 				if (!raphael_passenger [i].activeSelf) {
 					selectedPassenger = raphael_passenger [i];
 						passengerProfilePic = raphael_prifilePic;
@@ -399,7 +399,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 			}
 			break;
 		case CarModel.Chevrolet_undertaker:
-			for (int i = undertaker_passenger.Length - 1; i > 0; i--) {
+			for (int i = undertaker_passenger.Length - 1; i >= 0; i--) {
 				if (!undertaker_passenger [i].activeSelf) {
 					selectedPassenger = undertaker_passenger [i];
 						passengerProfilePic = undertaker_profilePic;
@@ -407,7 +407,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 			}
 			break;
 		case CarModel.Patrol_sonic:
-			for (int i = sonic_passenger.Length - 1; i > 0; i--) {
+			for (int i = sonic_passenger.Length - 1; i >= 0; i--) {
 				if (!sonic_passenger [i].activeSelf) {
 					selectedPassenger = sonic_passenger [i];
 						passengerProfilePic = sonic_profilePic;
@@ -415,7 +415,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 			}
 			break;
 		case CarModel.Pontiac_pinkPanther:
-			for (int i = pinkPanther_passenger.Length - 1; i > 0; i--) {
+			for (int i = pinkPanther_passenger.Length - 1; i >= 0; i--) {
 				if (!pinkPanther_passenger [i].activeSelf) {
 					selectedPassenger = pinkPanther_passenger [i];
 						passengerProfilePic = pinkpanther_profilePic;
@@ -423,7 +423,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 			}
 			break;
 		case CarModel.Benz_NMD:
-			for (int i = ragdoll_passenger.Length - 1; i > 0; i--) {
+			for (int i = ragdoll_passenger.Length - 1; i >= 0; i--) {
 				if (!ragdoll_passenger [i].activeSelf) {
 					selectedPassenger = ragdoll_passenger [i];
 						passengerProfilePic = ragdoll_profilePic;
@@ -431,7 +431,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 			}
 			break;
 		case CarModel.BMW_chaplin:
-			for (int i = charllie_passenger.Length - 1; i > 0; i--) {
+			for (int i = charllie_passenger.Length - 1; i >= 0; i--) {
 				if (!charllie_passenger [i].activeSelf) {
 					selectedPassenger = charllie_passenger [i];
 						passengerProfilePic = charllie_profilePic;
@@ -461,7 +461,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 		if(PlayerCarSpawner.instance.existPlayerCar.transform.GetComponent<Car>().isSpecialCar && (chance <= specialClassChance)) {
 			switch (PlayerProperty_Controller.selectedCar) {
 			case CarModel.Zhian_spider:
-				for (int i = spiderman_passenger.Length - 1; i > 0; i--) {
+				for (int i = spiderman_passenger.Length - 1; i >= 0; i--) {
 					if (!spiderman_passenger [i].activeSelf) {
 						selectedPassenger = spiderman_passenger [i];
 						passengerProfilePic = spiderman_profilePic;
@@ -469,7 +469,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 				}
 				break;
 			case CarModel.Renault5_mario:
-				for (int i = mario_passenger.Length - 1; i > 0; i--) {
+				for (int i = mario_passenger.Length - 1; i >= 0; i--) {
 					if (!mario_passenger [i].activeSelf) {
 						selectedPassenger = mario_passenger [i];
 						passengerProfilePic = mario_profilePic;
@@ -477,7 +477,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 				}
 				break;
 			case CarModel.Peykan_javanan:
-				for (int i = looty_passenger.Length - 1; i > 0; i--) {
+				for (int i = looty_passenger.Length - 1; i >= 0; i--) {
 					if (!looty_passenger [i].activeSelf) {
 						selectedPassenger = looty_passenger [i];
 						passengerProfilePic = looty_profilePic;
@@ -485,7 +485,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 				}
 				break;
 			case CarModel.Pride_frank:
-				for (int i = batman_passenger.Length - 1; i > 0; i--) {
+				for (int i = batman_passenger.Length - 1; i >= 0; i--) {
 					if (!batman_passenger [i].activeSelf) {
 						selectedPassenger = batman_passenger [i];
 						passengerProfilePic = batman_profilePic;
@@ -493,7 +493,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 				}
 				break;
 			case CarModel.VolksWagen_turtles:
-				for (int i = raphael_passenger.Length - 1; i > 0; i--) {
+				for (int i = raphael_passenger.Length - 1; i >= 0; i--) {
 					if (!raphael_passenger [i].activeSelf) {
 						selectedPassenger = raphael_passenger [i];
 						passengerProfilePic = raphael_prifilePic;
@@ -501,7 +501,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 				}
 				break;
 			case CarModel.Chevrolet_undertaker:
-				for (int i = undertaker_passenger.Length - 1; i > 0; i--) {
+				for (int i = undertaker_passenger.Length - 1; i >= 0; i--) {
 					if (!undertaker_passenger [i].activeSelf) {
 						selectedPassenger = undertaker_passenger [i];
 						passengerProfilePic = undertaker_profilePic;
@@ -509,7 +509,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 				}
 				break;
 			case CarModel.Patrol_sonic:
-				for (int i = sonic_passenger.Length - 1; i > 0; i--) {
+				for (int i = sonic_passenger.Length - 1; i >= 0; i--) {
 					if (!sonic_passenger [i].activeSelf) {
 						selectedPassenger = sonic_passenger [i];
 						passengerProfilePic = sonic_profilePic;
@@ -517,7 +517,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 				}
 				break;
 			case CarModel.Pontiac_pinkPanther:
-				for (int i = pinkPanther_passenger.Length - 1; i > 0; i--) {
+				for (int i = pinkPanther_passenger.Length - 1; i >= 0; i--) {
 					if (!pinkPanther_passenger [i].activeSelf) {
 						selectedPassenger = pinkPanther_passenger [i];
 						passengerProfilePic = pinkpanther_profilePic;
@@ -525,7 +525,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 				}
 				break;
 			case CarModel.Benz_NMD:
-				for (int i = ragdoll_passenger.Length - 1; i > 0; i--) {
+				for (int i = ragdoll_passenger.Length - 1; i >= 0; i--) {
 					if (!ragdoll_passenger [i].activeSelf) {
 						selectedPassenger = ragdoll_passenger [i];
 						passengerProfilePic = ragdoll_profilePic;
@@ -533,7 +533,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 				}
 				break;
 			case CarModel.BMW_chaplin:
-				for (int i = charllie_passenger.Length - 1; i > 0; i--) {
+				for (int i = charllie_passenger.Length - 1; i >= 0; i--) {
 					if (!charllie_passenger [i].activeSelf) {
 						selectedPassenger = charllie_passenger [i];
 						passengerProfilePic = charllie_profilePic;
@@ -570,7 +570,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 
                 if (chance < _pinkPanther)
                 {
-                    for (int i = pinkPanther_passenger.Length - 1; i > 0; i--)
+                    for (int i = pinkPanther_passenger.Length - 1; i >= 0; i--)
                     {
                         if (!pinkPanther_passenger[i].activeSelf)
                         {
@@ -581,7 +581,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
                 }
                 else if (chance >= _pinkPanther && chance < _pinkPanther + _spiderMan)
                 {
-                    for (int i = spiderman_passenger.Length - 1; i > 0; i--)
+                    for (int i = spiderman_passenger.Length - 1; i >= 0; i--)
                     {
                         if (!spiderman_passenger[i].activeSelf)
                         {
@@ -593,7 +593,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
                 }
                 else if (chance >= _pinkPanther + _spiderMan && chance < _pinkPanther + _spiderMan + _undertaker)
                 {
-                    for (int i = undertaker_passenger.Length - 1; i > 0; i--)
+                    for (int i = undertaker_passenger.Length - 1; i >= 0; i--)
                     {
                         if (!undertaker_passenger[i].activeSelf)
                         {
@@ -604,7 +604,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
                 }
                 else if (chance >= _pinkPanther + _spiderMan + _undertaker && chance < _pinkPanther + _spiderMan + _undertaker + _batman)
                 {
-                    for (int i = batman_passenger.Length - 1; i > 0; i--)
+                    for (int i = batman_passenger.Length - 1; i >= 0; i--)
                     {
                         if (!batman_passenger[i].activeSelf)
                         {
@@ -615,7 +615,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
                 }
                 else if (chance >= _pinkPanther+ _spiderMan + _undertaker + _batman && chance < _pinkPanther + _spiderMan + _undertaker + _batman + _sonic)
                 {
-                    for (int i = sonic_passenger.Length - 1; i > 0; i--)
+                    for (int i = sonic_passenger.Length - 1; i >= 0; i--)
                     {
                         if (!sonic_passenger[i].activeSelf)
                         {
@@ -626,7 +626,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
                 }
                 else if (chance >= _pinkPanther + _spiderMan + _undertaker + _batman + _sonic && chance < _pinkPanther + _spiderMan + _undertaker + _batman + _sonic + _mario)
                 {
-                    for (int i = mario_passenger.Length - 1; i > 0; i--)
+                    for (int i = mario_passenger.Length - 1; i >= 0; i--)
                     {
                         if (!mario_passenger[i].activeSelf)
                         {
@@ -637,7 +637,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
                 }
                 else if (chance >= _pinkPanther + _spiderMan + _undertaker + _batman + _sonic + _mario && chance < _pinkPanther + _spiderMan + _undertaker + _batman + _sonic + _mario + _raphael)
                 {
-                    for (int i = raphael_passenger.Length - 1; i > 0; i--)
+                    for (int i = raphael_passenger.Length - 1; i >= 0; i--)
                     {
                         if (!raphael_passenger[i].activeSelf)
                         {
@@ -649,7 +649,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
                 }
                 else if (chance >= _pinkPanther + _spiderMan + _undertaker + _batman + _sonic + _mario + _raphael && chance < _pinkPanther + _spiderMan + _undertaker + _batman + _sonic + _mario + _raphael + _noMoreDoll)
                 {
-                    for (int i = ragdoll_passenger.Length - 1; i > 0; i--)
+                    for (int i = ragdoll_passenger.Length - 1; i >= 0; i--)
                     {
                         if (!ragdoll_passenger[i].activeSelf)
                         {
@@ -660,7 +660,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
                 }
                 else if (chance >= _pinkPanther + _spiderMan + _undertaker + _batman + _sonic + _mario + _raphael + _noMoreDoll && chance < _pinkPanther + _spiderMan + _undertaker + _batman + _sonic + _mario + _raphael + _noMoreDoll + _charlie)
                 {
-                    for (int i = charllie_passenger.Length - 1; i > 0; i--)
+                    for (int i = charllie_passenger.Length - 1; i >= 0; i--)
                     {
                         if (!charllie_passenger[i].activeSelf)
                         {
@@ -782,7 +782,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
                         chance = Random.Range(0.0f, 2.0f);
                         if (chance < 1.0f)
                         {
-                            for (int i = veryLowClassMan_passenger.Length - 1; i > 0; i--)
+                            for (int i = veryLowClassMan_passenger.Length - 1; i >= 0; i--)
                             {
                                 if (!veryLowClassMan_passenger[i].activeSelf)
                                 {
@@ -794,7 +794,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
                         }
                         else
                         {
-                            for (int i = veryLowClassWoman_passenger.Length - 1; i > 0; i--)
+                            for (int i = veryLowClassWoman_passenger.Length - 1; i >= 0; i--)
                             {
                                 if (!veryLowClassWoman_passenger[i].activeSelf)
                                 {
@@ -809,7 +809,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
                         chance = Random.Range(0.0f, 2.0f);
                         if (chance < 1.0f)
                         {
-                            for (int i = lowClassMan_passenger.Length - 1; i > 0; i--)
+                            for (int i = lowClassMan_passenger.Length - 1; i >= 0; i--)
                             {
                                 if (!lowClassMan_passenger[i].activeSelf)
                                 {
@@ -821,7 +821,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
                         }
                         else
                         {
-                            for (int i = lowClassWoman_passenger.Length - 1; i > 0; i--)
+                            for (int i = lowClassWoman_passenger.Length - 1; i >= 0; i--)
                             {
                                 if (!lowClassWoman_passenger[i].activeSelf)
                                 {
@@ -836,7 +836,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
                         chance = Random.Range(0.0f, 2.0f);
                         if (chance < 1.0f)
                         {
-                            for (int i = normalClassMan_passenger.Length - 1; i > 0; i--)
+                            for (int i = normalClassMan_passenger.Length - 1; i >= 0; i--)
                             {
                                 if (!normalClassMan_passenger[i].activeSelf)
                                 {
@@ -848,7 +848,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
                         }
                         else
                         {
-                            for (int i = normalClassWoman_passenger.Length - 1; i > 0; i--)
+                            for (int i = normalClassWoman_passenger.Length - 1; i >= 0; i--)
                             {
                                 if (!normalClassWoman_passenger[i].activeSelf)
                                 {
@@ -863,7 +863,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
                         chance = Random.Range(0.0f, 2.0f);
                         if (chance < 1.0f)
                         {
-                            for (int i = highClassMan_passenger.Length - 1; i > 0; i--)
+                            for (int i = highClassMan_passenger.Length - 1; i >= 0; i--)
                             {
                                 if (!highClassMan_passenger[i].activeSelf)
                                 {
@@ -875,7 +875,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
                         }
                         else
                         {
-                            for (int i = highClassWoman_passenger.Length - 1; i > 0; i--)
+                            for (int i = highClassWoman_passenger.Length - 1; i >= 0; i--)
                             {
                                 if (!highClassWoman_passenger[i].activeSelf)
                                 {
@@ -890,7 +890,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
                         chance = Random.Range(0.0f, 2.0f);
                         if (chance < 1.0f)
                         {
-                            for (int i = veryHighClassMan_passenger.Length - 1; i > 0; i--)
+                            for (int i = veryHighClassMan_passenger.Length - 1; i >= 0; i--)
                             {
                                 if (!veryHighClassMan_passenger[i].activeSelf)
                                 {
@@ -902,7 +902,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
                         }
                         else
                         {
-                            for (int i = veryHighClassWoman_passenger.Length - 1; i > 0; i--)
+                            for (int i = veryHighClassWoman_passenger.Length - 1; i >= 0; i--)
                             {
                                 if (!veryHighClassWoman_passenger[i].activeSelf)
                                 {
@@ -917,9 +917,9 @@ public class Passenger_Spawner_V2 : MonoBehaviour
                 // Checked only after a successful pick, so a failed attempt does not hide the
                 // spot. A passenger above the car's class is still spawned but flagged as
                 // inaccessable.
-                if (selectedPassenger != null && Car_Controller.instance.carClass < passengerClass)
+                if (selectedPassenger != null)
                 {
-                    accessable = false;
+                    accessable = (int)Car_Controller.instance.carClass >= (int)passengerClass;
                 }
             }
 		}
@@ -1008,6 +1008,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 		// Runs after the accessable flag is copied, so the reset sees the current value.
 		spawnedPassenger.transform.GetComponent<Passenger_Controller_v2> ().RevertMe ();
 		PassengerArea.GetComponent<PassengerArea_Controller_v2> ().Passenger = spawnedPassenger.transform;
+		PassengerArea.GetComponent<PassengerArea_Controller_v2> ().myPassengerName = spawnedPassenger.transform.GetComponent<Passenger_Controller_v2> ().myName;
 
 		if (mySide == PassengerSide.UpSide) {
 			spawnedPassenger.transform.SendMessage("SetSpriteLayerForUpSide",SendMessageOptions.DontRequireReceiver);

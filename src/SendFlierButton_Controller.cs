@@ -19,7 +19,7 @@ public class SendFlierButton_Controller : MonoBehaviour
 
     public void OnClickFunction()
     {
-        if(TicketSystem_Controller.instance.UseTicket() && !UITutorialCtrl.multiPlayerUiTut)
+        if(!UITutorialCtrl.multiPlayerUiTut && TicketSystem_Controller.instance.UseTicket())
         {
             VersusPanelController.instance.ClosePanel();
 

@@ -20,6 +20,7 @@ public class ServerSendingNotifToken : MonoBehaviour
     private void Start()
     {
         lastToken = PlayerPrefs.GetString("fcmToken", string.Empty);
+        Firebase.Messaging.FirebaseMessaging.TokenReceived += (sender, e) => Send(e.Token);
     }
 
     public void Send(string token)

@@ -58,63 +58,63 @@ public class SoomlaInitialiaze : MonoBehaviour
 
     public void RestoringPurchases()
     {
-        if (!TelvelinMarketController.parentPrays && StoreInventory.GetItemBalance("parentPrays") > 1)
+        if (!TelvelinMarketController.parentPrays && StoreInventory.GetItemBalance("parentPrays") > 0)
         {
             TelvelinMarketController.parentPrays = true;
             TelvelinMarketUI.instance.UnActiveParentsPray();
             SaveLoad_Controller.instance.SaveTelvelinMarketStuff();
         }
 
-        if (!TelvelinMarketController.rentPlusOne && StoreInventory.GetItemBalance("rentPlusOne") > 1)
+        if (!TelvelinMarketController.rentPlusOne && StoreInventory.GetItemBalance("rentPlusOne") > 0)
         {
             TelvelinMarketController.rentPlusOne = true;
             TelvelinMarketUI.instance.UnActiveBoopalor();
             SaveLoad_Controller.instance.SaveTelvelinMarketStuff();
         }
 
-        if (!TelvelinMarketController.rentPlusTwo && StoreInventory.GetItemBalance("rentPlusTwo") > 1)
+        if (!TelvelinMarketController.rentPlusTwo && StoreInventory.GetItemBalance("rentPlusTwo") > 0)
         {
             TelvelinMarketController.rentPlusTwo = true;
             TelvelinMarketUI.instance.UnActiveConditionar();
             SaveLoad_Controller.instance.SaveTelvelinMarketStuff();
         }
 
-        if (!TelvelinMarketController.providence && StoreInventory.GetItemBalance("providence") > 1)
+        if (!TelvelinMarketController.providence && StoreInventory.GetItemBalance("providence") > 0)
         {
             TelvelinMarketController.providence = true;
             TelvelinMarketUI.instance.UnActiveProvidence();
             SaveLoad_Controller.instance.SaveTelvelinMarketStuff();
         }
 
-        if (!TelvelinMarketController.coinMagnetPlus && StoreInventory.GetItemBalance("coinMagnetPlus") > 1)
+        if (!TelvelinMarketController.coinMagnetPlus && StoreInventory.GetItemBalance("coinMagnetPlus") > 0)
         {
             TelvelinMarketController.coinMagnetPlus = true;
             TelvelinMarketUI.instance.UnActiveAttractiveGod();
             SaveLoad_Controller.instance.SaveTelvelinMarketStuff();
         }
 
-        if (!TelvelinMarketController.nitroPlus && StoreInventory.GetItemBalance("nitroPlus") > 1)
+        if (!TelvelinMarketController.nitroPlus && StoreInventory.GetItemBalance("nitroPlus") > 0)
         {
             TelvelinMarketController.nitroPlus = true;
             TelvelinMarketUI.instance.UnActiveFastfurious();
             SaveLoad_Controller.instance.SaveTelvelinMarketStuff();
         }
 
-        if (!TelvelinMarketController.slowMoPlus && StoreInventory.GetItemBalance("slowMoPlus") > 1)
+        if (!TelvelinMarketController.slowMoPlus && StoreInventory.GetItemBalance("slowMoPlus") > 0)
         {
             TelvelinMarketController.slowMoPlus = true;
             TelvelinMarketUI.instance.UnActiveBernardWatch();
             SaveLoad_Controller.instance.SaveTelvelinMarketStuff();
         }
 
-        if (!TelvelinMarketController.superPowerPlus && StoreInventory.GetItemBalance("superPowerPlus") > 1)
+        if (!TelvelinMarketController.superPowerPlus && StoreInventory.GetItemBalance("superPowerPlus") > 0)
         {
             TelvelinMarketController.superPowerPlus = true;
             TelvelinMarketUI.instance.UnActiveFuelCart();
             SaveLoad_Controller.instance.SaveTelvelinMarketStuff();
         }
 
-        if (!TelvelinMarketController.halfCoinItemWatchAds && StoreInventory.GetItemBalance("halfCoinWatchAds") > 1)
+        if (!TelvelinMarketController.halfCoinItemWatchAds && StoreInventory.GetItemBalance("halfCoinWatchAds") > 0)
         {
             TelvelinMarketController.halfCoinItemWatchAds = true;
             CountDownTimer.instance.ResetWatchVideoCoinTimer();
@@ -125,7 +125,7 @@ public class SoomlaInitialiaze : MonoBehaviour
             SaveLoad_Controller.instance.SaveTelvelinMarketStuff();
         }
 
-        if (!TelvelinMarketController.halfTicketTime && StoreInventory.GetItemBalance("halfTicketTime") > 1)
+        if (!TelvelinMarketController.halfTicketTime && StoreInventory.GetItemBalance("halfTicketTime") > 0)
         {
             TelvelinMarketController.halfTicketTime = true;
             TicketSystem_Controller.instance.MakeHalfFillTicketTime();
@@ -134,7 +134,7 @@ public class SoomlaInitialiaze : MonoBehaviour
             SaveLoad_Controller.instance.SaveTelvelinMarketStuff();
         }
 
-        if (!TelvelinMarketController.kingCasset && StoreInventory.GetItemBalance("kingCasset") > 1)
+        if (!TelvelinMarketController.kingCasset && StoreInventory.GetItemBalance("kingCasset") > 0)
         {
             TelvelinMarketController.kingCasset = true;
             TelvelinMarketUI.instance.UnActiveKingCasset();
@@ -142,75 +142,75 @@ public class SoomlaInitialiaze : MonoBehaviour
         }
 
         //مسافر ها
-        if (!TelvelinMarketController.pinkPantherPassenger && StoreInventory.GetItemBalance("pinkPantherPassenger") > 1)
+        if (!TelvelinMarketController.pinkPantherPassenger && StoreInventory.GetItemBalance("pinkPantherPassenger") > 0)
         {
             TelvelinMarketController.pinkPantherPassenger = true;
             TelvelinMarketUI.instance.UnActivePinkPantherPa();
             SaveLoad_Controller.instance.SaveTelvelinMarketStuff();
         }
 
-        if (!TelvelinMarketController.spiderManPassenger && StoreInventory.GetItemBalance("spiderManPassenger") > 1)
+        if (!TelvelinMarketController.spiderManPassenger && StoreInventory.GetItemBalance("spiderManPassenger") > 0)
         {
             TelvelinMarketController.spiderManPassenger = true;
             TelvelinMarketUI.instance.UnActiveSpidermanPa();
             SaveLoad_Controller.instance.SaveTelvelinMarketStuff();
         }
 
-        if (!TelvelinMarketController.undertakerPassenger && StoreInventory.GetItemBalance("undertakerPassenger") > 1)
+        if (!TelvelinMarketController.undertakerPassenger && StoreInventory.GetItemBalance("undertakerPassenger") > 0)
         {
             TelvelinMarketController.undertakerPassenger = true;
             TelvelinMarketUI.instance.UnActiveUndertakerPa();
             SaveLoad_Controller.instance.SaveTelvelinMarketStuff();
         }
 
-        if (!TelvelinMarketController.batmanPassenger && StoreInventory.GetItemBalance("batmanPassenger") > 1)
+        if (!TelvelinMarketController.batmanPassenger && StoreInventory.GetItemBalance("batmanPassenger") > 0)
         {
             TelvelinMarketController.batmanPassenger = true;
             TelvelinMarketUI.instance.UnActiveBatmanPa();
             SaveLoad_Controller.instance.SaveTelvelinMarketStuff();
         }
 
-        if (!TelvelinMarketController.sonicPassenger && StoreInventory.GetItemBalance("sonicPassenger") > 1)
+        if (!TelvelinMarketController.sonicPassenger && StoreInventory.GetItemBalance("sonicPassenger") > 0)
         {
             TelvelinMarketController.sonicPassenger = true;
             TelvelinMarketUI.instance.UnActiveSonicPa();
             SaveLoad_Controller.instance.SaveTelvelinMarketStuff();
         }
 
-        if (!TelvelinMarketController.raphaelPassenger && StoreInventory.GetItemBalance("raphaelPassenger") > 1)
+        if (!TelvelinMarketController.raphaelPassenger && StoreInventory.GetItemBalance("raphaelPassenger") > 0)
         {
             TelvelinMarketController.raphaelPassenger = true;
-            TelvelinMarketUI.instance.UnActiveMarioPa();
+            TelvelinMarketUI.instance.UnActiveRaphaelPa();
             SaveLoad_Controller.instance.SaveTelvelinMarketStuff();
         }
 
-        if (!TelvelinMarketController.noMoreDollPassenger && StoreInventory.GetItemBalance("noMoreDollPassenger") > 1)
+        if (!TelvelinMarketController.noMoreDollPassenger && StoreInventory.GetItemBalance("noMoreDollPassenger") > 0)
         {
             TelvelinMarketController.noMoreDollPassenger = true;
             TelvelinMarketUI.instance.UnActiveNMDPa();
             SaveLoad_Controller.instance.SaveTelvelinMarketStuff();
         }
 
-        if (!TelvelinMarketController.donate && StoreInventory.GetItemBalance("donate") > 1)
+        if (!TelvelinMarketController.donate && StoreInventory.GetItemBalance("donate") > 0)
         {
             TelvelinMarketController.donate = true;
             TelvelinMarketUI.instance.UnActiveDonate();
             SaveLoad_Controller.instance.SaveTelvelinMarketStuff();
         }
 
-        if (!PlayerProperty_Controller.instance.CheckUnlockCar(CarModel.Lamburgini_countach) && StoreInventory.GetItemBalance("lamburgini_car") > 1)
+        if (!PlayerProperty_Controller.instance.CheckUnlockCar(CarModel.Lamburgini_countach) && StoreInventory.GetItemBalance("lamburgini_car") > 0)
         {
             SaveLoad_Controller.instance.SaveCar(CarModel.Lamburgini_countach);
             PlayerProperty_Controller.instance.SetCarProperty(CarModel.Lamburgini_countach);
         }
 
-        if (!PlayerProperty_Controller.instance.CheckUnlockCar(CarModel.Pegou206_sport) && StoreInventory.GetItemBalance("pegou206_car") > 1)
+        if (!PlayerProperty_Controller.instance.CheckUnlockCar(CarModel.Pegou206_sport) && StoreInventory.GetItemBalance("pegou206_car") > 0)
         {
             SaveLoad_Controller.instance.SaveCar(CarModel.Pegou206_sport);
             PlayerProperty_Controller.instance.SetCarProperty(CarModel.Pegou206_sport);
         }
 
-        if (!PlayerProperty_Controller.instance.CheckUnlockCar(CarModel.Nissan_gold) && StoreInventory.GetItemBalance("nissan_car") > 1)
+        if (!PlayerProperty_Controller.instance.CheckUnlockCar(CarModel.Nissan_gold) && StoreInventory.GetItemBalance("nissan_car") > 0)
         {
             SaveLoad_Controller.instance.SaveCar(CarModel.Nissan_gold);
             PlayerProperty_Controller.instance.SetCarProperty(CarModel.Nissan_gold);

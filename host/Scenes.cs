@@ -1,0 +1,295 @@
+// The scenes, built by name the way the editor's scenes would hold them, in their plainest form:
+// one object per controller, and every reference field the code reads filled by reflection with a blank
+// placeholder of its declared type (art is blank). A few small tables say what reflection cannot see:
+// which placeholders are prefabs and which components and tags they carry, and how long arrays are.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+public static class Scenes
+{
+	// What reflection cannot see, by "Owner.field", "field", "Owner.*suffix" or "Owner.*" (any GameObject field):
+	// "prefab" (an asset only copied by Instantiate), "inactive", "tag=X", "name=X", "parent=field" (another
+	// placeholder), then component type names; "; Child: ..." adds a child; "^" is the owner's parent object; a
+	// controller's type name gives its own object's tag and components. The placeholders of a controller's
+	// fields are roots; those of deeper fields are children of their owner's object.
+	static readonly Dictionary<string, string> Specs = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+	{
+		{ "PlayerCarSpawner.carParent", "Car_Controller; BrakeLine_Left: BrakeLineController ParticleSystem; BrakeLine_Right: BrakeLineController ParticleSystem" },
+		{ "PlayerCarSpawner.existPlayerCar", "parent=carParent " + Car },
+		{ "PlayerCarSpawner.*", "prefab " + Car },
+		{ "LevelPooler.starterLevelPart", "inactive name=city_starterPart " + Part },
+		{ "LevelPooler.cloudPart", "inactive name=city_cloudPart " + Part },
+		{ "LevelPooler.betweenLevelParts", "inactive name=city_BetweenLevels " + Part },
+		{ "LevelPooler.tutorialParts", "inactive name=city_tutorialPart " + Part },
+		{ "LevelPooler.beginnerParts", "inactive " + Part },
+		{ "LevelPooler.easyParts", "inactive " + Part },
+		{ "LevelPooler.normalParts", "inactive " + Part },
+		{ "LevelPooler.hardParts", "inactive " + Part },
+		{ "LevelPooler.veryHardParts", "inactive " + Part },
+		{ "City_Part_Controller.myCoins", "tag=Coin Coin_Controller SpriteRenderer" },
+		{ "City_Part_Controller.myCars", "tag=PplCar PeopleCarController SpriteRenderer" },
+		{ "City_Part_Controller.myPassengers", "PassengerArea_Controller SpriteRenderer" },
+		{ "PassengerArea_Controller.myPassengerSpawner", "Passenger_Spawner" },
+		{ "Passenger_Spawner.PassengerArea", "^" },
+		{ "Passenger_Spawner.*_passenger", "inactive Passenger_Controller_v2 SpriteRenderer Animator" },
+		{ "Passenger_Controller_v2.dialogBaloon", "DialogMannager_V2" },
+		{ "DialogMannager_V2.myPassengerController", "^" },
+		{ "CarShopUiController.cars", "CarInfo" },
+		{ "DriverDenUiController.drivers", "DriverInfo" },
+		{ "ScaleWithCamera", "tag=MainCamera Camera" },
+		{ "flierObject", "prefab FlierObject_Controller" },
+		{ "flierStatusObject", "prefab FlierStatusObject_Controller" },
+		{ "friendPanel", "prefab FriendButton_Controller FollowButton_Controller" },
+		{ "friendInviteButton", "prefab FriendButton_InviteFlier" },
+	};
+	const string Car = "tag=PlayerCar Car Car_Collision Car_Passenger_Ctrl CarBreakLightCtrl SpriteRenderer Animator; "
+		+ "BrakeLight_Left: SpriteRenderer; BrakeLight_Right: SpriteRenderer; LeftTire: tag=LeftTire; RightTire: tag=RightTire";
+	const string Part = "City_Part_Controller City_Part_Boundry";
+
+	// Arrays indexed by an enum get one entry per value; other arrays get DefaultCount entries.
+	static readonly Dictionary<string, string> ArrayEnums = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+	{
+		{ "cars", "CarModel" }, { "drivers", "DriverName" }, { "tapes", "MusicList" }, { "musicClips", "MusicList" },
+	};
+	static readonly Dictionary<string, int> ArrayCounts = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase)
+	{
+		{ "missionsDsc", 38 }, { "myCoins", 2 }, { "myCars", 1 }, { "myPassengers", 1 },
+	};
+	// Other scenes' controllers, and LevelSpawner: an older road builder beside LevelPooler, reached by no code.
+	static readonly string[] NotInScene = { "SplashScreenController", "Loading_controller", "LevelSpawner" };
+	const int DefaultCount = 3;
+	const int MaxDepth = 6;
+
+	static Dictionary<Type, Component> controllers = new Dictionary<Type, Component>();
+	static readonly Dictionary<string, GameObject> shared = new Dictionary<string, GameObject>();
+	static readonly Queue<Action> singletons = new Queue<Action>();
+
+	/// <summary>SceneManager.SceneBuilder: builds the named scene (its objects wake up when it returns).</summary>
+	public static void Build(string scene)
+	{
+		controllers = new Dictionary<Type, Component>();
+		shared.Clear();
+		IEnumerable<Type> types;
+		switch (scene)
+		{
+			case "sce_splash": types = Types("SplashScreenController"); break;
+			case "sce_loading": types = Types("Loading_controller"); break;
+			case "sce_game": types = GameControllers(); break;
+			default: Debug.LogWarning("[host] no scene named " + scene); return;
+		}
+		new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>(); // as each UI scene has
+		foreach (Type t in types)
+		{
+			var go = new GameObject(t.Name);
+			bool prefab = false;
+			if (Specs.TryGetValue(t.Name, out string spec)) Shape(go, spec, null, 0, ref prefab);
+			controllers[t] = go.AddComponent(t);
+		}
+		foreach (Component c in controllers.Values.ToList()) Fill(c, c, 0);
+		while (singletons.Count > 0) singletons.Dequeue()();
+		Console.WriteLine("[host] scene " + scene + ": " + controllers.Count + " controllers, "
+			+ PlayerLoop.AllObjects().Length + " objects");
+	}
+
+	static IEnumerable<Type> Types(params string[] names) { return names.Select(n => GameHost.Game.GetType(n)).Where(t => t != null); }
+
+	// Every MonoBehaviour of the game that is a singleton (a static field of its own type: instance, inst...),
+	// except the other scenes' controllers, old copies, and the components that live on placeholders.
+	static IEnumerable<Type> GameControllers()
+	{
+		var onParts = new HashSet<string>(Specs.Values.SelectMany(v => v.Split(new[] { ' ', ';', ':' }, StringSplitOptions.RemoveEmptyEntries)));
+		return GameHost.Game.GetTypes()
+			.Where(t => typeof(MonoBehaviour).IsAssignableFrom(t) && !t.IsAbstract && !t.ContainsGenericParameters
+				&& !NotInScene.Contains(t.Name) && !onParts.Contains(t.Name)
+				&& IsSingleton(t))
+			.OrderBy(t => t.Name, StringComparer.Ordinal);
+	}
+
+	static bool Serialized(FieldInfo f)
+	{
+		return !f.IsStatic && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false)
+			&& (f.IsPublic || f.GetCustomAttributes(false).Any(a => a.GetType().Name == "SerializeField"));
+	}
+
+	// Fills the empty (null) reference fields of a game component or [Serializable] class.
+	static int nesting;
+	static void Fill(object o, Component owner, int depth)
+	{
+		if (depth > MaxDepth || nesting > MaxDepth) return;
+		owner = o as Component ?? owner;
+		for (Type t = o.GetType(); t != null && t.Assembly == GameHost.Game; t = t.BaseType)
+			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+			{
+				if (!Serialized(f) || f.GetValue(o) != null) continue;
+				if (f.FieldType == typeof(string)) { f.SetValue(o, ""); continue; } // Unity keeps no null strings
+				if (IsSingleton(f.FieldType) && !controllers.ContainsKey(f.FieldType))
+				{
+					// the one object of that type, wherever the scene ends up holding it
+					FieldInfo field = f; object target = o;
+					singletons.Enqueue(() => field.SetValue(target, Existing(field.FieldType) ?? Make(field.FieldType, field.Name, null, 0)));
+					continue;
+				}
+				object made = Make(f.FieldType, f.Name, owner, depth);
+				if (made != null) f.SetValue(o, made);
+			}
+	}
+
+	static bool IsSingleton(Type t)
+	{
+		return typeof(MonoBehaviour).IsAssignableFrom(t)
+			&& t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Any(f => f.FieldType == t);
+	}
+
+	static Component Existing(Type t)
+	{
+		return PlayerLoop.AllObjects().Select(g => g.GetComponent(t)).FirstOrDefault(c => c != null);
+	}
+
+	static object Make(Type t, string name, Component owner, int depth)
+	{
+		if (t == typeof(GameObject)) return Placeholder(name, owner, depth);
+		if (typeof(Transform).IsAssignableFrom(t)) return Placeholder(name, owner, depth).transform;
+		if (typeof(Component).IsAssignableFrom(t))
+		{
+			if (controllers.TryGetValue(t, out Component c)) return c;
+			if (t.IsAbstract) return null;
+			GameObject go = Placeholder(name, owner, depth);
+			return go.GetComponent(t) ?? Add(go, t, depth);
+		}
+		if (typeof(Object).IsAssignableFrom(t))
+		{
+			if (t.IsAbstract) return null;
+			var asset = (Object)Activator.CreateInstance(t, true);
+			asset.name = name;
+			return asset;
+		}
+		if (t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
+		{
+			Type e = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
+			if (e.IsPrimitive || e == typeof(string) || e.IsEnum) return null;
+			int n = Count(name);
+			IList list = t.IsArray ? Array.CreateInstance(e, n) : (IList)Activator.CreateInstance(t);
+			for (int i = 0; i < n; i++)
+			{
+				object item;
+				if (e == typeof(GameObject) || typeof(Component).IsAssignableFrom(e))
+				{
+					// each entry its own object, shaped by the array's spec
+					GameObject go = NewObject(name + "[" + i + "]", Spec(owner, name, true), owner, depth);
+					item = e == typeof(GameObject) ? go : typeof(Transform).IsAssignableFrom(e) ? go.transform
+						: (object)(go.GetComponent(e) ?? (e.IsAbstract ? null : Add(go, e, depth)));
+				}
+				else item = Make(e, name + "[" + i + "]", owner, depth);
+				if (t.IsArray) list[i] = item; else list.Add(item);
+			}
+			return list;
+		}
+		if (t.Assembly == GameHost.Game && t.IsClass && !t.IsAbstract && t.IsDefined(typeof(SerializableAttribute), false) && t.GetConstructor(Type.EmptyTypes) != null)
+		{
+			object o = Activator.CreateInstance(t);
+			nesting++;
+			try { Fill(o, owner, depth); } finally { nesting--; }
+			return o;
+		}
+		return null;
+	}
+
+	static string Spec(Component owner, string field, bool gameObjects)
+	{
+		string type = owner == null ? "" : owner.GetType().Name;
+		if (Specs.TryGetValue(type + "." + field, out string s) || Specs.TryGetValue(field, out s)) return s;
+		foreach (var p in Specs)
+		{
+			int star = p.Key.IndexOf(".*");
+			if (star < 0 || !p.Key.StartsWith(type + ".", StringComparison.OrdinalIgnoreCase)) continue;
+			string suffix = p.Key.Substring(star + 2);
+			if (suffix == "" ? gameObjects : field.EndsWith(suffix, StringComparison.OrdinalIgnoreCase)) return p.Value;
+		}
+		return null;
+	}
+
+	static int Count(string field)
+	{
+		if (ArrayCounts.TryGetValue(field, out int n)) return n;
+		if (ArrayEnums.TryGetValue(field, out string en))
+		{
+			Type e = GameHost.Game.GetType(en);
+			if (e != null) return Enum.GetValues(e).Length;
+		}
+		return DefaultCount;
+	}
+
+	// A controller's fields (depth 0) are scene objects: one per field name, shared by fields of that name in
+	// other controllers; a field named like a controller (ignoring case, '_', "Controller"/"Ctrl") is that
+	// controller's object. Deeper fields (of placeholders' components) get their own object under the owner.
+	static GameObject Placeholder(string name, Component owner, int depth)
+	{
+		string own = Spec(owner, name, true);
+		if (own == "^") return owner.transform.parent != null ? owner.transform.parent.gameObject : owner.gameObject;
+		if (depth > 0) return NewObject(name, own, owner, depth);
+		string key = Norm(name);
+		foreach (var p in controllers) if (Norm(p.Key.Name) == key) return p.Value.gameObject;
+		if (shared.TryGetValue(key, out GameObject o) && o != null) return o;
+		GameObject go = NewObject(name, Spec(owner, name, true), owner, depth);
+		shared[key] = go;
+		return go;
+	}
+
+	static GameObject NewObject(string name, string spec, Component owner, int depth)
+	{
+		string[] segments = (spec ?? "").Split(';');
+		bool prefab = segments[0].Split(' ').Contains("prefab");
+		var go = new GameObject(name);
+		if (!prefab && depth > 0) go.transform.SetParent(owner.transform, false);
+		Shape(go, segments[0], owner, depth, ref prefab);
+		foreach (string child in segments.Skip(1))
+		{
+			string[] kv = child.Split(new[] { ':' }, 2);
+			bool ignored = false;
+			Shape(new GameObject(kv[0].Trim()), kv.Length > 1 ? kv[1] : "", owner, depth, ref ignored).transform.SetParent(go.transform, false);
+		}
+		if (prefab) PlayerLoop.MakeAsset(go);
+		return go;
+	}
+
+	static GameObject Shape(GameObject go, string tokens, Component owner, int depth, ref bool prefab)
+	{
+		foreach (string x in tokens.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
+		{
+			if (x == "prefab") prefab = true;
+			else if (x == "inactive") go.SetActive(false);
+			else if (x.StartsWith("tag=")) go.tag = x.Substring(4);
+			else if (x.StartsWith("name=")) go.name = x.Substring(5) + go.name.Substring(go.name.IndexOf('[') < 0 ? go.name.Length : go.name.IndexOf('['));
+			else if (x.StartsWith("parent=")) go.transform.SetParent(Placeholder(x.Substring(7), owner, depth).transform, false);
+			else
+			{
+				Type t = GameHost.GameType(x);
+				if (t == null) Console.WriteLine("[host] no component type " + x);
+				else if (go.GetComponent(t) == null) Add(go, t, depth);
+			}
+		}
+		return go;
+	}
+
+	static Component Add(GameObject go, Type t, int depth)
+	{
+		Component c = go.AddComponent(t);
+		// a UI button or toggle comes with its Image, as Unity makes them
+		if (c is UnityEngine.UI.Selectable && go.GetComponent<UnityEngine.UI.Image>() == null) go.AddComponent<UnityEngine.UI.Image>();
+		if (t.Assembly == GameHost.Game) Fill(c, c, depth + 1);
+		return c;
+	}
+
+	static string Norm(string s)
+	{
+		s = s.Replace("_", "").ToLowerInvariant();
+		foreach (string suffix in new[] { "controller", "ctrl" })
+			if (s.EndsWith(suffix) && s.Length > suffix.Length) s = s.Substring(0, s.Length - suffix.Length);
+		return s;
+	}
+}

@@ -1,0 +1,4 @@
+public enum AreaColor
+{
+    Green, Yellow, Red
+}

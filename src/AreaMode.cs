@@ -1,0 +1,4 @@
+public enum AreaMode
+{
+    PickUp, Hide, Expired, Drop
+}

@@ -1,0 +1,4 @@
+public enum AreaSize
+{
+    Small, Medium, Large
+}

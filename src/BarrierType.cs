@@ -1,0 +1,4 @@
+public enum BarrierType
+{
+    NissanHendonoe, Khak, TrashPride
+}

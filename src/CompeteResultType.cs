@@ -1,0 +1,4 @@
+public enum CompeteResultType
+{
+    Win, Lose, UnsuccessSend
+}

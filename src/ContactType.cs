@@ -1,0 +1,4 @@
+public enum ContactType
+{
+    Public, Friend
+}

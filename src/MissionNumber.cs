@@ -1,0 +1,4 @@
+public enum MissionNumber
+{
+    One, Two, Three
+}

@@ -1,0 +1,70 @@
+using UnityEngine;
+
+/// <summary>
+/// Mission counting coins taken, in a persistent total that GameController saves at game over.
+/// </summary>
+public class Mission_34 : Mission
+{
+	private static string myName = "mission34";
+	private static int myLevel = 0;
+	private int baseValue = 500;
+	private int mulValue = 100; // added value per level
+	private static int missionValue;
+	
+	private int maxLevel = 12;
+	
+	public static int MyLevel {
+		get{ return DataHiderTool.DataHider.GetIntTrueValue("myLevel_" + myName, ref myLevel);}
+		set{
+			myLevel = value;
+			DataHiderTool.DataHider.HideIntegerVariable("myLevel_" + myName, ref myLevel);
+		}
+	}
+	public static int MissionValue {
+		get{ return DataHiderTool.DataHider.GetIntTrueValue("missionValue_" + myName, ref missionValue);}
+		set{
+			missionValue = value;
+			DataHiderTool.DataHider.HideIntegerVariable("missionValue_" + myName, ref missionValue);
+		}
+	}
+	
+	public override string DoneAmount ()
+	{
+		// The displayed progress is capped at the target.
+		return Mathf.Min (MissionValue, MissionDataBase.totalTakenCoinCount).ToString ();
+	}
+
+	public override string NessecaryAmount ()
+	{
+		return MissionValue.ToString();
+	}
+
+	public override void Init ()
+	{
+		MissionValue = CalculateValue (baseValue, mulValue, MyLevel);
+		MissionDataBase.permitToCountingTotalTakenCoins = true;
+	}
+
+
+	public override void End ()
+	{
+		if (MyLevel < maxLevel) 
+		{
+			MyLevel++;
+			SaveLoad_Controller.instance.SaveMissionsLevel (myName + "_level", MyLevel);
+		}
+		// The in-memory total, the permit and the saved total are cleared together, so the
+		// next level starts from zero.
+		MissionDataBase.totalTakenCoinCount = 0; // reset
+		MissionDataBase.permitToCountingTotalTakenCoins = false;
+		SaveLoad_Controller.instance.ResetSavedTotalTakenCoin ();
+	}
+
+	public override bool MyMission ()
+	{
+		if(MissionDataBase.totalTakenCoinCount >= MissionValue)
+			return true;
+		else
+			return false;
+	}
+}

@@ -1,0 +1,4 @@
+public enum MusicList
+{
+    One, Two, Three, Four, Five
+}

@@ -1,0 +1,4 @@
+public enum PassengerSide
+{
+    UpSide, DownSide
+}

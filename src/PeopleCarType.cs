@@ -1,0 +1,4 @@
+public enum PeopleCarType
+{
+    Pride, Nissan, Bus, Minibus
+}

@@ -1,0 +1,31 @@
+// Stands in for ScrollSnapRect, a swipe-snap page view script: CurrentPage is the page (child of its ScrollRect's content)
+// in view, moved one page at a time by the next/previous page buttons that call NextScreen and PreviousScreen.
+using UnityEngine;
+using UnityEngine.UI;
+
+public class ScrollSnapRect : MonoBehaviour
+{
+	public int startingPage;
+
+	public int CurrentPage { get; private set; }
+
+	ScrollRect scrollRect;
+
+	void Awake()
+	{
+		scrollRect = GetComponent<ScrollRect>();
+		CurrentPage = startingPage;
+	}
+
+	public void NextScreen() { SetPage(CurrentPage + 1); }
+
+	public void PreviousScreen() { SetPage(CurrentPage - 1); }
+
+	void SetPage(int page)
+	{
+		CurrentPage = Mathf.Clamp(page, 0, scrollRect.content.childCount - 1);
+	}
+}
+
+// The game's copy of the script for the driver pages.
+public class ScrollSnapRect_Driver : ScrollSnapRect { }
