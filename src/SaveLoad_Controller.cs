@@ -55,7 +55,7 @@ public class SaveLoad_Controller : MonoBehaviour
         PlayerProperty_Controller.selectedDriver = (DriverName)PlayerPrefs.GetInt("selectedDriver", (int)PlayerProperty_Controller.selectedDriver);
 
         // Both name fields hold the player's name.
-        SetPlayerName.playerName = SetPlayerName.playerName;
+        SetPlayerName.playerName = PlayerPrefs.GetString("playerName", SetPlayerName.playerName);
         PlayerName_GameVersion_Controller.playerName = SetPlayerName.playerName;
 
         ExprienceController.PlayerLevel = PlayerPrefs.GetInt("playerLevel", ExprienceController.PlayerLevel);
@@ -143,7 +143,7 @@ public class SaveLoad_Controller : MonoBehaviour
     /// </summary>
     void LoadMissionsLevel()
     {
-        Mission_1.MyLevel = 0;
+        Mission_1.MyLevel = PlayerPrefs.GetInt("mission1_level", 0);
         Mission_2.MyLevel = PlayerPrefs.GetInt("mission2_level", 0);
         Mission_3.MyLevel = PlayerPrefs.GetInt("mission3_level", 0);
         Mission_4.MyLevel = PlayerPrefs.GetInt("mission4_level", 0);

@@ -36,11 +36,5 @@ namespace Assets.SimpleAndroidNotifications
             pending.Remove(id);
             Debug.Log("[Notifications] cancelled " + id);
         }
-
-        public static void CancelAll()
-        {
-            pending.Clear();
-            Debug.Log("[Notifications] cancelled all");
-        }
     }
 }

@@ -1,0 +1,114 @@
+using System;
+using System.IO;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+public class OnlineTests : IDisposable
+{
+	readonly GameServer server = new GameServer(0);
+
+	public OnlineTests()
+	{
+		server.Start();
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + server.Port);
+		GameHost.Boot(Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+		Assert.True(GameHost.Until(() => SceneManager.GetActiveScene().name == "sce_game" && InitializeOnline.Instance.isInited, 10));
+	}
+
+	public void Dispose()
+	{
+		Environment.SetEnvironmentVariable("http_proxy", null);
+		server.Stop();
+	}
+
+	// The server's clock moves on and the game asks Init_online again (its P key), which hands the new time to CountDownTimer.
+	void TimePasses(TimeSpan time)
+	{
+		server.State.TimeShift += time;
+		GameHost.Run("key P");
+		GameHost.Frames(3);
+	}
+
+	[Fact]
+	public void OnlinePageOpensAfterAConnectionCheck()
+	{
+		GameHost.Run("tap SetPlayerName.SetName Rider");
+		Assert.True(GameHost.Until(() => InitializeOnline.Instance.data.return_values.name == "Rider", 5));
+
+		GameHost.Run("tap MenuCanvasController.OpenOnlinePage");
+		Assert.True(GameHost.Until(() => MenuCanvasController.instance.onlinePage.activeSelf, 5));
+		Assert.True(InternetConnection.isConnected);
+		Assert.False(DialogBoxController.instance.dialogBoxObject.activeSelf);
+
+		// Without the server the check fails and the no-net message shows instead.
+		MenuCanvasController.instance.onlinePage.SetActive(false);
+		server.Stop();
+		GameHost.Run("tap MenuCanvasController.OpenOnlinePage");
+		Assert.True(GameHost.Until(() => !InternetConnection.isConnected, 16));
+		Assert.False(MenuCanvasController.instance.onlinePage.activeSelf);
+		Assert.True(DialogBoxController.instance.dialogBoxObject.activeSelf);
+	}
+
+	[Fact]
+	public void AVideoRewardStartsItsCooldownAndTheButtonComesBack()
+	{
+		TapsellController tapsell = TapsellController.instance;
+		Assert.True(TapsellController.canWatchVideoCoin);
+		Assert.True(tapsell.mainCoinWatchVideoButton.interactable);
+
+		GameHost.Run("tap TapsellController.WatchVideoForCoin");
+		GameHost.Frames(2);
+		Assert.False(TapsellController.canWatchVideoCoin);
+		Assert.False(tapsell.mainCoinWatchVideoButton.interactable);
+
+		TimePasses(TimeSpan.FromMinutes(30));
+		Assert.False(tapsell.mainCoinWatchVideoButton.interactable);
+
+		TimePasses(TimeSpan.FromMinutes(31));
+		Assert.True(TapsellController.canWatchVideoCoin);
+		Assert.True(tapsell.mainCoinWatchVideoButton.interactable);
+	}
+
+	[Fact]
+	public void TicketsRefillOverTime()
+	{
+		TicketSystem_Controller tickets = TicketSystem_Controller.instance;
+		tickets.ticketsPanel.SetActive(true);
+		tickets.LoadTickets();
+		Assert.True(tickets.UseTicket());
+		Assert.True(tickets.UseTicket());
+		GameHost.Frames(2);
+		int interval = tickets.fillTime_minute * 60;
+		Assert.InRange(tickets.GetFullTicketTime(), 2 * interval - 2, 2 * interval);
+
+		TimePasses(TimeSpan.FromMinutes(tickets.fillTime_minute));
+		Assert.InRange(tickets.GetFullTicketTime(), interval - 2, interval);
+
+		TimePasses(TimeSpan.FromMinutes(tickets.fillTime_minute));
+		Assert.Equal(0, tickets.GetFullTicketTime());
+		Assert.All(tickets.tickets, t => Assert.Equal(1f, t.ticketImage.fillAmount));
+	}
+
+	[Fact]
+	public void CoinShopShowsThePricesInitOnlineSent()
+	{
+		GameHost.Run("tap MenuCanvasController.OpenCoinShop");
+		GameHost.Frames(2);
+		CoinPacksCostFetcher prices = CoinPacksCostFetcher.instance;
+		Assert.True(prices.smallPackPriceText.gameObject.activeInHierarchy);
+		Assert.EndsWith("10000", prices.smallPackPriceText.text);
+		Assert.EndsWith("150000", prices.veryVeryLargePackPriceText.text);
+		Assert.Equal("6000", prices.largePackTitleText.text);
+		Assert.Equal(80000, CoinPacksCostFetcher.veryLargeCoinPackPrice);
+
+		// The custom pack can be bought until its expiry date, not after: five seconds before it the game's
+		// clock counts down to it and closes the pack.
+		Assert.True(CustomPackageDataFetcher.instance.buyCustomPackButton.interactable);
+		CountDownTimer.instance.SetSeverCurrentTime(InitializeOnline.Instance.data.return_values.item_prices.custumpack_expire_date - 5);
+		GameHost.Wait(4);
+		Assert.True(CustomPackageDataFetcher.instance.buyCustomPackButton.interactable);
+		GameHost.Wait(2);
+		Assert.False(CustomPackageDataFetcher.instance.buyCustomPackButton.interactable);
+	}
+}
