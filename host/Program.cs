@@ -9,7 +9,9 @@
 //   frames N             run N frames (one frame = 0.02 s)
 //   wait SECONDS         run frames for that many real seconds
 //   tap Type.Method [args]  call that method on the scene's object of that type (a button's onClick);
-//                        args are converted to the parameter types (numbers, true/false, enum names)
+//                        args are converted to the parameter types (numbers, true/false, enum names);
+//                        Type.field[.field...].Method: on the object those fields (name or name[i]) lead to;
+//                        Type.field: press the Button that field holds (its onClick runs if it is active and interactable)
 //   touch left|right|none   hold a touch on the left/right half of the screen from now on (none lifts it)
 //   key NAME             the key (KeyCode name) is down during one frame; that frame runs
 //   type TEXT            the open TouchScreenKeyboard gets TEXT and done; each active InputField gets
@@ -124,22 +126,43 @@ public static class GameHost
 	static void Tap(string rest)
 	{
 		string[] parts = rest.Split(new[] { ' ' }, 2);
-		int dot = parts[0].LastIndexOf('.');
-		string typeName = parts[0].Substring(0, dot), method = parts[0].Substring(dot + 1);
-		Component target = Find(typeName);
+		string[] path = parts[0].Split('.');
+		int k = 1;
+		while (k < path.Length - 1 && GameType(string.Join(".", path, 0, k)) == null) k++;
+		string typeName = string.Join(".", path, 0, k), method = path[path.Length - 1];
+		object target = Find(typeName);
 		if (target == null) { Console.WriteLine("[host] no object of type " + typeName); return; }
+		// fields on the way (name or name[i]) lead to the object that the button's onClick holds
+		for (int i = k; i < path.Length - 1 && target != null; i++) target = Member(target, path[i]);
+		if (Member(target, method) is UnityEngine.UI.Button button)
+		{
+			bool live = button.interactable && button.gameObject.activeInHierarchy;
+			Console.WriteLine("[host] tap " + parts[0] + (live ? "" : ": not active or not interactable"));
+			if (live) button.onClick.Invoke();
+			return;
+		}
 		string[] args = parts.Length > 1 ? parts[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries) : new string[0];
-		MethodInfo m = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+		MethodInfo m = target?.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
 			.Where(x => x.Name == method).OrderBy(x => x.GetParameters().Length == args.Length ? 0 : 1).FirstOrDefault();
 		if (m == null) { Console.WriteLine("[host] no method " + rest); return; }
 		ParameterInfo[] ps = m.GetParameters();
 		if (ps.Length == 1 && ps[0].ParameterType == typeof(string) && parts.Length > 1) args = new[] { parts[1] };
 		object[] values = ps.Select((p, i) => i < args.Length ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray();
-		Console.WriteLine("[host] tap " + typeName + "." + method + (args.Length > 0 ? " " + string.Join(" ", args) : ""));
+		Console.WriteLine("[host] tap " + parts[0] + (args.Length > 0 ? " " + string.Join(" ", args) : ""));
 		object r;
 		try { r = m.Invoke(target, values); }
 		catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return; }
 		if (r is IEnumerator e2 && target is MonoBehaviour mb) mb.StartCoroutine(e2);
+	}
+
+	// The value of a field or property: name, or name[i] for an entry of an array or list (null when absent).
+	static object Member(object o, string name)
+	{
+		int br = name.IndexOf('[');
+		string n = br < 0 ? name : name.Substring(0, br);
+		const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		object v = o?.GetType().GetField(n, all)?.GetValue(o) ?? o?.GetType().GetProperty(n, all)?.GetValue(o);
+		return br < 0 || !(v is IList l) ? v : l[int.Parse(name.Substring(br + 1).TrimEnd(']'))];
 	}
 
 	static object Convert(string s, Type t)

@@ -14,17 +14,19 @@ public static class Scenes
 {
 	// What reflection cannot see, by "Owner.field", "field", "Owner.*suffix" or "Owner.*" (any GameObject field):
 	// "prefab" (an asset only copied by Instantiate), "inactive", "tag=X", "name=X", "parent=field" (another
-	// placeholder), then component type names; "; Child: ..." adds a child; "^" is the owner's parent object; a
-	// controller's type name gives its own object's tag and components. The placeholders of a controller's
-	// fields are roots; those of deeper fields are children of their owner's object.
+	// placeholder), "Type.field=value" (a value the inspector holds), then component type names; "; Child: ..."
+	// adds a child ("; A/B: ..." a child B under a new child A); "^" is the owner's parent object; a controller's
+	// type name gives its own object's tag and components.
+	// The placeholders of a controller's fields are roots; those of deeper fields are children of their owner's object.
 	static readonly Dictionary<string, string> Specs = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
 	{
-		{ "PlayerCarSpawner.carParent", "Car_Controller; BrakeLine_Left: BrakeLineController ParticleSystem; BrakeLine_Right: BrakeLineController ParticleSystem" },
+		{ "PlayerCarSpawner.carParent", "Car_Controller Car_Controller.topPosition=0,0.5,0 Car_Controller.bottomPosition=0,-0.5,0; BrakeLine_Left: BrakeLineController ParticleSystem; BrakeLine_Right: BrakeLineController ParticleSystem" },
 		{ "PlayerCarSpawner.existPlayerCar", "parent=carParent " + Car },
 		{ "PlayerCarSpawner.*", "prefab " + Car },
-		{ "LevelPooler.starterLevelPart", "inactive name=city_starterPart " + Part },
-		{ "LevelPooler.cloudPart", "inactive name=city_cloudPart " + Part },
-		{ "LevelPooler.betweenLevelParts", "inactive name=city_BetweenLevels " + Part },
+		{ "LevelPooler.starterLevelPart", "inactive name=city_starterPart CityMissionController " + Part },
+		{ "CityMissionController.*", "MissionTextsControllers" },
+		{ "LevelPooler.cloudPart", "inactive name=city_cloudPart CloudPartController " + Part },
+		{ "LevelPooler.betweenLevelParts", "inactive name=city_BetweenLevels LevelNumber " + Part },
 		{ "LevelPooler.tutorialParts", "inactive name=city_tutorialPart " + Part },
 		{ "LevelPooler.beginnerParts", "inactive " + Part },
 		{ "LevelPooler.easyParts", "inactive " + Part },
@@ -32,26 +34,55 @@ public static class Scenes
 		{ "LevelPooler.hardParts", "inactive " + Part },
 		{ "LevelPooler.veryHardParts", "inactive " + Part },
 		{ "City_Part_Controller.myCoins", "tag=Coin Coin_Controller SpriteRenderer" },
-		{ "City_Part_Controller.myCars", "tag=PplCar PeopleCarController SpriteRenderer" },
+		{ "City_Part_Controller.myCars", "StreetLineController" }, // a traffic lane: its engine moves a holder of cars
+		{ "StreetLineController.myEngine", "StreetLineEngine; cars/car: tag=PplCar PeopleCarController PeopleCarCollision SpriteRenderer" },
 		{ "City_Part_Controller.myPassengers", "PassengerArea_Controller SpriteRenderer" },
 		{ "PassengerArea_Controller.myPassengerSpawner", "Passenger_Spawner" },
 		{ "Passenger_Spawner.PassengerArea", "^" },
 		{ "Passenger_Spawner.*_passenger", "inactive Passenger_Controller_v2 SpriteRenderer Animator" },
 		{ "Passenger_Controller_v2.dialogBaloon", "DialogMannager_V2" },
 		{ "DialogMannager_V2.myPassengerController", "^" },
-		{ "CarShopUiController.cars", "CarInfo" },
-		{ "DriverDenUiController.drivers", "DriverInfo" },
+		{ "CarShopUiController.myScrollRectSnap", "name=carPages" },
+		{ "CarShopUiController.cars", "parent=carPages CarInfo" },
+		{ "DriverDenUiController.myScrollRectSnap", "name=driverPages" },
+		{ "DriverDenUiController.drivers", "parent=driverPages DriverInfo" },
+		{ "DriverDenUiController", "DriverDenUiController.changeNameCost=1000" },
 		{ "ScaleWithCamera", "tag=MainCamera Camera" },
+		{ "CarHorn.hornButton", "inactive" },
+		{ "RingLightControl.ringLightObject", "inactive SpriteRenderer" },
+		{ "LevelPooler", "LevelPooler.firstSpawnCount=4" },
+		{ "GameHardnessManager", "GameHardnessManager.easyLevelsCount=5 GameHardnessManager.normalLevelsCount=10 GameHardnessManager.hardLevelCounts=10" },
 		{ "flierObject", "prefab FlierObject_Controller" },
 		{ "flierStatusObject", "prefab FlierStatusObject_Controller" },
 		{ "friendPanel", "prefab FriendButton_Controller FollowButton_Controller" },
-		{ "friendInviteButton", "prefab FriendButton_InviteFlier" },
+		{ "InviteRecieverPanel_UI.friendInviteButton", "prefab FriendButton_InviteFlier" },
+		{ "MenuCanvasController.*Page", "inactive" },
+		{ "MenuCanvasController.firstPage", "" },
+		{ "OnlinePage_UI_Controller.*Tab", "inactive" },
+		{ "InviteRecieverPanel_UI.flierMakingInvitePanel", "inactive" },
+		{ "VersusPanelController.versusPanel", "inactive" },
+		{ "MessagesPanelController.*Panel", "inactive" },
+		{ "getNamePanel", "inactive" },
+		{ "audioSource", "^" }, // each sound controller plays through an AudioSource of its own object
+		{ "MorePageController.settingTabObject", "GiftCodeController" },
+		{ "Leaderboard_Controller.*RankButton", "LBButton_Controller" },
+		{ "Leaderboard_Controller.*RankButtons", "LBButton_Controller" },
+		{ "VersusPanelController.followButton", "FollowButton_Controller" },
+		{ "VersusPanelController.sendFlierButton", "SendFlierButton_Controller" },
+		{ "MessageBoxController.messageButton", "prefab MessageButtonsController" },
+		{ "MessagesPanelController.competitionInviteMessageController", "MessageController.type=CompetitionInvite" },
+		{ "MessagesPanelController.leaderboardRewardMessageController", "MessageController.type=LeaderboardReward" },
+		{ "MessagesPanelController.systemMessageController", "MessageController.type=System" },
+		{ "MessagesPanelController.followFriendMessageController", "MessageController.type=FollowFriend" },
 	};
-	const string Car = "tag=PlayerCar Car Car_Collision Car_Passenger_Ctrl CarBreakLightCtrl SpriteRenderer Animator; "
+	// a car's speeds (per second and per frame, as Car scales them) and its two lanes
+	const string Car = "tag=PlayerCar Car Car.myForwardSpeed=8 Car.forwardAcceleration=0.05 Car.myBrakeSpeed=0.1 Car.mySideSpeed=0.05 "
+		+ "Car.sideAcceleration=0.005 Car.myTopPosition=0,0.5,0 Car.myBottomPosition=0,-0.5,0 Car_Collision Car_Passenger_Ctrl CarBreakLightCtrl SpriteRenderer Animator; "
 		+ "BrakeLight_Left: SpriteRenderer; BrakeLight_Right: SpriteRenderer; LeftTire: tag=LeftTire; RightTire: tag=RightTire";
-	const string Part = "City_Part_Controller City_Part_Boundry";
+	const string Part = "City_Part_Controller City_Part_Boundry EnvironmentMove_Cotroller";
 
-	// Arrays indexed by an enum get one entry per value; other arrays get DefaultCount entries.
+	// Arrays indexed by an enum get one entry per value (its components' field of that enum type holds it);
+	// other arrays get DefaultCount entries.
 	static readonly Dictionary<string, string> ArrayEnums = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
 	{
 		{ "cars", "CarModel" }, { "drivers", "DriverName" }, { "tapes", "MusicList" }, { "musicClips", "MusicList" },
@@ -59,6 +90,17 @@ public static class Scenes
 	static readonly Dictionary<string, int> ArrayCounts = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase)
 	{
 		{ "missionsDsc", 38 }, { "myCoins", 2 }, { "myCars", 1 }, { "myPassengers", 1 },
+		// the leaderboard asks for 25 best ranks; the server sends the 5 around the player's own
+		{ "bestsRankButtons", 25 }, { "samesRankButtons", 5 },
+		// LevelPooler keeps repitaionPermitRate (5) recent picks out of their lists: each list needs more parts
+		{ "easyParts", 6 }, { "normalParts", 6 }, { "hardParts", 6 }, { "veryHardParts", 6 },
+	};
+	// Arrays of [Serializable] entries that differ by one field: "field: the value of each entry" (gives the count).
+	static readonly Dictionary<string, string> EntryValues = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
+	{
+		{ "uiTutSteps", "tag: BuyingCar_1 BuyingCar_2 BuyingCar_3 PlaySinglePlayer ItemPanelIntro WatchExtraLiveInfo GoToBuyMagnet "
+			+ "BuyingMagnet GoToMusic ChangeMusic OpenMissionPanel CloseMissionPanel PlayGame OnlineIntro_1 OnlineIntro_2 OnlineIntro_3 "
+			+ "OnlineIntro_4 GoToFriendList FriendListIntro_1 FriendListIntro_2 MakePublicFlier_1 MakePublicFlier_2 StartOnlineTut_main StartOnlineTut_over" },
 	};
 	// Other scenes' controllers, and LevelSpawner: an older road builder beside LevelPooler, reached by no code.
 	static readonly string[] NotInScene = { "SplashScreenController", "Loading_controller", "LevelSpawner" };
@@ -87,8 +129,8 @@ public static class Scenes
 		{
 			var go = new GameObject(t.Name);
 			bool prefab = false;
-			if (Specs.TryGetValue(t.Name, out string spec)) Shape(go, spec, null, 0, ref prefab);
 			controllers[t] = go.AddComponent(t);
+			if (Specs.TryGetValue(t.Name, out string spec)) Shape(go, spec, null, 0, ref prefab);
 		}
 		foreach (Component c in controllers.Values.ToList()) Fill(c, c, 0);
 		while (singletons.Count > 0) singletons.Dequeue()();
@@ -183,8 +225,16 @@ public static class Scenes
 					GameObject go = NewObject(name + "[" + i + "]", Spec(owner, name, true), owner, depth);
 					item = e == typeof(GameObject) ? go : typeof(Transform).IsAssignableFrom(e) ? go.transform
 						: (object)(go.GetComponent(e) ?? (e.IsAbstract ? null : Add(go, e, depth)));
+					if (ArrayEnums.TryGetValue(name, out string en) && GameHost.Game.GetType(en) is Type et)
+						foreach (Component c in go.GetComponents<Component>())
+							foreach (FieldInfo f in c.GetType().GetFields().Where(f => f.FieldType == et)) f.SetValue(c, Enum.ToObject(et, i));
 				}
-				else item = Make(e, name + "[" + i + "]", owner, depth);
+				else
+				{
+					item = Make(e, name + "[" + i + "]", owner, depth);
+					if (EntryValues.TryGetValue(name, out string ev))
+						e.GetField(ev.Split(':')[0]).SetValue(item, Words(ev)[i]);
+				}
 				if (t.IsArray) list[i] = item; else list.Add(item);
 			}
 			return list;
@@ -213,9 +263,12 @@ public static class Scenes
 		return null;
 	}
 
+	static string[] Words(string entryValues) { return entryValues.Split(':')[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries); }
+
 	static int Count(string field)
 	{
 		if (ArrayCounts.TryGetValue(field, out int n)) return n;
+		if (EntryValues.TryGetValue(field, out string ev)) return Words(ev).Length;
 		if (ArrayEnums.TryGetValue(field, out string en))
 		{
 			Type e = GameHost.Game.GetType(en);
@@ -224,18 +277,20 @@ public static class Scenes
 		return DefaultCount;
 	}
 
-	// A controller's fields (depth 0) are scene objects: one per field name, shared by fields of that name in
-	// other controllers; a field named like a controller (ignoring case, '_', "Controller"/"Ctrl") is that
-	// controller's object. Deeper fields (of placeholders' components) get their own object under the owner.
+	// A controller's fields (depth 0) are scene objects: one per field name (or per the spec's name=), shared by
+	// fields of that name in other controllers; a field named like a controller (ignoring case, '_',
+	// "Controller"/"Ctrl") is that controller's object. Deeper fields (of placeholders' components) get their
+	// own object under the owner.
 	static GameObject Placeholder(string name, Component owner, int depth)
 	{
 		string own = Spec(owner, name, true);
 		if (own == "^") return owner.transform.parent != null ? owner.transform.parent.gameObject : owner.gameObject;
 		if (depth > 0) return NewObject(name, own, owner, depth);
-		string key = Norm(name);
+		string named = (own ?? "").Split(' ', ';').FirstOrDefault(x => x.StartsWith("name="));
+		string key = Norm(named == null ? name : named.Substring(5));
 		foreach (var p in controllers) if (Norm(p.Key.Name) == key) return p.Value.gameObject;
 		if (shared.TryGetValue(key, out GameObject o) && o != null) return o;
-		GameObject go = NewObject(name, Spec(owner, name, true), owner, depth);
+		GameObject go = NewObject(name, own, owner, depth);
 		shared[key] = go;
 		return go;
 	}
@@ -249,9 +304,11 @@ public static class Scenes
 		Shape(go, segments[0], owner, depth, ref prefab);
 		foreach (string child in segments.Skip(1))
 		{
-			string[] kv = child.Split(new[] { ':' }, 2);
+			string[] kv = child.Split(new[] { ':' }, 2), path = kv[0].Trim().Split('/');
 			bool ignored = false;
-			Shape(new GameObject(kv[0].Trim()), kv.Length > 1 ? kv[1] : "", owner, depth, ref ignored).transform.SetParent(go.transform, false);
+			Transform at = go.transform; // "a/b: ..." puts b under a new child a
+			foreach (string p in path.Take(path.Length - 1)) { var t = new GameObject(p).transform; t.SetParent(at, false); at = t; }
+			Shape(new GameObject(path.Last()), kv.Length > 1 ? kv[1] : "", owner, depth, ref ignored).transform.SetParent(at, false);
 		}
 		if (prefab) PlayerLoop.MakeAsset(go);
 		return go;
@@ -266,6 +323,17 @@ public static class Scenes
 			else if (x.StartsWith("tag=")) go.tag = x.Substring(4);
 			else if (x.StartsWith("name=")) go.name = x.Substring(5) + go.name.Substring(go.name.IndexOf('[') < 0 ? go.name.Length : go.name.IndexOf('['));
 			else if (x.StartsWith("parent=")) go.transform.SetParent(Placeholder(x.Substring(7), owner, depth).transform, false);
+			else if (x.IndexOf('.') > 0 && x.Contains('='))
+			{
+				string[] kv = x.Split(new[] { '=' }, 2);
+				int dot = kv[0].LastIndexOf('.');
+				Type t = GameHost.GameType(kv[0].Substring(0, dot));
+				Component c = go.GetComponent(t) ?? Add(go, t, depth);
+				FieldInfo f = t.GetField(kv[0].Substring(dot + 1));
+				float[] n = f.FieldType == typeof(Vector3) ? kv[1].Split(',').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray() : null;
+				f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, kv[1]) : n != null ? new Vector3(n[0], n[1], n[2])
+					: System.Convert.ChangeType(kv[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+			}
 			else
 			{
 				Type t = GameHost.GameType(x);

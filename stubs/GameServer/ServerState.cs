@@ -145,7 +145,7 @@ public class ServerState
         players.Add(p);
         AddMessage(p.Id, SystemMessage, "Welcome to the online game", () => new
         {
-            title = "Welcome", link = "", imageLink = "not_found",
+            title = "Welcome", link = "not_found", imageLink = "not_found",
             text = "Your driver number is " + p.Id + ". Race the fliers of others and climb the leaderboards."
         });
         return p;
@@ -232,7 +232,9 @@ public class ServerState
         if (p == null) return Error("Unknown player");
         p.LastCar = Int(r["last_car"]);
         p.Level = Math.Max(1, Int(r["level"]));
-        p.MaxDistance = Math.Max(p.MaxDistance, Int(r["max_distance"]));
+        double distance;   // the client sends its float as it prints, e.g. "44.47754"
+        double.TryParse(r["max_distance"], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out distance);
+        p.MaxDistance = Math.Max(p.MaxDistance, (int)Math.Ceiling(distance));
         p.CarCount = Int(r["car_count"]);
         return Ok();
     }
@@ -316,7 +318,7 @@ public class ServerState
                 string text = "You finished " + (i + 1) + " on the " + period + " leaderboard of " + key.Split(':')[1] + " and won " + prizes[i] + " coins";
                 AddMessage(p.Id, LeaderboardReward, "Leaderboard prize", () => new
                 {
-                    imageLink = "-1", rewardMessage = text, coinCount = w.Coin.ToString(), reward_id = w.Id.ToString()
+                    imageLink = "-1", rewardMessage = text, coinCount = (w.Paid ? 0 : w.Coin).ToString(), reward_id = w.Id.ToString()
                 });
             }
         }
@@ -509,7 +511,8 @@ public class ServerState
 
     object Inbox(Request r)
     {
-        var p = Find(r["player_id"]);
+        // The first listing leaves at start beside Init_online, with player_id 0: then the device names the player.
+        var p = Find(r["player_id"]) ?? (r["uID"].Length > 0 ? ByDevice(r["uID"]) : null);
         if (p == null || (r["uID"].Length > 0 && p.DeviceId != r["uID"])) return new { messageButtons = new object[0] };
         var rows = messages.Where(m => m.To == p.Id).Reverse().Select(m =>
         {

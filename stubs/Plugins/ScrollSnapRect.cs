@@ -1,5 +1,6 @@
 // Stands in for ScrollSnapRect, a swipe-snap page view script: CurrentPage is the page (child of its ScrollRect's content)
-// in view, moved one page at a time by the next/previous page buttons that call NextScreen and PreviousScreen.
+// in view (its own child when it has no ScrollRect), moved one page at a time by the next/previous page buttons that
+// call NextScreen and PreviousScreen.
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -23,7 +24,8 @@ public class ScrollSnapRect : MonoBehaviour
 
 	void SetPage(int page)
 	{
-		CurrentPage = Mathf.Clamp(page, 0, scrollRect.content.childCount - 1);
+		Transform content = scrollRect != null && scrollRect.content != null ? scrollRect.content : transform;
+		CurrentPage = Mathf.Clamp(page, 0, content.childCount - 1);
 	}
 }
 

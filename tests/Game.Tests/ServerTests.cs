@@ -1,0 +1,282 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text.RegularExpressions;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+/// <summary>The server stand-in, in this process on a free port, with http_proxy pointing at it.</summary>
+public class ServerFixture : IDisposable
+{
+	public readonly GameServer Server = new GameServer(0);
+
+	public ServerFixture()
+	{
+		Server.Start();
+		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + Server.Port);
+	}
+
+	public void Dispose()
+	{
+		Environment.SetEnvironmentVariable("http_proxy", null);
+		Server.Stop();
+	}
+}
+
+// The online jobs, reached from the start the way a player reaches them (the host's input lines).
+public class ServerTests : IClassFixture<ServerFixture>
+{
+	readonly ServerFixture fixture;
+
+	public ServerTests(ServerFixture fixture) { this.fixture = fixture; }
+
+	static string NewDevice() { return Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")); }
+
+	// The start on that device (data folder), until Init_online has answered.
+	static void Start(string device)
+	{
+		GameHost.Boot(device);
+		Assert.True(GameHost.Until(() => SceneManager.GetActiveScene().name == "sce_game" && InitializeOnline.Instance.isInited, 10));
+	}
+
+	static void Input(params string[] lines) { foreach (string line in lines) GameHost.Run(line); }
+
+	static int Id { get { return InitializeOnline.Instance.data.return_values.player_id; } }
+
+	// The online page asks a new player's name first and opens once the server takes it.
+	static void Register(string name)
+	{
+		Input("tap MenuCanvasController.OpenOnlinePage", "wait 1", "type " + name, "tap SetPlayerName.ConfirmInputField", "wait 1");
+		Assert.Equal(name, InitializeOnline.Instance.data.return_values.name);
+		Assert.True(MenuCanvasController.instance.onlinePage.activeSelf);
+	}
+
+	// A run in the current mode: start, drive, meet two cars (the extra life, then the end).
+	static void Drive()
+	{
+		Input("tap GameController.StartGame", "touch right", "wait 6", "touch none", "contact PplCar", "wait 1", "contact PplCar", "wait 5");
+		Assert.True(ScoreController.instance.Score > 0);
+	}
+
+	static T[] Shown<T>() where T : Component { return UnityEngine.Object.FindObjectsOfType<T>().Where(c => c.gameObject.activeInHierarchy).ToArray(); }
+
+	static void Open(string title)
+	{
+		Shown<MessageButtonsController>().First(b => b.myTtileText.text == title).myButton.onClick.Invoke();
+		GameHost.Wait(1);
+	}
+
+	[Fact]
+	public void ANewPlayerGetsAnIdANameAndARankThenFindsAndFollowsASecondPlayer()
+	{
+		string second = NewDevice();
+		Start(second);
+		int secondId = Id;
+		Input("tap MenuCanvasController.OpenLeaderboardPage", "wait 1", "type Babak", "tap SetPlayerName.ConfirmInputField", "wait 1");
+		Assert.Equal("Babak", PlayerPrefs.GetString("playerName"));
+
+		Start(NewDevice());
+		Assert.NotEqual(secondId, Id);
+		Assert.Equal("NoName", InitializeOnline.Instance.data.return_values.name);
+		Input("tap GameController.GoForPlayGame", "wait 1");
+		Drive();
+		string score = Mathf.Ceil(ScoreController.instance.BestScore).ToString();
+
+		Input("tap MenuCanvasController.OpenLeaderboardPage", "wait 1", "type Rostam", "tap SetPlayerName.ConfirmInputField", "wait 1");
+		Leaderboard_Controller board = Leaderboard_Controller.instance;
+		LBButton_Controller[] rows = null;
+		foreach (string period in new[] { "Overall", "Weekly", "Daily" })
+		{
+			Input("tap Leaderboard_Controller.Open" + period + "Leaderboard", "wait 1");
+			rows = board.bestsRankButtons.Select(b => b.GetComponent<LBButton_Controller>()).Where(b => b.myName.text != "").ToArray();
+			int mine = Array.FindIndex(rows, b => b.myName.text == "Rostam");
+			Assert.Equal(score, rows[mine].myScore.text);
+			Assert.Equal((mine + 1).ToString(), board.myRankButton.GetComponent<LBButton_Controller>().myRank.text);
+			Assert.Contains(rows.Skip(mine), b => (b.myName.text, b.myScore.text) == ("Babak", "0"));
+		}
+
+		// A row opens the versus panel with that player; the own row shows the stats sent when the page opened.
+		VersusPanelController versus = VersusPanelController.instance;
+		rows.First(b => b.myName.text == "Babak").myButton.onClick.Invoke();
+		GameHost.Wait(1);
+		Assert.Equal("Babak", versus.otherPlayerName.text);
+		Assert.True(versus.followButton.gameObject.activeSelf);
+		board.myRankButton.GetComponent<LBButton_Controller>().myButton.onClick.Invoke();
+		GameHost.Wait(1);
+		Assert.Equal(Mathf.Ceil(ScoreController.instance.MaxDrivedDistance).ToString(), versus.myMaxDistance.text);
+		Assert.False(versus.followButton.gameObject.activeSelf);
+
+		// Search finds the second player; follow puts them on the friend list.
+		Input("tap VersusPanelController.ClosePanel", "tap MenuCanvasController.OpenOnlinePage", "wait 1", "type Babak", "tap SearchFirend.searchButton", "wait 1");
+		Assert.Equal("Babak", versus.otherPlayerName.text);
+		Input("tap FollowButton_Controller.FollowOnClick", "wait 1", "tap OnlinePage_UI_Controller.OpenFriendList", "wait 1");
+		Assert.Equal(new[] { "Babak" }, Shown<FriendButton_Controller>().Select(f => f.nameText.text));
+
+		// The second player, back on their device, finds the follow in the inbox.
+		Start(second);
+		Assert.Equal(secondId, Id);
+		Assert.True(GameHost.Until(() => FetchMessageList.newMessagesCount == 2, 3));
+		Input("tap MenuCanvasController.OpenMessagePage", "tap MessageBoxController.followerTabButton");
+		Open("Rostam follows you");
+		Assert.StartsWith("Rostam (level 1) follows you", MessagesPanelController.instance.followFriendMessageController.followDescriptionText.text);
+		Assert.Equal(1, FetchMessageList.newMessagesCount);
+	}
+
+	[Fact]
+	public void ATakenNameIsRefusedByBothNameServicesAndAFreeOneIsKept()
+	{
+		Start(NewDevice());
+		Register("Kaveh");
+
+		string device = NewDevice();
+		Start(device);
+		int id = Id;
+		Input("tap MenuCanvasController.OpenOnlinePage", "wait 1", "type Kaveh", "tap SetPlayerName.ConfirmInputField", "wait 1");
+		Assert.Equal("This name is taken", SetPlayerName.instance.errorText.text);
+		Assert.Equal("NoName", InitializeOnline.Instance.data.return_values.name);
+		Assert.False(MenuCanvasController.instance.onlinePage.activeSelf);
+
+		// The maker's set_name.php answers the same way; a free name is taken there.
+		PlayerName_GameVersion_Controller names = PlayerName_GameVersion_Controller.instance;
+		names.errorText.text = "";
+		Input("tap PlayerName_GameVersion_Controller.ConfirmInputField", "wait 1");
+		Assert.Equal("This name is taken", names.errorText.text);
+		Input("type Darya", "tap PlayerName_GameVersion_Controller.ConfirmInputField", "wait 1");
+		Assert.Equal("Darya", PlayerName_GameVersion_Controller.playerName);
+		Assert.False(names.getNamePanel.activeSelf);
+
+		// The server keeps the player by device: the next start has the same id and the name.
+		Start(device);
+		Assert.Equal(id, Id);
+		Assert.Equal("Darya", InitializeOnline.Instance.data.return_values.name);
+		Input("tap MenuCanvasController.OpenOnlinePage", "wait 1");
+		Assert.True(MenuCanvasController.instance.onlinePage.activeSelf);
+	}
+
+	[Fact]
+	public void FliersArePostedPublicAndForAFriendAndTheInviteIsAcceptedFromTheInbox()
+	{
+		string friend = NewDevice();
+		Start(friend);
+		Register("Sohrab");
+
+		Start(NewDevice());
+		Register("Tahmineh");
+		foreach (string step in new[] { "OnlineIntro_1", "OnlineIntro_2", "OnlineIntro_3", "OnlineIntro_4", "GoToFriendList",
+			"FriendListIntro_1", "FriendListIntro_2", "MakePublicFlier_1", "MakePublicFlier_2" })
+			Input("tap UITutorialCtrl.EndStep_" + step);
+		Input("type Sohrab", "tap SearchFirend.searchButton", "wait 1", "tap FollowButton_Controller.FollowOnClick", "wait 1", "tap VersusPanelController.ClosePanel");
+
+		Input("tap InviteRecieverPanel_UI.OpenFlierMakingInvitePanel", "wait 1", "tap InviteRecieverPanel_UI.publicInviteButton");
+		Assert.Equal(GameMode.MatchMaking, GameController.gameMode);
+		Drive();
+		Input("tap MenuCanvasController.OpenOnlinePage", "wait 1", "tap InviteRecieverPanel_UI.OpenFlierMakingInvitePanel", "wait 1");
+		Assert.Equal(new[] { "Sohrab" }, Shown<FriendButton_InviteFlier>().Select(f => f.friendName.text));
+		Input("tap FriendButton_InviteFlier.friendInviteButton");
+		Assert.Equal(GameMode.MatchMaking, GameController.gameMode);
+		Drive();
+		string score = ((int)Mathf.Ceil(ScoreController.instance.Score)).ToString();
+
+		Input("tap MenuCanvasController.OpenOnlinePage", "wait 1", "tap OnlinePage_UI_Controller.OpenFliersStatus", "wait 1");
+		Assert.Equal(2, Shown<FlierStatusObject_Controller>().Count(s => s.statusText.text == "Waiting for a rival" && s.creatorNameText.text == "Tahmineh"));
+
+		// The friend sees the public flier, the one for them, and the invite in the inbox.
+		Start(friend);
+		Input("tap MenuCanvasController.OpenOnlinePage", "wait 1");
+		Assert.Equal(new[] { "Tahmineh" }, Shown<FlierObject_Controller>().Select(f => f.nameText.text));
+		Input("tap OnlinePage_UI_Controller.OpenFriendsFlierList", "wait 1");
+		Assert.Equal(new[] { "Tahmineh" }, Shown<FlierObject_Controller>().Select(f => f.nameText.text));
+
+		Input("tap MenuCanvasController.OpenMessagePage");
+		Open("Tahmineh challenges you");
+		Assert.Equal("Tahmineh", MessagesPanelController.instance.competitionInviteMessageController.inviterNameText.text);
+		Input("tap MessagesPanelController.competitionInviteMessageController.acceptButton", "tap DialogBoxController.yesButton", "wait 1");
+		Assert.Equal(GameMode.Compete, GameController.gameMode);
+		Assert.Equal(score, GameController.competeExactScore);
+		Assert.False(MenuCanvasController.instance.messagePage.activeSelf);
+	}
+
+	[Fact]
+	public void TheInboxOpensItsMessagesAndPaysALeaderboardPrizeOnce()
+	{
+		string device = NewDevice();
+		Start(device);
+		Input("tap MenuCanvasController.OpenLeaderboardPage", "wait 1", "type Zal", "tap SetPlayerName.ConfirmInputField", "wait 1");
+
+		// A week on, the daily and weekly boards have closed and paid their top five.
+		fixture.Server.State.TimeShift += TimeSpan.FromDays(7);
+		Start(device);
+		Assert.True(GameHost.Until(() => FetchMessageList.newMessagesCount == 3, 3));
+		Input("tap MenuCanvasController.OpenMessagePage", "tap MessageBoxController.systemTabButton");
+		MessagesPanelController panel = MessagesPanelController.instance;
+		Open("Welcome to the online game");
+		Assert.StartsWith("Your driver number is " + Id, panel.systemMessageController.bigText.text);
+
+		Open("Leaderboard prize");
+		MessageController prize = panel.leaderboardRewardMessageController;
+		int coins = int.Parse(Regex.Match(prize.leaderboardRewardText.text, @"won (\d+) coins").Groups[1].Value);
+		int money = PlayerProperty_Controller.instance.MoneyStr;
+		Input("tap MessagesPanelController.leaderboardRewardMessageController.getLeaderboardCoinButton", "wait 1", "tap ArkPanel_Controller.arkButton", "wait 3");
+		Assert.Equal(money + coins, PlayerProperty_Controller.instance.MoneyStr);
+		Assert.Equal(1, FetchMessageList.newMessagesCount);
+
+		// Opened again, the paid prize has no button; its claim again pays nothing.
+		Input("tap ArkPanel_Controller.ClosePanelButton");
+		Open("Leaderboard prize");
+		Assert.False(prize.getLeaderboardCoinButton.gameObject.activeSelf);
+		Input("tap GetServerReward.GetReward", "wait 1", "tap ArkPanel_Controller.arkButton", "wait 3");
+		Assert.Equal(money + coins, PlayerProperty_Controller.instance.MoneyStr);
+	}
+
+	[Fact]
+	public void AGiftCodeGivesItsGiftOnceAndAnUnknownCodeIsRefused()
+	{
+		Start(NewDevice());
+		int money = PlayerProperty_Controller.instance.MoneyStr;
+		DialogBoxController dialog = DialogBoxController.instance;
+		Input("tap MenuCanvasController.OpenMorePage", "tap MorePageController.OpenSettingTab");
+		foreach (var (code, answer) in new[] { ("lamber", "1000 coins were added"), ("lamber", "This code was already used"),
+			("freecar", "A new car is in your garage"), ("nosuchcode", "This code is not valid") })
+		{
+			Input("tap GiftCodeController.enterGiftCodeButton", "type " + code, "wait 1");
+			Assert.Equal(answer, dialog.messageText.text);
+			Input("tap DialogBoxController.okeyButton");
+		}
+		Assert.Equal(money + 1000, PlayerProperty_Controller.instance.MoneyStr);
+		Assert.True(PlayerProperty_Controller.instance.CheckUnlockCar((CarModel)3));
+	}
+
+	[Fact]
+	public void ThePushTokenDeliveredAtStartIsSentToTheServer()
+	{
+		Start(NewDevice());
+		Assert.Equal("fcm-" + SystemInfo.deviceUniqueIdentifier, PlayerPrefs.GetString("fcmToken"));
+	}
+
+	[Fact]
+	public void ALeaderboardRequestSignedWithAnotherKeyIsRefused()
+	{
+		Start(NewDevice());
+		Input("tap GameController.GoForPlayGame", "wait 1");
+		Drive();
+		string score = Mathf.Ceil(ScoreController.instance.BestScore).ToString();
+		Leaderboard_Controller board = Leaderboard_Controller.instance;
+		FieldInfo key = typeof(Leaderboard_Controller).GetField("secretKey", BindingFlags.Instance | BindingFlags.NonPublic);
+		string right = (string)key.GetValue(board);
+
+		// A client with another key: hash_miss, the rows stay empty and the score is not posted.
+		key.SetValue(board, "another key");
+		Input("tap MenuCanvasController.OpenLeaderboardPage", "wait 1", "type Giv", "tap SetPlayerName.ConfirmInputField", "wait 1");
+		Assert.True(board.waitPanel.activeSelf);
+		Assert.Equal("", board.bestsRankButtons[0].GetComponent<LBButton_Controller>().myScore.text);
+		Input("tap GetVersusData.GetVersusPanelData_OpenPanel " + Id, "wait 1");
+		Assert.Equal("0", VersusPanelController.instance.otherBestScore.text);
+
+		key.SetValue(board, right);
+		Input("tap Leaderboard_Controller.OpenOverallLeaderboard", "wait 1");
+		Assert.False(board.waitPanel.activeSelf);
+		Assert.Equal(score, board.myRankButton.GetComponent<LBButton_Controller>().myScore.text);
+	}
+}
