@@ -182,7 +182,8 @@ public class RunTests
 		Assert.True(step("BuyingCar_1").isActive);
 		Assert.False(step("BuyingCar_1").unInteractableButtons[0].interactable);
 
-		// Each press runs the button's own call and the step's end action, which opens the next step.
+		// Each press runs the button's own call, then the step's button runs the end action the step put on it,
+		// which opens the next step.
 		string[][] presses =
 		{
 			new[] { "MenuCanvasController.OpenGarage", "BuyingCar_1" }, new[] { "CarShopUiController.BuyOrSelectCar", "BuyingCar_2" },
@@ -196,7 +197,7 @@ public class RunTests
 		{
 			Assert.True(step(p[1]).isActive, p[1]);
 			if (p[0] != null) GameHost.Run("tap " + p[0]);
-			GameHost.Run("tap UITutorialCtrl.EndStep_" + p[1]);
+			GameHost.Run("tap UserInterfaceTutorial.uiTutSteps[" + Array.FindIndex(ui.uiTutSteps, s => s.tag == p[1]) + "].actionButton");
 			Assert.False(step(p[1]).isActive);
 			Assert.True(step(p[1]).unInteractableButtons[0].interactable);
 		}
