@@ -64,7 +64,8 @@ public static class Scenes
 		{ "MessagesPanelController.*Panel", "inactive" },
 		{ "getNamePanel", "inactive" },
 		{ "audioSource", "^" }, // each sound controller plays through an AudioSource of its own object
-		{ "MorePageController.settingTabObject", "GiftCodeController" },
+		{ "MorePageController.settingTabObject", "inactive GiftCodeController" },
+		{ "MorePageController.*TabObject", "inactive" },
 		{ "Leaderboard_Controller.*RankButton", "LBButton_Controller" },
 		{ "Leaderboard_Controller.*RankButtons", "LBButton_Controller" },
 		{ "VersusPanelController.followButton", "FollowButton_Controller" },

@@ -341,4 +341,52 @@ public class MenuTests : IDisposable
 		log = Run("tap TapsellController.mainCoinWatchVideoButton", "frames 2");
 		Assert.Matches(@"\[Notifications\] scheduled 1 in 0(0:59:59|1:00:00)", log);
 	}
+
+	// Rules that the invite, inbox, options and voice jobs rest on.
+	[Fact]
+	public void AnInviteTheTutorialBlocksSpendsNoTicket()
+	{
+		StartMenu();
+		UITutorialCtrl.multiPlayerUiTut = true;
+		Run("tap SendFlierButton_Controller.OnClickFunction");
+		UnityEngine.Object.Instantiate(InviteRecieverPanel_UI.instance.friendInviteButton).GetComponent<FriendButton_InviteFlier>().OnClickFunction();
+		TicketSystem_Controller tickets = TicketSystem_Controller.instance;
+		for (int i = 0; i < tickets.tickets.Length; i++) Assert.True(tickets.UseTicket());
+	}
+
+	[Fact]
+	public void ASystemMessageWithoutALinkShowsNoLinkButtonAndASettingsTabStaysOpen()
+	{
+		StartMenu();
+		MessageController system = MessagesPanelController.instance.systemMessageController;
+		system.smallbutton.gameObject.SetActive(false);
+		system.FillSystemMessage("text", "not_found", "title");
+		Assert.False(system.smallbutton.gameObject.activeSelf);
+
+		MorePageController more = MorePageController.instance;
+		more.tabActiveTrigger = "open";
+		more.tabDeactiveTrigger = "close";
+		Run("tap MenuCanvasController.OpenMorePage", "tap MorePageController.OpenSettingTab", "tap MorePageController.OpenContactTab");
+		Assert.True(more.contactAnim.GetCurrentAnimatorStateInfo(0).IsTag("open"));
+		Assert.True(more.settingAnim.GetCurrentAnimatorStateInfo(0).IsTag("close"));
+	}
+
+	[Fact]
+	public void EveryVoiceClipOfADriverCanPlay()
+	{
+		StartMenu();
+		string log = "";
+		for (int i = 0; i < 60; i++) log += Run("tap DriverPassengerSounds.PlayPickPassengerSound VeryLowClassMan");
+		foreach (AudioClip clip in DriverPassengerSounds.instance.veryLowClassMan_Pick)
+			Assert.Contains("play " + clip.name, log);
+	}
+
+	[Fact]
+	public void TheCompetitionWinsMissionShowsNoMoreThanItsTarget()
+	{
+		Mission_11 mission = new Mission_11();
+		mission.Init();
+		MissionDataBase.totalCompetitionWinsCount = Mission_11.MissionValue + 5;
+		Assert.Equal(Mission_11.MissionValue.ToString(), mission.DoneAmount());
+	}
 }

@@ -172,6 +172,11 @@ public class ServerTests : IClassFixture<ServerFixture>
 		Input("tap InviteRecieverPanel_UI.OpenFlierMakingInvitePanel", "wait 1", "tap InviteRecieverPanel_UI.publicInviteButton");
 		Assert.Equal(GameMode.MatchMaking, GameController.gameMode);
 		Drive();
+		// The flier's reward (25 coins under 1000 m) comes as coins, not as experience.
+		int money = PlayerProperty_Controller.instance.MoneyStr, exp = ExprienceController.instance.CurrentExprience;
+		Input("tap ArkPanel_Controller.arkButton", "wait 3");
+		Assert.Equal(money + 25, PlayerProperty_Controller.instance.MoneyStr);
+		Assert.Equal(exp, ExprienceController.instance.CurrentExprience);
 		Input("tap MenuCanvasController.OpenOnlinePage", "wait 1", "tap InviteRecieverPanel_UI.OpenFlierMakingInvitePanel", "wait 1");
 		Assert.Equal(new[] { "Sohrab" }, Shown<FriendButton_InviteFlier>().Select(f => f.friendName.text));
 		Input("tap FriendButton_InviteFlier.friendInviteButton");
@@ -236,7 +241,7 @@ public class ServerTests : IClassFixture<ServerFixture>
 		Start(NewDevice());
 		int money = PlayerProperty_Controller.instance.MoneyStr;
 		DialogBoxController dialog = DialogBoxController.instance;
-		Input("tap MenuCanvasController.OpenMorePage", "tap MorePageController.OpenSettingTab");
+		Input("tap MenuCanvasController.OpenMorePage", "tap MorePageController.OpenSettingTab", "frames 1");
 		foreach (var (code, answer) in new[] { ("lamber", "1000 coins were added"), ("lamber", "This code was already used"),
 			("freecar", "A new car is in your garage"), ("nosuchcode", "This code is not valid") })
 		{
