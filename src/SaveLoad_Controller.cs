@@ -101,6 +101,10 @@ public class SaveLoad_Controller : MonoBehaviour
         // Init reads the mission levels loaded above.
         Mission_Controller.instance.InitMissions();
         Mission_Controller.instance.StartWatchingForMissions();
+
+        // The menu shows the loaded coins and level.
+        MenuCanvasController.instance.RefreshTotalMoney();
+        MenuCanvasController.instance.RefreshPlayerRank();
     }
 
     /// <summary>

@@ -53,6 +53,7 @@ public class RunTests
 		finally { Console.SetOut(console); }
 		Assert.Equal(1234, PlayerProperty_Controller.instance.MoneyStr);
 		Assert.Equal(3, ExprienceController.PlayerLevel);
+		Assert.Equal("1234", MenuCanvasController.instance.totalMoneyText.text);
 		Assert.True(MenuCanvasController.instance.firstPage.activeInHierarchy);
 		Assert.Equal(GameState.Easy, GameController.gameState);
 		Assert.Contains("[Audio] play welcomSounds[0]", output.ToString());
