@@ -8,7 +8,7 @@
 // Commands:
 //   frames N             run N frames (one frame = 0.02 s)
 //   wait SECONDS         run frames for that many real seconds
-//   tap Type.Method [args]  call that method on the scene's object of that type (a button's onClick);
+//   tap Type.Method [args]  call that public method on the scene's object of that type (a button's onClick);
 //                        args are converted to the parameter types (numbers, true/false, enum names);
 //                        Type.field[.field...].Method: on the object those fields (name or name[i]) lead to;
 //                        Type.field: press the Button that field holds (its onClick runs if it is active and interactable)
@@ -142,7 +142,7 @@ public static class GameHost
 			return;
 		}
 		string[] args = parts.Length > 1 ? parts[1].Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries) : new string[0];
-		MethodInfo m = target?.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+		MethodInfo m = target?.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public)
 			.Where(x => x.Name == method).OrderBy(x => x.GetParameters().Length == args.Length ? 0 : 1).FirstOrDefault();
 		if (m == null) { Console.WriteLine("[host] no method " + rest); return; }
 		ParameterInfo[] ps = m.GetParameters();
@@ -155,12 +155,13 @@ public static class GameHost
 		if (r is IEnumerator e2 && target is MonoBehaviour mb) mb.StartCoroutine(e2);
 	}
 
-	// The value of a field or property: name, or name[i] for an entry of an array or list (null when absent).
+	// The value of a public field or property, as a scene's onClick reaches only public members: name, or
+	// name[i] for an entry of an array or list (null when absent).
 	static object Member(object o, string name)
 	{
 		int br = name.IndexOf('[');
 		string n = br < 0 ? name : name.Substring(0, br);
-		const BindingFlags all = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
+		const BindingFlags all = BindingFlags.Instance | BindingFlags.Public;
 		object v = o?.GetType().GetField(n, all)?.GetValue(o) ?? o?.GetType().GetProperty(n, all)?.GetValue(o);
 		return br < 0 || !(v is IList l) ? v : l[int.Parse(name.Substring(br + 1).TrimEnd(']'))];
 	}
