@@ -36,27 +36,18 @@ using Object = UnityEngine.Object;
 
 public static class GameHost
 {
-	/// <summary>The game's assembly (Game.dll), found by name so the host builds before the game does.</summary>
-	public static Assembly Game
-	{
-		get
-		{
-			if (game == null)
-				try { game = Assembly.Load("Game"); } catch (Exception) { game = typeof(GameHost).Assembly; }
-			return game;
-		}
-	}
-	static Assembly game;
+	/// <summary>The game's assembly (Game.dll).</summary>
+	public static readonly Assembly Game = typeof(GameController).Assembly;
 	static Dictionary<FieldInfo, object> statics;
 
 	/// <summary>A fresh start: the world is emptied, the game's static fields go back to their values at the
-	/// first boot, the data folder is set (null: GAME_DATA_DIR, else ./gamedata), and sce_splash is loaded.</summary>
+	/// first boot, the data folder is set when given (else it stays: at first GAME_DATA_DIR, else ./gamedata),
+	/// and sce_splash is loaded.</summary>
 	public static void Boot(string dataDir = null)
 	{
 		PlayerLoop.Reset();
 		RestoreStatics();
-		Application.persistentDataPath = dataDir ?? Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? "./gamedata";
-		SceneManager.BuildScenes = new[] { "sce_splash", "sce_loading", "sce_game" };
+		if (dataDir != null) Application.persistentDataPath = dataDir;
 		SceneManager.SceneBuilder = Scenes.Build;
 		SceneManager.LoadScene("sce_splash");
 	}
@@ -78,7 +69,7 @@ public static class GameHost
 	/// <summary>The scene's object of that type (active first; inactive ones too).</summary>
 	public static T Find<T>() where T : Object { return (T)Find(typeof(T)); }
 	public static Component Find(string typeName) { Type t = GameType(typeName); return t == null ? null : (Component)Find(t); }
-	static Object Find(Type t)
+	internal static Object Find(Type t)
 	{
 		Component[] all = PlayerLoop.AllObjects().SelectMany(g => g.GetComponents(t)).ToArray();
 		return all.FirstOrDefault(c => c.gameObject.activeInHierarchy) ?? all.FirstOrDefault();
@@ -203,7 +194,6 @@ public static class GameHost
 	// The game's statics as they were at the first boot, so each boot starts like a fresh process.
 	static void RestoreStatics()
 	{
-		if (Game == typeof(GameHost).Assembly) return;
 		if (statics == null)
 		{
 			statics = new Dictionary<FieldInfo, object>();

@@ -129,9 +129,8 @@ public static class Scenes
 		foreach (Type t in types)
 		{
 			var go = new GameObject(t.Name);
-			bool prefab = false;
 			controllers[t] = go.AddComponent(t);
-			if (Specs.TryGetValue(t.Name, out string spec)) Shape(go, spec, null, 0, ref prefab);
+			if (Specs.TryGetValue(t.Name, out string spec)) Shape(go, spec, null, 0);
 		}
 		foreach (Component c in controllers.Values.ToList()) Fill(c, c, 0);
 		while (singletons.Count > 0) singletons.Dequeue()();
@@ -139,7 +138,7 @@ public static class Scenes
 			+ PlayerLoop.AllObjects().Length + " objects");
 	}
 
-	static IEnumerable<Type> Types(params string[] names) { return names.Select(n => GameHost.Game.GetType(n)).Where(t => t != null); }
+	static IEnumerable<Type> Types(params string[] names) { return names.Select(GameHost.GameType).Where(t => t != null); }
 
 	// Every MonoBehaviour of the game that is a singleton (a static field of its own type: instance, inst...),
 	// except the other scenes' controllers, old copies, and the components that live on placeholders.
@@ -153,12 +152,6 @@ public static class Scenes
 			.OrderBy(t => t.Name, StringComparer.Ordinal);
 	}
 
-	static bool Serialized(FieldInfo f)
-	{
-		return !f.IsStatic && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute), false)
-			&& (f.IsPublic || f.GetCustomAttributes(false).Any(a => a.GetType().Name == "SerializeField"));
-	}
-
 	// Fills the empty (null) reference fields of a game component or [Serializable] class.
 	static int nesting;
 	static void Fill(object o, Component owner, int depth)
@@ -168,13 +161,13 @@ public static class Scenes
 		for (Type t = o.GetType(); t != null && t.Assembly == GameHost.Game; t = t.BaseType)
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 			{
-				if (!Serialized(f) || f.GetValue(o) != null) continue;
+				if (!SerializeField.Serialized(f) || f.GetValue(o) != null) continue;
 				if (f.FieldType == typeof(string)) { f.SetValue(o, ""); continue; } // Unity keeps no null strings
 				if (IsSingleton(f.FieldType) && !controllers.ContainsKey(f.FieldType))
 				{
 					// the one object of that type, wherever the scene ends up holding it
 					FieldInfo field = f; object target = o;
-					singletons.Enqueue(() => field.SetValue(target, Existing(field.FieldType) ?? Make(field.FieldType, field.Name, null, 0)));
+					singletons.Enqueue(() => field.SetValue(target, GameHost.Find(field.FieldType) ?? Make(field.FieldType, field.Name, null, 0)));
 					continue;
 				}
 				object made = Make(f.FieldType, f.Name, owner, depth);
@@ -186,11 +179,6 @@ public static class Scenes
 	{
 		return typeof(MonoBehaviour).IsAssignableFrom(t)
 			&& t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Any(f => f.FieldType == t);
-	}
-
-	static Component Existing(Type t)
-	{
-		return PlayerLoop.AllObjects().Select(g => g.GetComponent(t)).FirstOrDefault(c => c != null);
 	}
 
 	static object Make(Type t, string name, Component owner, int depth)
@@ -211,7 +199,7 @@ public static class Scenes
 			asset.name = name;
 			return asset;
 		}
-		if (t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))
+		if (t.IsArray || SerializeField.IsList(t))
 		{
 			Type e = t.IsArray ? t.GetElementType() : t.GetGenericArguments()[0];
 			if (e.IsPrimitive || e == typeof(string) || e.IsEnum) return null;
@@ -302,25 +290,25 @@ public static class Scenes
 		bool prefab = segments[0].Split(' ').Contains("prefab");
 		var go = new GameObject(name);
 		if (!prefab && depth > 0) go.transform.SetParent(owner.transform, false);
-		Shape(go, segments[0], owner, depth, ref prefab);
+		Shape(go, segments[0], owner, depth);
 		foreach (string child in segments.Skip(1))
 		{
 			string[] kv = child.Split(new[] { ':' }, 2), path = kv[0].Trim().Split('/');
-			bool ignored = false;
 			Transform at = go.transform; // "a/b: ..." puts b under a new child a
 			foreach (string p in path.Take(path.Length - 1)) { var t = new GameObject(p).transform; t.SetParent(at, false); at = t; }
-			Shape(new GameObject(path.Last()), kv.Length > 1 ? kv[1] : "", owner, depth, ref ignored).transform.SetParent(at, false);
+			Shape(new GameObject(path.Last()), kv.Length > 1 ? kv[1] : "", owner, depth).transform.SetParent(at, false);
 		}
 		if (prefab) PlayerLoop.MakeAsset(go);
 		return go;
 	}
 
-	static GameObject Shape(GameObject go, string tokens, Component owner, int depth, ref bool prefab)
+	// "prefab" is read by NewObject.
+	static GameObject Shape(GameObject go, string tokens, Component owner, int depth)
 	{
 		foreach (string x in tokens.Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries))
 		{
-			if (x == "prefab") prefab = true;
-			else if (x == "inactive") go.SetActive(false);
+			if (x == "prefab") continue;
+			if (x == "inactive") go.SetActive(false);
 			else if (x.StartsWith("tag=")) go.tag = x.Substring(4);
 			else if (x.StartsWith("name=")) go.name = x.Substring(5) + go.name.Substring(go.name.IndexOf('[') < 0 ? go.name.Length : go.name.IndexOf('['));
 			else if (x.StartsWith("parent=")) go.transform.SetParent(Placeholder(x.Substring(7), owner, depth).transform, false);

@@ -1,12 +1,6 @@
 using UnityEngine;
 using System.Collections;
 
-[System.Serializable]
-public class AcceptCompetitionData{
-	public bool error_bool;
-	public string error_text;
-}
-
 /// <summary>
 /// Accepts a flier's challenge: tells the server, spends a ticket and starts the compete run on
 /// the flier's seed, with the rival's car and score shown.
@@ -67,7 +61,8 @@ public class AcceptingCompetition : MonoBehaviour {
 		CancelInvoke ("AcceptTimeOut");
 
 		if (acceptRequest.error == null) {
-			AcceptCompetitionData response = JsonUtility.FromJson<AcceptCompetitionData> (acceptRequest.text);
+			// The answer has the shape of set_name's.
+			SetNameJson response = JsonUtility.FromJson<SetNameJson> (acceptRequest.text);
 
 			if (response.error_bool) {
 				// Unknown, the player's own, or already played by this player.
@@ -98,7 +93,7 @@ public class AcceptingCompetition : MonoBehaviour {
 
 		GameController.instance.GoForCompeteGame ();
 
-		CompetitorGhostCar.instance.ShowGhostCar (competitorCarNum, competitionExactScore);
+		CompetitorGhostCar.instance.ShowGhostCar (competitorCarNum);
 		HUD_Controller.instance.ActiveCompeteHUD (true, Fa.faConvert (competitorName), int.Parse (competitionExactScore));
 	}
 }

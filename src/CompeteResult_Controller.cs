@@ -5,7 +5,6 @@ using System.Collections;
 [System.Serializable]
 public class CompeteResultData{
 	public bool error_bool;
-	public string error_text;
 	public string result;
 	public string coin;
 	public string exp;

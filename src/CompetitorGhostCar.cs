@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The rival's car in a challenge run: it stands on the road where the player's score reaches the
-/// rival's exact score, so passing it is winning.
+/// rival's exact score (HUD_Controller.CompetitorScore), so passing it is winning.
 /// </summary>
 public class CompetitorGhostCar : MonoBehaviour {
 
@@ -10,30 +10,24 @@ public class CompetitorGhostCar : MonoBehaviour {
 
 	public SpriteRenderer ghostCarRenderer;
 
-	float competitorScore;
-	bool ghostIsShown;
-
 	void Awake() {
 		instance = this;
 	}
 
 	/// <summary>
-	/// carNum is the rival's CarModel as an int, exactScore the rival's score as the server sends it.
+	/// carNum is the rival's CarModel as an int.
 	/// </summary>
-	public void ShowGhostCar(int carNum, string exactScore) {
+	public void ShowGhostCar(int carNum) {
 		ghostCarRenderer.sprite = CarsImageController.instance.GetCarImage(carNum);
-		competitorScore = float.Parse(exactScore);
 		ghostCarRenderer.gameObject.SetActive(true);
-		ghostIsShown = true;
 	}
 
 	public void HideGhostCar() {
-		ghostIsShown = false;
 		ghostCarRenderer.gameObject.SetActive(false);
 	}
 
 	void LateUpdate() {
-		if (ghostIsShown)
-			ScoreTagSpawner.PlaceOnRoad(ghostCarRenderer.transform, competitorScore);
+		if (ghostCarRenderer.gameObject.activeSelf)
+			ScoreTagSpawner.PlaceOnRoad(ghostCarRenderer.transform, HUD_Controller.instance.CompetitorScore);
 	}
 }

@@ -78,40 +78,24 @@ public class CountDownTimer : MonoBehaviour {
 			coinTimeStamp = new DateTime (long.Parse (PlayerPrefs.GetString (coinStampKey)), DateTimeKind.Utc);
 			coinTimerRunning = true;
 		} else {
-			EndWatchVideoCoinTimer ();
+			ResetWatchVideoCoinTimer ();
 		}
 
 		if (PlayerPrefs.HasKey (itemStampKey)) {
 			itemTimeStamp = new DateTime (long.Parse (PlayerPrefs.GetString (itemStampKey)), DateTimeKind.Utc);
 			itemTimerRunning = true;
 		} else {
-			EndWatchVideoItemTimer ();
+			ResetWatchVideoItemTimer ();
 		}
 	}
 
 	void Update(){
-		if (coinTimerRunning) {
-			TimeSpan remain = GetWatchVideoCoinRemainTime ();
-			if (remain.TotalSeconds > 0) {
-				if (coinTimerIsOpen) {
-					coinTimerText.gameObject.SetActive (true);
-					coinTimerText.text = TimeToText (remain);
-				}
-			} else {
-				EndWatchVideoCoinTimer ();
-			}
+		if (coinTimerRunning && !CountDown (coinTimeStamp, watchVideoCoinWaitSecond, coinTimerText, coinTimerIsOpen)) {
+			ResetWatchVideoCoinTimer ();
 		}
 
-		if (itemTimerRunning) {
-			TimeSpan remain = itemTimeStamp.AddSeconds (watchVideoItemWaitSecond) - RealTime;
-			if (remain.TotalSeconds > 0) {
-				if (itemTimerIsOpen) {
-					itemTimerText.gameObject.SetActive (true);
-					itemTimerText.text = TimeToText (remain);
-				}
-			} else {
-				EndWatchVideoItemTimer ();
-			}
+		if (itemTimerRunning && !CountDown (itemTimeStamp, watchVideoItemWaitSecond, itemTimerText, itemTimerIsOpen)) {
+			ResetWatchVideoItemTimer ();
 		}
 
 		// The custom pack can be bought only before its expiry.
@@ -150,14 +134,6 @@ public class CountDownTimer : MonoBehaviour {
 		itemTimerRunning = true;
 	}
 
-	public void ResetWatchVideoCoinTimer(){
-		EndWatchVideoCoinTimer ();
-	}
-
-	public void ResetWatchVideoItemTimer(){
-		EndWatchVideoItemTimer ();
-	}
-
 	// Half of the inspector time, so calling these again does not halve it twice.
 	public void MakeHalfWatchVideoCoinTime(){
 		watchVideoCoinWaitSecond = (watchVideoCoinWaitMinute * 60) / 2;
@@ -171,7 +147,22 @@ public class CountDownTimer : MonoBehaviour {
 		return coinTimeStamp.AddSeconds (watchVideoCoinWaitSecond) - RealTime;
 	}
 
-	void EndWatchVideoCoinTimer(){
+	/// <summary>
+	/// False once the wait from stamp is over; until then an open timer text shows what is left.
+	/// </summary>
+	bool CountDown(DateTime stamp, int waitSecond, Text timerText, bool timerIsOpen){
+		TimeSpan remain = stamp.AddSeconds (waitSecond) - RealTime;
+		if (remain.TotalSeconds <= 0) {
+			return false;
+		}
+		if (timerIsOpen) {
+			timerText.gameObject.SetActive (true);
+			timerText.text = TimeToText (remain);
+		}
+		return true;
+	}
+
+	public void ResetWatchVideoCoinTimer(){
 		coinTimerRunning = false;
 		PlayerPrefs.DeleteKey (coinStampKey);
 		coinTimerText.gameObject.SetActive (false);
@@ -180,7 +171,7 @@ public class CountDownTimer : MonoBehaviour {
 		TapsellController.instance.ActiveCoinVideoButtons ();
 	}
 
-	void EndWatchVideoItemTimer(){
+	public void ResetWatchVideoItemTimer(){
 		itemTimerRunning = false;
 		PlayerPrefs.DeleteKey (itemStampKey);
 		itemTimerText.gameObject.SetActive (false);

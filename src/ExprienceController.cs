@@ -56,6 +56,7 @@ public class ExprienceController : MonoBehaviour {
 			AddExprience((int)added - given, levelUp);
 			given = (int)added;
 		}
+		SaveLoad_Controller.instance.SaveExprienceProgress();
 		done(true);
 	}
 

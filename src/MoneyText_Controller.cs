@@ -34,14 +34,14 @@ public class MoneyText_Controller : MonoBehaviour {
 
 	public void OpenNormalMoneyText(Vector3 spawnPos, string text, int amount, UnityAction<int> payAction) {
 		// A popup still on its way pays before it is opened again.
-		PayNormalMoney();
+		Pay(normalMoneyTrans, ref normalPayAction, normalAmount);
 		OpenText(normalMoneyTrans, normalMoneyText, normalMoneyAnim, spawnPos, text);
 		normalAmount = amount;
 		normalPayAction = payAction;
 	}
 
 	public void OpenExtraMoneyText(Vector3 spawnPos, string text, int amount, UnityAction<int> payAction) {
-		PayExtraMoney();
+		Pay(extraMoneyTrans, ref extraPayAction, extraAmount);
 		OpenText(extraMoneyTrans, extraMoneyText, extraMoneyAnim, spawnPos, text);
 		extraAmount = amount;
 		extraPayAction = payAction;
@@ -56,9 +56,9 @@ public class MoneyText_Controller : MonoBehaviour {
 
 	void Update() {
 		if (normalPayAction != null && ReachPlace(normalMoneyTrans))
-			PayNormalMoney();
+			Pay(normalMoneyTrans, ref normalPayAction, normalAmount);
 		if (extraPayAction != null && ReachPlace(extraMoneyTrans))
-			PayExtraMoney();
+			Pay(extraMoneyTrans, ref extraPayAction, extraAmount);
 	}
 
 	/// <summary>
@@ -70,19 +70,14 @@ public class MoneyText_Controller : MonoBehaviour {
 		return Vector3.Distance(trans.position, target) <= 0.15F;
 	}
 
-	void PayNormalMoney() {
-		if (normalPayAction != null) {
-			normalPayAction(normalAmount);
-			normalPayAction = null;
-			normalMoneyTrans.gameObject.SetActive(false);
-		}
-	}
-
-	void PayExtraMoney() {
-		if (extraPayAction != null) {
-			extraPayAction(extraAmount);
-			extraPayAction = null;
-			extraMoneyTrans.gameObject.SetActive(false);
+	/// <summary>
+	/// Pays a popup's amount, if it still carries one, and hides it.
+	/// </summary>
+	void Pay(Transform trans, ref UnityAction<int> payAction, int amount) {
+		if (payAction != null) {
+			payAction(amount);
+			payAction = null;
+			trans.gameObject.SetActive(false);
 		}
 	}
 }

@@ -642,8 +642,8 @@ public class Passenger_Spawner : MonoBehaviour
                 // and the roll passes on to the next bought one.
                 if (chance < ((TelvelinMarketController.pinkPantherPassenger) ? 0.15f : 0))
                 {
-                    // These market loops have no break and stop before index 0. The last inactive
-                    // entry they meet is kept, which is the lowest one above index 0.
+                    // These market loops have no break and run down to index 0. The last inactive
+                    // entry they meet is kept, which is the lowest inactive entry.
                     for (int i = pinkPanther_passenger.Length - 1; i >= 0; i--)
                     {
                         if (!pinkPanther_passenger[i].activeSelf)

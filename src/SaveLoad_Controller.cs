@@ -4,8 +4,9 @@ using UnityEngine;
 /// <summary>
 /// Keeps the player's progress in PlayerPrefs. Each Save* writes the value from the field that holds
 /// it during play, and StartGameLoad puts every saved value back into that field at the start of
-/// the game scene. Values kept hidden in memory (DataHider, strings) are read and written only
-/// through their own getters and setters.
+/// the game scene; the ticket fill time alone is loaded by TicketSystem_Controller.LoadTickets. Values
+/// kept hidden in memory (DataHider, strings) are read and written only through their own getters
+/// and setters.
 /// </summary>
 public class SaveLoad_Controller : MonoBehaviour
 {
@@ -85,8 +86,6 @@ public class SaveLoad_Controller : MonoBehaviour
         }
         Music_Controller.instance.lastPlayedMusic = (MusicList)PlayerPrefs.GetInt("lastPlayedMusic", (int)Music_Controller.instance.lastPlayedMusic);
         Music_Controller.musicStoped = LoadBool("musicStoped", Music_Controller.musicStoped);
-
-        LoadTotalTicketFillTime();
 
         LoadMissionsLevel();
         LoadMissionTotalData();
@@ -264,13 +263,13 @@ public class SaveLoad_Controller : MonoBehaviour
         PlayerPrefs.SetFloat("bestScore", ScoreController.instance.BestScore);
         PlayerPrefs.SetFloat("maxDrivedDistance", ScoreController.instance.MaxDrivedDistance);
         PlayerPrefs.SetInt("bestRecordCarNum", ScoreController.bestRecordCarNum);
-        PlayerPrefs.SetInt("money", PlayerProperty_Controller.instance.MoneyStr);
-        PlayerPrefs.SetInt("extraLive", PlayerProperty_Controller.instance.ExtraLive);
-        PlayerPrefs.SetInt("nitroItem", PlayerProperty_Controller.instance.NitroItem);
-        PlayerPrefs.SetInt("slowMotionItem", PlayerProperty_Controller.instance.SlowMotionItem);
-        PlayerPrefs.SetInt("coinMagnetItem", PlayerProperty_Controller.instance.CoinMagnetItem);
-        PlayerPrefs.SetInt("superPowerItem", PlayerProperty_Controller.instance.SuperPowerItem);
-        PlayerPrefs.SetInt("comboItem", PlayerProperty_Controller.instance.ComboItem);
+        SaveMoney();
+        SaveExtraLive();
+        SaveNitroItem();
+        SaveSlowMotionItem();
+        SaveCoinMagnetItem();
+        SaveSuperPowerItem();
+        SaveComboItem();
     }
 
     public void SaveMoney()

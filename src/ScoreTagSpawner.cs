@@ -10,8 +10,6 @@ public class ScoreTagSpawner : MonoBehaviour {
 
 	public BestScoreTagCtrl bestScoreTag;
 
-	bool tagIsSpawned;
-
 	void Awake() {
 		instance = this;
 	}
@@ -20,16 +18,15 @@ public class ScoreTagSpawner : MonoBehaviour {
 	/// Called as a run starts, after the combo is set. With no best score yet the tag stays hidden.
 	/// </summary>
 	public void SpawnBestScoreTag() {
-		tagIsSpawned = ScoreController.instance.BestScore > 0;
-		bestScoreTag.gameObject.SetActive(tagIsSpawned);
-		if (tagIsSpawned) {
+		bestScoreTag.gameObject.SetActive(ScoreController.instance.BestScore > 0);
+		if (bestScoreTag.gameObject.activeSelf) {
 			bestScoreTag.SetBestScoreText();
 			PlaceOnRoad(bestScoreTag.transform, ScoreController.instance.BestScore);
 		}
 	}
 
 	void LateUpdate() {
-		if (tagIsSpawned)
+		if (bestScoreTag.gameObject.activeSelf)
 			PlaceOnRoad(bestScoreTag.transform, ScoreController.instance.BestScore);
 	}
 

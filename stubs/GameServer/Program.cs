@@ -25,10 +25,10 @@ public static class Program
     }
 }
 
-/// <summary>One parsed request: method, host, path, and the fields of its query string and form body.</summary>
+/// <summary>One parsed request: path, and the fields of its query string and form body.</summary>
 public class Request
 {
-    public string Method, Host, Path;
+    public string Path;
     public Dictionary<string, string> Query = new Dictionary<string, string>();
     public Dictionary<string, string> Form = new Dictionary<string, string>();
 
@@ -130,17 +130,10 @@ public class GameServer
             if (c > 0) headers[lines[i].Substring(0, c).Trim()] = lines[i].Substring(c + 1).Trim();
         }
 
-        var req = new Request { Method = first[0].ToUpperInvariant() };
-        string target = first[1], host;
-        headers.TryGetValue("Host", out host);
-        if (target.StartsWith("http://", StringComparison.OrdinalIgnoreCase))
-        {
-            // Proxy form: the absolute URI names the host.
-            var uri = new Uri(target);
-            host = uri.Host;
-            target = uri.PathAndQuery;
-        }
-        req.Host = (host ?? string.Empty).Split(':')[0].ToLowerInvariant();
+        var req = new Request();
+        string target = first[1];
+        // Proxy form: an absolute URI (its host is not needed: each path has one meaning).
+        if (target.StartsWith("http://", StringComparison.OrdinalIgnoreCase)) target = new Uri(target).PathAndQuery;
         int q = target.IndexOf('?');
         req.Path = q < 0 ? target : target.Substring(0, q);
         if (q >= 0) ParseUrlEncoded(target.Substring(q + 1), req.Query);

@@ -71,9 +71,9 @@ public class ServerState
     static readonly int[] DailyPrizes = { 500, 300, 200, 100, 50 }, WeeklyPrizes = { 3000, 2000, 1000, 500, 250 };
     static readonly string[] MedalNames = { "gold", "silver", "bronze" };
 
-    public bool IsUp = true;
-    public string DownText = "The server is under maintenance";
-    public string MinVersion = "1.0";
+    const bool IsUp = true;
+    const string DownText = "The server is under maintenance";
+    const string MinVersion = "1.0";
     /// <summary>Added to the clock; lets a test move into the next day or week.</summary>
     public TimeSpan TimeShift = TimeSpan.Zero;
 
@@ -206,11 +206,19 @@ public class ServerState
         var p = Find(r["player_id"]);
         string name = r["name"].Trim();
         if (p == null) return Error("Unknown player");
-        if (name.Length == 0 || name == "NoName") return Error("Please choose a name");
-        var holder = NameHolder(name);
-        if (holder != null && holder != p) return Error("This name is taken");
+        string error = NameError(name, p);
+        if (error != null) return Error(error);
         p.Name = name;
         return Ok();
+    }
+
+    const string NoNameError = "Please choose a name";
+    // Why player p may not take this name (none chosen, or another player holds it), or null.
+    string NameError(string name, Player p)
+    {
+        if (name.Length == 0 || name == "NoName") return NoNameError;
+        var holder = NameHolder(name);
+        return holder != null && holder != p ? "This name is taken" : null;
     }
 
     object CheckName(Request r)
@@ -218,10 +226,10 @@ public class ServerState
         if (OlderThan(r["ver"], MinVersion)) return new { name = "", error = "Please update the game", status = "version_error" };
         var p = ByDevice(r["uID"]);
         string name = r["name"].Trim();
-        if (name.Length == 0 || name == "NoName")
+        string error = NameError(name, p);
+        if (error == NoNameError)
             return p.HasName ? new { name = p.Name, error = "", status = "ok" } : new { name = "", error = "", status = "no_name" };
-        var holder = NameHolder(name);
-        if (holder != null && holder != p) return new { name = p.HasName ? p.Name : "", error = "This name is taken", status = "error" };
+        if (error != null) return new { name = p.HasName ? p.Name : "", error, status = "error" };
         p.Name = name;
         return new { name = p.Name, error = "", status = "ok" };
     }
@@ -377,6 +385,7 @@ public class ServerState
     // ---- Fliers (challenges) ----
 
     /// <summary>The exact score in Soldarix's encoding (src/Soldarix/Encryption), the encode side only.</summary>
+    // Not the game's Encrypt: that draws its fillers from UnityEngine.Random, shared with the game, and this runs on another thread.
     string EncodeScore(int score, int fillers)
     {
         string[] codes = { "ijq", "qru", "dei", "cil", "jru", "cqr", "ruy", "ilq", "jie", "dul" };
@@ -389,6 +398,8 @@ public class ServerState
         }
         return sb.ToString();
     }
+
+    Flier FlierById(string id) => fliers.FirstOrDefault(x => x.Id.ToString() == id);
 
     static string ScoreRange(int score) => (score / 100 * 100) + " - " + (score / 100 * 100 + 100);
 
@@ -462,7 +473,7 @@ public class ServerState
     {
         if (Md5(r["player_id"] + r["match_id"] + MatchKey) != r["hash"]) return Error("hash_miss");
         var p = Find(r["player_id"]);
-        var f = fliers.FirstOrDefault(x => x.Id.ToString() == r["match_id"]);
+        var f = FlierById(r["match_id"]);
         if (p == null || f == null) return Error("This challenge does not exist");
         if (f.CreatorId == p.Id) return Error("This is your own challenge");
         if (f.ForId != -1 && f.ForId != p.Id) return Error("This challenge is for another player");
@@ -475,7 +486,7 @@ public class ServerState
     {
         if (Md5(r["player_id"] + r["match_id"] + r["score"] + r["carID"] + r["player_level"] + MatchKey) != r["hash"]) return Error("hash_miss");
         var p = Find(r["player_id"]);
-        var f = fliers.FirstOrDefault(x => x.Id.ToString() == r["match_id"]);
+        var f = FlierById(r["match_id"]);
         var play = f?.Plays.FirstOrDefault(x => x.PlayerId == p?.Id);
         if (p == null || f == null) return Error("This challenge does not exist");
         if (play == null) return Error("This challenge was not accepted");

@@ -6,8 +6,6 @@ using UnityEngine.UI;
 
 public class ScrollSnapRect : MonoBehaviour
 {
-	public int startingPage;
-
 	public int CurrentPage { get; private set; }
 
 	ScrollRect scrollRect;
@@ -15,7 +13,6 @@ public class ScrollSnapRect : MonoBehaviour
 	void Awake()
 	{
 		scrollRect = GetComponent<ScrollRect>();
-		CurrentPage = startingPage;
 	}
 
 	public void NextScreen() { SetPage(CurrentPage + 1); }

@@ -24,21 +24,23 @@ namespace UnityEngine
 		public static int targetFrameRate { get; set; } = -1;
 		public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.BelowNormal;
 		public static void OpenURL(string url) { Console.WriteLine("[Application] OpenURL " + url); }
-		public static void Quit() { Console.WriteLine("[Application] Quit"); }
 	}
 
 	public static class SystemInfo
 	{
-		/// <summary>A GUID kept in the data folder (device_id), so it stays the same between runs.</summary>
+		static string id;
+		/// <summary>A GUID kept in the data folder (device_id), so it stays the same between runs; read once a boot.</summary>
 		public static string deviceUniqueIdentifier
 		{
 			get
 			{
+				if (id != null) return id;
 				string path = Path.Combine(Application.persistentDataPath, "device_id");
 				if (!File.Exists(path)) File.WriteAllText(path, Guid.NewGuid().ToString("N"));
-				return File.ReadAllText(path).Trim();
+				return id = File.ReadAllText(path).Trim();
 			}
 		}
+		internal static void Forget() { id = null; }
 	}
 
 	public static class Screen
@@ -54,9 +56,7 @@ namespace UnityEngine
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
-		public Vector2 deltaPosition { get; set; }
 		public TouchPhase phase { get; set; }
-		public int tapCount { get; set; }
 	}
 
 	public enum KeyCode
@@ -88,10 +88,10 @@ namespace UnityEngine
 			{
 				bool began = !lastHeld.HasValue || lastHeld.Value != held.Value;
 				if (began) finger++;
-				current = new[] { new Touch { fingerId = finger, position = held.Value, phase = began ? TouchPhase.Began : TouchPhase.Moved, tapCount = 1 } };
+				current = new[] { new Touch { fingerId = finger, position = held.Value, phase = began ? TouchPhase.Began : TouchPhase.Moved } };
 			}
 			else if (lastHeld.HasValue)
-				current = new[] { new Touch { fingerId = finger, position = lastHeld.Value, phase = TouchPhase.Ended, tapCount = 1 } };
+				current = new[] { new Touch { fingerId = finger, position = lastHeld.Value, phase = TouchPhase.Ended } };
 			else current = new Touch[0];
 			lastHeld = held;
 		}

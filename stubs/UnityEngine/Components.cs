@@ -90,31 +90,31 @@ namespace UnityEngine
 
 	public class Camera : Behaviour
 	{
-		float m_Aspect = -1;
 		public float orthographicSize { get; set; } = 5f;
 		public RenderTexture targetTexture { get; set; }
-		// width / height of what the camera draws into, unless set
+		// width / height of what the camera draws into
 		public float aspect
 		{
 			get
 			{
-				if (m_Aspect > 0) return m_Aspect;
 				if (targetTexture != null) return (float)targetTexture.width / targetTexture.height;
 				return (float)Screen.width / Screen.height;
 			}
-			set => m_Aspect = value;
 		}
 		public void Render() { }
 
-		// the first enabled camera tagged "MainCamera", as in Unity
+		static Camera lastMain;
+		// the first enabled camera tagged "MainCamera", as in Unity; the one found last serves while it still is one
 		public static Camera main
 		{
 			get
 			{
+				if (lastMain != null && lastMain.enabled && lastMain.gameObject.activeInHierarchy && lastMain.gameObject.tag == "MainCamera") return lastMain;
+				lastMain = null;
 				foreach (var go in GameObject.FindGameObjectsWithTag("MainCamera"))
 				{
 					var cam = go.GetComponent<Camera>();
-					if (cam != null && cam.enabled) return cam;
+					if (cam != null && cam.enabled) return lastMain = cam;
 				}
 				return null;
 			}
@@ -137,44 +137,29 @@ namespace UnityEngine
 		public bool IsTag(string tag) => string.Equals(state, tag, StringComparison.OrdinalIgnoreCase);
 	}
 
-	public class AudioClip : Object
-	{
-		public int samples { get; private set; }
-		public int frequency { get; private set; }
-		public int channels { get; private set; }
-		public float length => frequency > 0 ? (float)samples / frequency : 0f;
-		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-		{
-			return new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency };
-		}
-	}
+	// A placeholder clip: no samples, so it lasts no time.
+	public class AudioClip : Object { }
 
-	// No sound: each play is logged, and the source counts as playing for the clip's length
-	// (in unscaled time, as sound is not slowed by timeScale), or until stopped when looping.
+	// No sound: each play is logged. Clips last no time, so the source counts as playing only while it
+	// loops a clip, until stopped.
 	public class AudioSource : Behaviour
 	{
-		float playingUntil = -1;
 		bool playingLoop;
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1f;
 		public float pitch { get; set; } = 1f;
 		public bool mute { get; set; }
 		public bool loop { get; set; }
-		public bool isPlaying => playingLoop || Time.unscaledTime < playingUntil;
+		public bool isPlaying => playingLoop;
 
 		public void Play()
 		{
 			Log(clip, volume);
 			playingLoop = loop && clip != null;
-			playingUntil = Time.unscaledTime + (clip != null ? clip.length : 0f);
 		}
 		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
-		public void PlayOneShot(AudioClip clip, float volumeScale)
-		{
-			Log(clip, volume * volumeScale);
-			playingUntil = Math.Max(playingUntil, Time.unscaledTime + (clip != null ? clip.length : 0f));
-		}
-		public void Stop() { playingUntil = -1; playingLoop = false; }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { Log(clip, volume * volumeScale); }
+		public void Stop() { playingLoop = false; }
 
 		void Log(AudioClip c, float vol)
 		{

@@ -30,15 +30,13 @@ namespace UnityEngine
 		public float progress { get; internal set; }
 		public bool allowSceneActivation { get; set; } = true;
 		public int priority { get; set; }
-		public event Action<AsyncOperation> completed;
-		internal void Complete() { progress = 1f; isDone = true; completed?.Invoke(this); }
+		internal void Complete() { progress = 1f; isDone = true; }
 	}
 
 	public sealed class Coroutine : YieldInstruction
 	{
 		internal MonoBehaviour owner;
 		internal string methodName;
-		internal IEnumerator routine;
 		internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
 		internal object waitOn;
 		internal float waitUntil;
@@ -61,9 +59,10 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
 				return null;
 			}
-			var co = new Coroutine { owner = owner, methodName = methodName, routine = routine };
+			var co = new Coroutine { owner = owner, methodName = methodName };
 			co.stack.Push(routine);
 			running.Add(co);
+			owner.hasCoroutines = true;
 			Advance(co);
 			return co;
 		}
@@ -72,7 +71,13 @@ namespace UnityEngine
 		{
 			foreach (Coroutine co in running) if (co.owner == (object)owner && which(co)) co.done = true;
 		}
-		internal static void StopAllOf(MonoBehaviour owner) { Stop(owner, c => true); }
+		// hasCoroutines spares the scan for the many behaviours that never start one.
+		internal static void StopAllOf(MonoBehaviour owner)
+		{
+			if (!owner.hasCoroutines) return;
+			owner.hasCoroutines = false;
+			Stop(owner, c => true);
+		}
 		internal static void Clear() { running.Clear(); }
 
 		static void Advance(Coroutine co)
@@ -109,7 +114,7 @@ namespace UnityEngine
 			if (phase != Phase.Normal) return false;
 			if (y is Coroutine c) return c.done;
 			if (Time.frameCount <= co.yieldFrame) return false;
-			if (y is WaitForSeconds) return Time.time >= co.waitUntil - 1e-4f;  // float sums of the 0.02 step
+			if (y is WaitForSeconds) return Time.Reached(co.waitUntil);
 			if (y is CustomYieldInstruction cy) return !cy.keepWaiting;
 			if (y is AsyncOperation op) return op.isDone;
 			return true;

@@ -44,7 +44,6 @@ namespace UnityEngine
 		{
 			get { return !destroyed && !asset && activeSelfValue && ((object)m_transform.parent == null || m_transform.parent.gameObject.activeInHierarchy); }
 		}
-		public bool CompareTag(string tag) { return this.tag == tag; }
 
 		public void SetActive(bool value)
 		{
@@ -72,35 +71,8 @@ namespace UnityEngine
 		public T[] GetComponents<T>() { return GetComponents(typeof(T)).Cast<T>().ToArray(); }
 		public Component[] GetComponents(Type type) { return components.Where(c => !c.destroyed && type.IsInstanceOfType(c)).ToArray(); }
 
-		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
-		public T GetComponentInChildren<T>(bool includeInactive) { return (T)(object)GetComponentInChildren(typeof(T), includeInactive); }
-		public Component GetComponentInChildren(Type type) { return GetComponentInChildren(type, false); }
-		public Component GetComponentInChildren(Type type, bool includeInactive)
-		{
-			return InChildren(type, includeInactive).FirstOrDefault();
-		}
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return InChildren(typeof(T), includeInactive).Cast<T>().ToArray(); }
-		public Component[] GetComponentsInChildren(Type type, bool includeInactive = false) { return InChildren(type, includeInactive).ToArray(); }
-
-		public T GetComponentInParent<T>() { return (T)(object)GetComponentInParent(typeof(T)); }
-		public Component GetComponentInParent(Type type)
-		{
-			for (Transform t = transform; (object)t != null; t = t.parent)
-				if (t.gameObject.activeInHierarchy)
-				{
-					Component c = t.gameObject.GetComponent(type);
-					if ((object)c != null) return c;
-				}
-			return null;
-		}
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			var list = new List<T>();
-			for (Transform t = transform; (object)t != null; t = t.parent)
-				if (includeInactive || t.gameObject.activeInHierarchy) list.AddRange(t.gameObject.GetComponents<T>());
-			return list.ToArray();
-		}
 
 		IEnumerable<Component> InChildren(Type type, bool includeInactive)
 		{
@@ -114,7 +86,7 @@ namespace UnityEngine
 		internal List<GameObject> Tree()
 		{
 			var list = new List<GameObject>();
-			void Walk(GameObject g) { list.Add(g); foreach (Transform c in g.transform.children) if (!c.destroyed) Walk(c.gameObject); }
+			void Walk(GameObject g) { list.Add(g); foreach (Transform c in g.transform.children) Walk(c.gameObject); }
 			Walk(this);
 			return list;
 		}

@@ -19,7 +19,7 @@ namespace UnityEngine
 				var list = new List<MemberInfo>();
 				for (Type t = objectType; t != null && t != typeof(object); t = t.BaseType)
 					list.AddRange(t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
-						.Where(Serialized));
+						.Where(SerializeField.Serialized));
 				return list;
 			}
 			protected override JsonProperty CreateProperty(MemberInfo member, MemberSerialization memberSerialization)
@@ -28,12 +28,6 @@ namespace UnityEngine
 				p.Readable = p.Writable = true;
 				return p;
 			}
-		}
-
-		static bool Serialized(FieldInfo f)
-		{
-			return !f.IsDefined(typeof(NonSerializedAttribute), false) && !f.IsInitOnly && !f.Name.Contains("<")
-				&& (f.IsPublic || f.GetCustomAttributes(false).Any(a => a.GetType().Name == "SerializeField"));
 		}
 
 		static readonly JsonSerializerSettings settings = new JsonSerializerSettings
@@ -54,17 +48,6 @@ namespace UnityEngine
 			Fill(o, 0);
 			return o;
 		}
-		public static void FromJsonOverwrite(string json, object objectToOverwrite)
-		{
-			JsonConvert.PopulateObject(json, objectToOverwrite, settings);
-			Fill(objectToOverwrite, 0);
-		}
-		public static string ToJson(object obj) { return ToJson(obj, false); }
-		public static string ToJson(object obj, bool prettyPrint)
-		{
-			if (obj == null) return "";
-			return JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None, settings);
-		}
 
 		// Unity's serializer leaves no serializable class, array or list null.
 		static void Fill(object o, int depth)
@@ -72,14 +55,14 @@ namespace UnityEngine
 			if (o == null || depth > 7 || o is string || o.GetType().IsPrimitive) return;
 			if (o is IList list) { foreach (object e in list) Fill(e, depth + 1); return; }
 			for (Type t = o.GetType(); t != null && t != typeof(object); t = t.BaseType)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(Serialized))
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).Where(SerializeField.Serialized))
 				{
 					Type ft = f.FieldType;
 					object v = f.GetValue(o);
 					if (v == null)
 					{
 						if (ft.IsArray) v = Array.CreateInstance(ft.GetElementType(), 0);
-						else if (ft.IsGenericType && ft.GetGenericTypeDefinition() == typeof(List<>)) v = Activator.CreateInstance(ft);
+						else if (SerializeField.IsList(ft)) v = Activator.CreateInstance(ft);
 						else if (ft.IsClass && ft != typeof(string) && ft.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(ft) && ft.GetConstructor(Type.EmptyTypes) != null) v = Activator.CreateInstance(ft);
 						if (v != null) f.SetValue(o, v);
 					}

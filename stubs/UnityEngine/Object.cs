@@ -35,11 +35,10 @@ namespace UnityEngine
 		public override int GetHashCode() { return id; }
 
 		// ---- Destroy ----
-		public static void Destroy(Object obj) { Destroy(obj, 0f); }
-		public static void Destroy(Object obj, float t)
+		public static void Destroy(Object obj)
 		{
 			if ((object)obj == null || obj.destroyed) return;
-			PlayerLoop.QueueDestroy(obj, Time.time + t);
+			PlayerLoop.QueueDestroy(obj, Time.time);
 		}
 		public static void DontDestroyOnLoad(Object target)
 		{
@@ -48,8 +47,6 @@ namespace UnityEngine
 		}
 
 		// ---- Find ----
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
-		public static Object FindObjectOfType(Type type) { return FindObjectsOfType(type).FirstOrDefault(); }
 		public static T[] FindObjectsOfType<T>() where T : Object { return FindObjectsOfType(typeof(T)).Cast<T>().ToArray(); }
 		public static Object[] FindObjectsOfType(Type type)
 		{
@@ -65,18 +62,12 @@ namespace UnityEngine
 		}
 
 		// ---- Instantiate: a deep copy of the object tree with its components ----
-		public static Object Instantiate(Object original) { return Clone(original, null, false, null, null); }
-		public static Object Instantiate(Object original, Transform parent) { return Clone(original, parent, false, null, null); }
-		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace) { return Clone(original, parent, instantiateInWorldSpace, null, null); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, null, true, position, rotation); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return Clone(original, parent, true, position, rotation); }
+		public static Object Instantiate(Object original) { return Clone(original, null, null); }
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Clone(original, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
-		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object { return (T)Instantiate((Object)original, parent, worldPositionStays); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
 
-		static Object Clone(Object original, Transform parent, bool worldSpace, Vector3? position, Quaternion? rotation)
+		static Object Clone(Object original, Vector3? position, Quaternion? rotation)
 		{
 			if ((object)original == null || original.destroyed) throw new ArgumentException("The Object you want to instantiate is null.");
 			GameObject srcRoot = original as GameObject ?? (original as Component)?.gameObject;
@@ -98,7 +89,6 @@ namespace UnityEngine
 				foreach (var pair in map.ToList())
 					if (pair.Key is Component c && !(c is Transform)) CloneCopier.CopyFields(c, (Component)pair.Value, map);
 				Transform t = root.transform;
-				if ((object)parent != null) t.SetParent(parent, worldSpace);
 				if (position.HasValue) t.position = position.Value;
 				if (rotation.HasValue) t.rotation = rotation.Value;
 			}
@@ -125,7 +115,7 @@ namespace UnityEngine
 				go.Attach(nc);
 			}
 			foreach (Transform child in st.children.ToList())
-				if (!child.destroyed) CopyTree(child.gameObject, map).transform.SetParent(dt, false);
+				CopyTree(child.gameObject, map).transform.SetParent(dt, false);
 			return go;
 		}
 	}
@@ -155,12 +145,7 @@ namespace UnityEngine
 				var list = new List<FieldInfo>();
 				for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(Object) && t != typeof(object); t = t.BaseType)
 					foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					{
-						if (t.Assembly == engine) { list.Add(f); continue; }
-						if (f.IsInitOnly || f.IsDefined(typeof(NonSerializedAttribute), false)) continue;
-						if (!f.IsPublic && !f.GetCustomAttributes(false).Any(a => a.GetType().Name == "SerializeField")) continue;
-						if (Serializable(f.FieldType)) list.Add(f);
-					}
+						if (t.Assembly == engine || (SerializeField.Serialized(f) && Serializable(f.FieldType))) list.Add(f);
 				return fieldCache[type] = list.ToArray();
 			}
 		}
@@ -169,7 +154,7 @@ namespace UnityEngine
 		static bool Serializable(Type t)
 		{
 			if (t.IsArray) return t.GetArrayRank() == 1 && !t.GetElementType().IsArray && Serializable(t.GetElementType());
-			if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
+			if (SerializeField.IsList(t)) return Serializable(t.GetGenericArguments()[0]);
 			if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t) || t.Assembly == engine) return true;
 			return t.IsDefined(typeof(SerializableAttribute), false) && !(t.Namespace ?? "").StartsWith("System") && !typeof(Delegate).IsAssignableFrom(t);
 		}

@@ -24,16 +24,13 @@ namespace UnityEngine
 
 		/// <summary>True while a frame runs.</summary>
 		public static bool InFrame { get; private set; }
-		/// <summary>Exceptions thrown by game code (logged as Unity does, and counted).</summary>
-		public static int ExceptionCount { get; private set; }
-		public static Exception LastException { get; private set; }
 
 		// ---- the world ----
 		internal static void Register(GameObject go) { objects.Add(go); if (defer > 0) deferred.Add(go); }
 		internal static void RegisterBehaviour(MonoBehaviour b) { behaviours.Add(b); }
-		internal static List<GameObject> Objects() { return objects.Where(g => !g.destroyed).ToList(); }
+		internal static IEnumerable<GameObject> Objects() { return objects.Where(g => !g.destroyed); }
 		/// <summary>Live root objects, in creation order.</summary>
-		public static GameObject[] RootObjects() { return objects.Where(g => !g.destroyed && (object)g.transform.parent == null).ToArray(); }
+		public static GameObject[] RootObjects() { return Objects().Where(g => (object)g.transform.parent == null).ToArray(); }
 		/// <summary>All live objects, in creation order.</summary>
 		public static GameObject[] AllObjects() { return Objects().ToArray(); }
 
@@ -72,7 +69,7 @@ namespace UnityEngine
 				if (!(c is MonoBehaviour b) || b.destroyed) continue;
 				if (!b.awoken && go.activeInHierarchy) { b.awoken = true; Call(b, "Awake"); }
 				if (awakeOnly) continue;
-				bool want = go.activeInHierarchy && b.enabledValue && !b.destroyed;
+				bool want = go.activeInHierarchy && b.enabledValue;
 				if (want && !b.on)
 				{
 					b.on = true;
@@ -96,7 +93,20 @@ namespace UnityEngine
 			return methodCache[(type, name)] = list.ToArray();
 		}
 
+		// The method a message without an argument calls, per (type, name); null when there is none.
+		static readonly Dictionary<(Type, string), MethodInfo> noArgCache = new Dictionary<(Type, string), MethodInfo>();
+
 		static MethodInfo Pick(Type type, string name, object arg)
+		{
+			if (arg == null)
+			{
+				if (!noArgCache.TryGetValue((type, name), out MethodInfo chosen)) noArgCache[(type, name)] = chosen = Choose(type, name, null);
+				return chosen;
+			}
+			return Choose(type, name, arg);
+		}
+
+		static MethodInfo Choose(Type type, string name, object arg)
 		{
 			MethodInfo[] ms = Methods(type, name);
 			if (arg != null)
@@ -113,8 +123,6 @@ namespace UnityEngine
 		internal static void Report(Exception e)
 		{
 			if (e is TargetInvocationException t && t.InnerException != null) e = t.InnerException;
-			ExceptionCount++;
-			LastException = e;
 			Debug.LogException(e);
 		}
 
@@ -123,7 +131,11 @@ namespace UnityEngine
 
 		internal static object CallByName(MonoBehaviour b, string name, object arg, bool returnEnumerator)
 		{
-			MethodInfo m = Pick(b.GetType(), name, arg);
+			return Invoke(b, Pick(b.GetType(), name, arg), arg, returnEnumerator);
+		}
+
+		static object Invoke(MonoBehaviour b, MethodInfo m, object arg, bool returnEnumerator)
+		{
 			if (m == null) return null;
 			object r;
 			try { r = m.Invoke(b, m.GetParameters().Length == 1 ? new[] { arg } : null); }
@@ -144,7 +156,7 @@ namespace UnityEngine
 				MethodInfo m = Pick(b.GetType(), name, arg);
 				if (m == null) continue;
 				found = true;
-				CallByName(b, name, arg, false);
+				Invoke(b, m, arg, false);
 			}
 			return found;
 		}
@@ -158,20 +170,17 @@ namespace UnityEngine
 		{
 			foreach (var e in invokes) if (e.owner == (object)b && (name == null || e.method == name)) e.cancelled = true;
 		}
-		internal static bool IsInvoking(MonoBehaviour b, string name)
-		{
-			return invokes.Any(e => !e.cancelled && e.owner == (object)b && (name == null || e.method == name));
-		}
 		static void RunInvokes()
 		{
 			foreach (var e in invokes.ToList())
 			{
 				if (e.cancelled || e.owner.destroyed) { e.cancelled = true; continue; }
-				if (Time.time < e.due - 1e-4f) continue;
+				if (!Time.Reached(e.due)) continue;
 				if (e.repeat > 0) e.due += e.repeat; else e.cancelled = true;
-				if (Pick(e.owner.GetType(), e.method, null) == null)
+				MethodInfo m = Pick(e.owner.GetType(), e.method, null);
+				if (m == null)
 					Debug.LogError("Trying to Invoke method: " + e.owner.GetType().Name + "." + e.method + " couldn't be called.");
-				else CallByName(e.owner, e.method, null, true);
+				else Invoke(e.owner, m, null, true);
 			}
 			invokes.RemoveAll(e => e.cancelled);
 		}
@@ -182,19 +191,25 @@ namespace UnityEngine
 			destroyQueue.Add(new KeyValuePair<Object, float>(obj, at));
 		}
 
+		// OnDisable for each behaviour that is on, then OnDestroy for each that woke up; their coroutines stop.
+		static void TearDown(IList<MonoBehaviour> bs)
+		{
+			foreach (var b in bs) if (b.on) { b.on = false; Call(b, "OnDisable"); }
+			foreach (var b in bs) if (b.awoken) Call(b, "OnDestroy");
+			foreach (var b in bs) CoroutineRunner.StopAllOf(b);
+		}
+
 		internal static void DestroyNow(Object obj)
 		{
 			if (obj.destroyed) return;
 			if (obj is GameObject go)
 			{
 				List<GameObject> tree = go.Tree();
-				var bs = tree.SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => !b.destroyed).ToList();
-				foreach (var b in bs) if (b.on) { b.on = false; Call(b, "OnDisable"); }
-				foreach (var b in bs) if (b.awoken) Call(b, "OnDestroy");
+				TearDown(tree.SelectMany(g => g.components).OfType<MonoBehaviour>().Where(b => !b.destroyed).ToList());
 				foreach (var g in tree)
 				{
 					g.destroyed = true;
-					foreach (var c in g.components) { c.destroyed = true; if (c is MonoBehaviour mb) CoroutineRunner.StopAllOf(mb); }
+					foreach (var c in g.components) c.destroyed = true;
 				}
 				Transform p = go.transform.parent;
 				if ((object)p != null) p.children.RemoveAll(t => ReferenceEquals(t, go.transform));
@@ -203,12 +218,7 @@ namespace UnityEngine
 				Debug.LogError("Can't destroy Transform component of '" + obj.name + "'.");
 			else if (obj is Component c)
 			{
-				if (c is MonoBehaviour b)
-				{
-					if (b.on) { b.on = false; Call(b, "OnDisable"); }
-					if (b.awoken) Call(b, "OnDestroy");
-					CoroutineRunner.StopAllOf(b);
-				}
+				if (c is MonoBehaviour b) TearDown(new[] { b });
 				c.destroyed = true;
 				c.gameObject?.components.RemoveAll(x => ReferenceEquals(x, c));
 			}
@@ -217,8 +227,8 @@ namespace UnityEngine
 
 		static void RunDestroys()
 		{
-			var due = destroyQueue.Where(p => p.Value <= Time.time + 1e-4f).ToList();
-			destroyQueue.RemoveAll(p => p.Value <= Time.time + 1e-4f || p.Key.destroyed);
+			var due = destroyQueue.Where(p => Time.Reached(p.Value)).ToList();
+			destroyQueue.RemoveAll(p => Time.Reached(p.Value) || p.Key.destroyed);
 			foreach (var p in due) DestroyNow(p.Key);
 		}
 
@@ -246,10 +256,14 @@ namespace UnityEngine
 			}
 		}
 
+		// Behaviours made during the loop are appended (their turn is the next frame); none is removed while messages run.
 		static void Message(string name)
 		{
-			foreach (var b in behaviours.ToList())
-				if (b.on && b.started && !b.destroyed && Methods(b.GetType(), name).Length > 0) Call(b, name);
+			for (int i = 0, n = behaviours.Count; i < n; i++)
+			{
+				MonoBehaviour b = behaviours[i];
+				if (b.on && b.started && !b.destroyed) Invoke(b, Pick(b.GetType(), name, null), null, false);
+			}
 		}
 
 		/// <summary>Runs one frame: Start for new behaviours, FixedUpdate, Update, Invoke, coroutines, LateUpdate,
@@ -294,7 +308,7 @@ namespace UnityEngine
 			Input.Reset();
 			SceneManager.Reset();
 			PlayerPrefs.Forget();
-			ExceptionCount = 0; LastException = null;
+			SystemInfo.Forget();
 		}
 	}
 }

@@ -15,24 +15,16 @@ namespace UnityEngine
 			public Dictionary<string, string> strings = new Dictionary<string, string>();
 		}
 		static Store store;
-		static string loadedFrom;
 		static bool dirty;
 
 		static string FilePath { get { return Path.Combine(Application.persistentDataPath, "playerprefs.json"); } }
 
-		static Store Data
+		// Forget (at each boot) drops the store, so it is read again from the boot's data folder.
+		static Store Data { get { return store ??= Load(); } }
+		static Store Load()
 		{
-			get
-			{
-				string path = FilePath;
-				if (store == null || loadedFrom != path)
-				{
-					store = File.Exists(path) ? JsonConvert.DeserializeObject<Store>(File.ReadAllText(path)) ?? new Store() : new Store();
-					loadedFrom = path;
-					dirty = false;
-				}
-				return store;
-			}
+			string path = FilePath;
+			return File.Exists(path) ? JsonConvert.DeserializeObject<Store>(File.ReadAllText(path)) ?? new Store() : new Store();
 		}
 
 		static void Remove(string key) { var d = Data; d.ints.Remove(key); d.floats.Remove(key); d.strings.Remove(key); }
@@ -48,17 +40,14 @@ namespace UnityEngine
 		public static string GetString(string key, string defaultValue) { return Data.strings.TryGetValue(key, out string v) ? v : defaultValue; }
 		public static bool HasKey(string key) { var d = Data; return d.ints.ContainsKey(key) || d.floats.ContainsKey(key) || d.strings.ContainsKey(key); }
 		public static void DeleteKey(string key) { Remove(key); dirty = true; }
-		public static void DeleteAll() { var d = Data; d.ints.Clear(); d.floats.Clear(); d.strings.Clear(); dirty = true; }
 
 		public static void Save()
 		{
-			Store d = Data;
-			Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
-			File.WriteAllText(FilePath, JsonConvert.SerializeObject(d, Formatting.Indented));
+			File.WriteAllText(FilePath, JsonConvert.SerializeObject(Data, Formatting.Indented));
 			dirty = false;
 		}
 
-		internal static void Forget() { store = null; loadedFrom = null; dirty = false; }
-		internal static void Flush() { if (dirty && store != null && loadedFrom == FilePath) Save(); }
+		internal static void Forget() { store = null; dirty = false; }
+		internal static void Flush() { if (dirty && store != null) Save(); }
 	}
 }

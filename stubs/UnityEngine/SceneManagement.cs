@@ -5,48 +5,38 @@ using System.Collections.Generic;
 
 namespace UnityEngine.SceneManagement
 {
-	public enum LoadSceneMode { Single = 0, Additive = 1 }
+	// Single only: the game loads no scene additively.
+	public enum LoadSceneMode { Single = 0 }
 
 	public struct Scene
 	{
 		public string name { get; internal set; }
-		public int buildIndex { get; internal set; }
-		public bool isLoaded { get; internal set; }
-		public bool IsValid() { return name != null; }
 	}
 
 	public static class SceneManager
 	{
 		/// <summary>Set by the host: builds the objects of the named scene.</summary>
 		public static Action<string> SceneBuilder;
-		/// <summary>Set by the host: scene names in build order (for loads by index).</summary>
-		public static string[] BuildScenes = new string[0];
 
 		static Scene active;
 		static string pending;
-		static LoadSceneMode pendingMode;
 		static AsyncOperation pendingOp;
 		static readonly List<KeyValuePair<AsyncOperation, string>> loading = new List<KeyValuePair<AsyncOperation, string>>();
 
 		public static Scene GetActiveScene() { return active; }
 
-		public static void LoadScene(int sceneBuildIndex) { LoadScene(BuildScenes[sceneBuildIndex]); }
-		public static void LoadScene(string sceneName) { LoadScene(sceneName, LoadSceneMode.Single); }
 		// The load happens at the end of the current frame (at once when no frame runs).
-		public static void LoadScene(string sceneName, LoadSceneMode mode)
+		public static void LoadScene(string sceneName)
 		{
-			pending = sceneName; pendingMode = mode; pendingOp = null;
+			pending = sceneName; pendingOp = null;
 			if (!PlayerLoop.InFrame) LoadPending();
 		}
 
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(BuildScenes[sceneBuildIndex]); }
-		public static AsyncOperation LoadSceneAsync(string sceneName) { return LoadSceneAsync(sceneName, LoadSceneMode.Single); }
 		// Loads over a few frames (progress up to 0.9), then activates once allowSceneActivation is true.
 		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode)
 		{
 			var op = new AsyncOperation();
 			loading.Add(new KeyValuePair<AsyncOperation, string>(op, sceneName));
-			pendingMode = mode;
 			return op;
 		}
 
@@ -71,8 +61,8 @@ namespace UnityEngine.SceneManagement
 			AsyncOperation op = pendingOp;
 			pending = null; pendingOp = null;
 			Console.WriteLine("[SceneManager] LoadScene " + name);
-			if (pendingMode == LoadSceneMode.Single) PlayerLoop.DestroyScene();
-			active = new Scene { name = name, buildIndex = Array.IndexOf(BuildScenes, name), isLoaded = true };
+			PlayerLoop.DestroyScene();
+			active = new Scene { name = name };
 			PlayerLoop.BeginDefer();
 			try
 			{

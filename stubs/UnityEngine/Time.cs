@@ -13,13 +13,14 @@ namespace UnityEngine
 			set { if (value < 0) throw new System.ArgumentException("Time.timeScale can't be negative"); scale = value; }
 		}
 		public static float deltaTime { get { return step * scale; } }
-		public static float fixedDeltaTime { get { return step * scale; } }
-		public static float unscaledDeltaTime { get { return step; } }
 		static double t, ut;
 		public static float time { get { return (float)t; } }
 		public static float unscaledTime { get { return (float)ut; } }
 		public static float realtimeSinceStartup { get { return unscaledTime; } }
 		public static int frameCount { get; private set; }
+
+		// True once the time `at` is reached, give or take the float error of summed 0.02 steps.
+		internal static bool Reached(float at) { return time >= at - 1e-4f; }
 
 		internal static void Advance() { frameCount++; t += 0.02 * scale; ut += 0.02; }
 		internal static void Reset() { scale = 1f; t = 0; ut = 0; frameCount = 0; }

@@ -55,16 +55,14 @@ namespace UnityEngine
 		public void Translate(float x, float y, float z, Space relativeTo) { Translate(new Vector3(x, y, z), relativeTo); }
 
 		// ---- children ----
-		List<Transform> Live() { children.RemoveAll(c => c.destroyed); return children; }
-		public int childCount { get { return Live().Count; } }
-		public Transform GetChild(int index) { return Live()[index]; }
+		public int childCount { get { return children.Count; } }
 		public Transform Find(string n)
 		{
 			Transform t = this;
 			foreach (string part in n.Split('/'))
 			{
 				Transform found = null;
-				foreach (Transform c in t.Live()) if (c.name == part) { found = c; break; }
+				foreach (Transform c in t.children) if (c.name == part) { found = c; break; }
 				if ((object)found == null) return null;
 				t = found;
 			}

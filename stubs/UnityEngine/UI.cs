@@ -48,15 +48,7 @@ namespace UnityEngine.UI
 
 	public class Toggle : Selectable
 	{
-		[Serializable] public class ToggleEvent : UnityEvent<bool> { }
-		bool m_IsOn;
-		public ToggleEvent onValueChanged { get; set; } = new ToggleEvent();
-		// like Unity, a change of state tells the listeners
-		public bool isOn
-		{
-			get => m_IsOn;
-			set { if (m_IsOn == value) return; m_IsOn = value; onValueChanged.Invoke(value); }
-		}
+		public bool isOn { get; set; }
 	}
 
 	public class InputField : Selectable

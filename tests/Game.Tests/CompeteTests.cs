@@ -1,7 +1,3 @@
-using System;
-using System.IO;
-using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class CompeteTests
@@ -9,11 +5,7 @@ public class CompeteTests
 	// A fresh player on its own device (data folder), past the tutorials, named on the server.
 	static void StartPlayer(string name)
 	{
-		string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(dir);
-		File.WriteAllText(Path.Combine(dir, "playerprefs.json"), "{\"ints\":{\"gameplayTutorial\":1,\"singlePlayerUiTut\":0}}");
-		GameHost.Boot(dir);
-		Assert.True(GameHost.Until(() => SceneManager.GetActiveScene().name == "sce_game" && InitializeOnline.Instance.isInited, 10));
+		Boot.Start(Boot.NewDevice(Boot.TutorialsDone), Boot.Online);
 		GameHost.Run("tap SetPlayerName.SetName " + name);
 		Assert.True(GameHost.Until(() => InitializeOnline.Instance.data.return_values.name == name, 5));
 	}
@@ -32,10 +24,7 @@ public class CompeteTests
 	[Fact]
 	public void AFlierIsAcceptedPlayedAndWon()
 	{
-		var server = new GameServer(0);
-		server.Start();
-		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + server.Port);
-		try
+		using (new ServerFixture())
 		{
 			// One player makes a public flier.
 			StartPlayer("Creator");
@@ -69,11 +58,6 @@ public class CompeteTests
 			Assert.True(PlayerProperty_Controller.instance.MoneyStr > money);
 			GameHost.Run("tap ArkPanel_Controller.ClosePanel");
 			Assert.True(GameHost.Until(() => GameOverPage_Controller.instance.competeReportPanel.activeSelf, 5));
-		}
-		finally
-		{
-			Environment.SetEnvironmentVariable("http_proxy", null);
-			server.Stop();
 		}
 	}
 }

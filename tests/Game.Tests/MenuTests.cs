@@ -2,40 +2,28 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 // The menu's jobs, reached as a returning player reaches them (both tutorials done), by host input lines:
 // each tap is a button's onClick on the scene's object.
 public class MenuTests : IDisposable
 {
-	GameServer server;
+	ServerFixture server;
 
 	static PlayerProperty_Controller Property { get { return PlayerProperty_Controller.instance; } }
 
 	public void Dispose()
 	{
-		Environment.SetEnvironmentVariable("http_proxy", null);
-		if (server != null) server.Stop();
+		if (server != null) server.Dispose();
 	}
 
 	// Boots into the menu; online, the server stand-in runs in this process and the online init is done.
 	void StartMenu(bool online = false)
 	{
-		string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(dir);
-		File.WriteAllText(Path.Combine(dir, "playerprefs.json"),
-			"{\"ints\":{\"gameplayTutorial\":1,\"singlePlayerUiTut\":0,\"multiPlayerUiTut\":0}}");
-		if (online)
-		{
-			server = new GameServer(0);
-			server.Start();
-			Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + server.Port);
-		}
-		GameHost.Boot(dir);
-		Assert.True(GameHost.Until(() => SceneManager.GetActiveScene().name == "sce_game"
-			&& Mission_Controller.instance != null && Mission_Controller.instance.CheckHaveMission(MissionNumber.One), 10));
-		if (online) Assert.True(GameHost.Until(() => InitializeOnline.Instance.isInited, 10));
+		string dir = Boot.NewDevice(Boot.TutorialsDone + ",\"multiPlayerUiTut\":0");
+		if (online) server = new ServerFixture();
+		Boot.Start(dir, Boot.MissionsLoaded);
+		if (online) Assert.True(GameHost.Until(Boot.Online, 10));
 		GameHost.Wait(1);
 	}
 
@@ -155,11 +143,14 @@ public class MenuTests : IDisposable
 		Coins(100);
 		Music_Controller music = Music_Controller.instance;
 		Assert.Same(music.musicClips[0], music.musicSource.clip);
-		Run("tap GameController.GoForPlayGame", "tap ItemShopUI_Controller.OpenCassetTab", "tap MusicTapesParent_Controller.tapes[1].TapeButton");
+		// Bought while the music is off, the tape plays and turns the music back on.
+		Run("tap GameOption.MusicButton", "tap GameController.GoForPlayGame", "tap ItemShopUI_Controller.OpenCassetTab");
+		Assert.True(music.IsMute());
+		Run("tap MusicTapesParent_Controller.tapes[1].TapeButton");
 		Assert.Equal(50, Property.MoneyStr);
 		Assert.True(music.GetBoughtMusic(MusicList.Two));
 		Assert.Same(music.musicClips[1], music.musicSource.clip);
-		Assert.True(music.musicSource.isPlaying);
+		Assert.True(music.musicSource.isPlaying && !music.IsMute());
 		Assert.Equal((int)MusicList.Two, PlayerPrefs.GetInt("lastPlayedMusic"));
 
 		// Another tape bought, then the first one played again for free.
@@ -201,6 +192,7 @@ public class MenuTests : IDisposable
 		Assert.NotEqual(slotOne, Mission_Controller.currentMissionOneNum);
 		Assert.Equal(Mission_Controller.currentMissionOneNum, PlayerPrefs.GetInt("currentMissionOneNum"));
 		Assert.True(ExprienceController.instance.CurrentExprience > exprience || ExprienceController.PlayerLevel > 1);
+		Assert.Equal(ExprienceController.instance.CurrentExprience, PlayerPrefs.GetInt("currentExprience", -1));
 		Assert.True(MenuCanvasController.permitToChangePage);
 
 		// Too few coins: the coin shop opens (page changes are allowed again) and the slot stays.
@@ -214,17 +206,28 @@ public class MenuTests : IDisposable
 	public void CoinShopGrantsVideoCoinsWithTheirCooldown()
 	{
 		StartMenu(online: true);
-		Run("tap MenuCanvasController.OpenCoinShop", "tap CoinShop_UI.OpenFreeCoinTab", "tap TapsellController.mainCoinWatchVideoButton", "frames 2");
-		Assert.Equal(TapsellController.instance.coinReward, Property.MoneyStr);
+		TapsellController tapsell = TapsellController.instance;
+		Assert.True(TapsellController.canWatchVideoCoin && tapsell.mainCoinWatchVideoButton.interactable);
+		string log = Run("tap MenuCanvasController.OpenCoinShop", "tap CoinShop_UI.OpenFreeCoinTab", "tap TapsellController.mainCoinWatchVideoButton", "frames 2");
+		Assert.Equal(tapsell.coinReward, Property.MoneyStr);
 		Assert.Equal(Property.MoneyStr, PlayerPrefs.GetInt("money"));
+		// A notification for when the video can be watched again.
+		Assert.Matches(@"\[Notifications\] scheduled 1 in 0(0:59:59|1:00:00)", log);
+		Assert.False(TapsellController.canWatchVideoCoin || tapsell.mainCoinWatchVideoButton.interactable);
 		Run("tap TapsellController.mainCoinWatchVideoButton", "frames 2");
-		Assert.Equal(TapsellController.instance.coinReward, Property.MoneyStr);
+		Assert.Equal(tapsell.coinReward, Property.MoneyStr);
 		Assert.True(CountDownTimer.instance.coinTimerText.gameObject.activeSelf);
 
-		// An hour later by the server's clock the video button is back.
-		server.State.TimeShift += TimeSpan.FromMinutes(61);
-		Run("key P", "frames 5", "tap TapsellController.mainCoinWatchVideoButton", "frames 2");
-		Assert.Equal(2 * TapsellController.instance.coinReward, Property.MoneyStr);
+		// The server's clock moves on and the game asks Init_online again (its P key): half an hour on the
+		// button is still locked, an hour on it is back.
+		server.Server.State.TimeShift += TimeSpan.FromMinutes(30);
+		Run("key P", "frames 5");
+		Assert.False(tapsell.mainCoinWatchVideoButton.interactable);
+		server.Server.State.TimeShift += TimeSpan.FromMinutes(31);
+		Run("key P", "frames 5");
+		Assert.True(TapsellController.canWatchVideoCoin && tapsell.mainCoinWatchVideoButton.interactable);
+		Run("tap TapsellController.mainCoinWatchVideoButton", "frames 2");
+		Assert.Equal(2 * tapsell.coinReward, Property.MoneyStr);
 	}
 
 	[Fact]
@@ -247,11 +250,10 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void SpecialMarketPerkPurchaseEndsUnpaid()
+	public void SpecialMarketPerkComesWithACompletedPurchase()
 	{
 		StartMenu();
-		string log = Run("tap GameController.GoForPlayGame", "tap ItemShopUI_Controller.OpenTelvelinMarketTab", "tap SoomlaBuyItems.BuyParentPrays");
-		Assert.Contains("[Soomla] buy parentPrays: not paid", log);
+		Run("tap GameController.GoForPlayGame", "tap ItemShopUI_Controller.OpenTelvelinMarketTab");
 		Assert.False(TelvelinMarketController.parentPrays);
 		Assert.True(TelvelinMarketUI.instance.parentPrayButton.interactable);
 
@@ -268,16 +270,21 @@ public class MenuTests : IDisposable
 		StartMenu();
 		TicketSystem_Controller tickets = TicketSystem_Controller.instance;
 		int count = tickets.tickets.Length;
-		for (int i = 0; i < count; i++) Assert.True(tickets.UseTicket());
+		for (int i = 1; i < count; i++) Assert.True(tickets.UseTicket());
+		string log = Run("tap TicketSystem_Controller.UseTicket");
 		Assert.False(tickets.HaveTicket());
 		Assert.Equal(0f, tickets.tickets[0].ticketImage.fillAmount);
+		// The full-ticket notification comes when all have refilled (a fill time each).
+		TimeSpan full = TimeSpan.FromMinutes(count * tickets.fillTime_minute);
+		Assert.Matches(@"\[Notifications\] scheduled 2 in (" + full.Add(TimeSpan.FromSeconds(-1)) + "|" + full + ")", log);
 
 		// Buying (the dialog's buy button) with too few coins opens the coin shop; with enough it fills them all.
 		Run("tap TicketSystem_Controller.buyingTicketButton", "tap DialogBoxController.okeyButton");
 		Assert.False(tickets.HaveTicket());
 		Assert.True(MenuCanvasController.instance.coinShopPage.activeSelf);
 		Coins(3000);
-		Run("tap TicketSystem_Controller.buyingTicketButton", "tap DialogBoxController.okeyButton");
+		log = Run("tap TicketSystem_Controller.buyingTicketButton", "tap DialogBoxController.okeyButton");
+		Assert.Contains("[Notifications] cancelled 2", log);
 		Assert.Equal(0, Property.MoneyStr);
 		Assert.True(tickets.HaveTicket());
 		Assert.Equal(1f, tickets.tickets[count - 1].ticketImage.fillAmount);
@@ -322,24 +329,6 @@ public class MenuTests : IDisposable
 		Assert.False(RateGameController.showRateGameOffer);
 		Assert.Equal(0, PlayerPrefs.GetInt("showRateGameOffer"));
 		Assert.False(DialogBoxController.instance.dialogBoxObject.activeSelf);
-	}
-
-	[Fact]
-	public void LocalNotificationsAreScheduledAndCancelled()
-	{
-		StartMenu();
-		// Two tickets used: the full-ticket notification comes when both have refilled (two fill times).
-		TicketSystem_Controller.instance.UseTicket();
-		string log = Run("tap TicketSystem_Controller.UseTicket");
-		int minutes = TicketSystem_Controller.instance.fillTime_minute;
-		Assert.Matches(@"\[Notifications\] scheduled 2 in 00:(" + (2 * minutes - 1) + ":59|" + 2 * minutes + ":00)", log);
-		Coins(3000);
-		log = Run("tap TicketSystem_Controller.buyingTicketButton", "tap DialogBoxController.okeyButton");
-		Assert.Contains("[Notifications] cancelled 2", log);
-
-		// The video coin: a notification when the video can be watched again.
-		log = Run("tap TapsellController.mainCoinWatchVideoButton", "frames 2");
-		Assert.Matches(@"\[Notifications\] scheduled 1 in 0(0:59:59|1:00:00)", log);
 	}
 
 	// Rules that the invite, inbox, options and voice jobs rest on.

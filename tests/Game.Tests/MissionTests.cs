@@ -1,7 +1,5 @@
 using System;
-using System.IO;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class MissionTests
@@ -9,9 +7,7 @@ public class MissionTests
 	[Fact]
 	public void MissionsThirtyTwoToThirtyEightCompleteWhenTheirCounterRises()
 	{
-		GameHost.Boot(Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
-		Assert.True(GameHost.Until(() => SceneManager.GetActiveScene().name == "sce_game"
-			&& Mission_Controller.instance != null && Mission_Controller.instance.CheckHaveMission(MissionNumber.One), 10));
+		Boot.Start(Boot.NewDevice(), Boot.MissionsLoaded);
 		Mission_Controller missions = Mission_Controller.instance;
 
 		// mission number, its target, one step of its counter

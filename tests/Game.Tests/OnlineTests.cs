@@ -1,31 +1,24 @@
 using System;
-using System.IO;
-using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class OnlineTests : IDisposable
 {
-	readonly GameServer server = new GameServer(0);
+	readonly ServerFixture fixture = new ServerFixture();
 
 	public OnlineTests()
 	{
-		server.Start();
-		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + server.Port);
-		GameHost.Boot(Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
-		Assert.True(GameHost.Until(() => SceneManager.GetActiveScene().name == "sce_game" && InitializeOnline.Instance.isInited, 10));
+		Boot.Start(Boot.NewDevice(), Boot.Online);
 	}
 
 	public void Dispose()
 	{
-		Environment.SetEnvironmentVariable("http_proxy", null);
-		server.Stop();
+		fixture.Dispose();
 	}
 
 	// The server's clock moves on and the game asks Init_online again (its P key), which hands the new time to CountDownTimer.
 	void TimePasses(TimeSpan time)
 	{
-		server.State.TimeShift += time;
+		fixture.Server.State.TimeShift += time;
 		GameHost.Run("key P");
 		GameHost.Frames(3);
 	}
@@ -43,31 +36,11 @@ public class OnlineTests : IDisposable
 
 		// Without the server the check fails and the no-net message shows instead.
 		MenuCanvasController.instance.onlinePage.SetActive(false);
-		server.Stop();
+		fixture.Server.Stop();
 		GameHost.Run("tap MenuCanvasController.OpenOnlinePage");
 		Assert.True(GameHost.Until(() => !InternetConnection.isConnected, 16));
 		Assert.False(MenuCanvasController.instance.onlinePage.activeSelf);
 		Assert.True(DialogBoxController.instance.dialogBoxObject.activeSelf);
-	}
-
-	[Fact]
-	public void AVideoRewardStartsItsCooldownAndTheButtonComesBack()
-	{
-		TapsellController tapsell = TapsellController.instance;
-		Assert.True(TapsellController.canWatchVideoCoin);
-		Assert.True(tapsell.mainCoinWatchVideoButton.interactable);
-
-		GameHost.Run("tap TapsellController.WatchVideoForCoin");
-		GameHost.Frames(2);
-		Assert.False(TapsellController.canWatchVideoCoin);
-		Assert.False(tapsell.mainCoinWatchVideoButton.interactable);
-
-		TimePasses(TimeSpan.FromMinutes(30));
-		Assert.False(tapsell.mainCoinWatchVideoButton.interactable);
-
-		TimePasses(TimeSpan.FromMinutes(31));
-		Assert.True(TapsellController.canWatchVideoCoin);
-		Assert.True(tapsell.mainCoinWatchVideoButton.interactable);
 	}
 
 	[Fact]

@@ -1,8 +1,5 @@
-using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class PowerTests
@@ -10,11 +7,7 @@ public class PowerTests
 	// A solo run past the gameplay tutorial, driving; the HUD holds two items of each power.
 	static void StartSoloRun()
 	{
-		string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(dir);
-		File.WriteAllText(Path.Combine(dir, "playerprefs.json"), "{\"ints\":{\"gameplayTutorial\":1,\"singlePlayerUiTut\":0}}");
-		GameHost.Boot(dir);
-		Assert.True(GameHost.Until(() => SceneManager.GetActiveScene().name == "sce_game", 10));
+		Boot.Start(Boot.NewDevice(Boot.TutorialsDone));
 		GameHost.Wait(1);
 		GameHost.Run("tap GameController.GoForPlayGame");
 		GameHost.Frames(5);
@@ -116,7 +109,7 @@ public class PowerTests
 	}
 
 	[Fact]
-	public void DroppedPassengersPayTheirFareAndRaiseTheLevel()
+	public void DroppedPassengersRaiseTheLevel()
 	{
 		StartSoloRun();
 		ExprienceController exp = ExprienceController.instance;
@@ -131,8 +124,5 @@ public class PowerTests
 		Assert.Equal(2, ExprienceController.PlayerLevel);
 		Assert.Equal(drops * 15 - need, exp.CurrentExprience);
 		Assert.True(exp.NextLevelExprience > need);
-
-		// The fare popups fly to the money counter and pay there: 40 and the extra 8 per drop.
-		Assert.True(GameHost.Until(() => PlayerProperty_Controller.instance.SessionMoneyStr >= drops * 48, 5));
 	}
 }

@@ -2,22 +2,16 @@ using System;
 using System.IO;
 using System.Linq;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class RunTests
 {
 	// Boots into sce_game; prefs (JSON ints) stand for an earlier session's save, null for a first start.
-	static void Boot(string prefs = null)
+	static void StartGame(string prefs = null)
 	{
-		string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(dir);
-		if (prefs != null) File.WriteAllText(Path.Combine(dir, "playerprefs.json"), "{\"ints\":{" + prefs + "}}");
-		GameHost.Boot(dir);
-		Assert.True(GameHost.Until(() => SceneManager.GetActiveScene().name == "sce_game" && GameController.instance != null, 10));
+		Boot.Start(Boot.NewDevice(prefs), () => GameController.instance != null);
 		GameHost.Wait(1);
 	}
-	const string TutorialsDone = "\"gameplayTutorial\":1,\"singlePlayerUiTut\":0,";
 
 	static PassengerArea_Controller[] Zones()
 	{
@@ -49,7 +43,7 @@ public class RunTests
 		var output = new StringWriter();
 		TextWriter console = Console.Out;
 		Console.SetOut(output);
-		try { Boot(TutorialsDone + "\"money\":1234,\"playerLevel\":3"); }
+		try { StartGame(Boot.TutorialsDone + ",\"money\":1234,\"playerLevel\":3"); }
 		finally { Console.SetOut(console); }
 		Assert.Equal(1234, PlayerProperty_Controller.instance.MoneyStr);
 		Assert.Equal(3, ExprienceController.PlayerLevel);
@@ -62,7 +56,7 @@ public class RunTests
 	[Fact]
 	public void ASoloRunGoesFromThePlayButtonToGameOver()
 	{
-		Boot(TutorialsDone + "\"money\":20000");
+		StartGame(Boot.TutorialsDone + ",\"money\":20000");
 		PlayerProperty_Controller property = PlayerProperty_Controller.instance;
 		GameHost.Run("tap GameController.GoForPlayGame");
 		GameHost.Run("tap ItemShopController.BuyExtraLive");
@@ -130,7 +124,7 @@ public class RunTests
 	[Fact]
 	public void AFirstStartPlaysTheGameplayTutorial()
 	{
-		Boot();
+		StartGame();
 		Assert.Equal(GameState.Tutorial, GameController.gameState);
 		Assert.Equal("city_tutorialPart[0]", LevelPooler.instance.spawnedParts[0].name);
 		Assert.True(GameHost.Until(() => Car_Controller.canGoRight, 10));
@@ -177,7 +171,7 @@ public class RunTests
 	[Fact]
 	public void TheMenuTutorialLeadsThroughTheGarageTheItemsAndPlay()
 	{
-		Boot("\"gameplayTutorial\":1,\"startUITutorial\":1,\"money\":99999999");
+		StartGame("\"gameplayTutorial\":1,\"startUITutorial\":1,\"money\":99999999");
 		UserInterfaceTutorial ui = UserInterfaceTutorial.instance;
 		Func<string, Tutui> step = tag => ui.uiTutSteps.Single(s => s.tag == tag);
 		Assert.True(step("BuyingCar_1").isActive);
@@ -213,7 +207,7 @@ public class RunTests
 	[Fact]
 	public void ASingleEntryMarketPassengerPoolSpawns()
 	{
-		Boot(TutorialsDone);
+		StartGame(Boot.TutorialsDone);
 		TelvelinMarketController.pinkPantherPassenger = true;
 		Passenger_Spawner spawner = GameHost.Find<Passenger_Spawner>();
 		PassengerArea_Controller area = spawner.PassengerArea.GetComponent<PassengerArea_Controller>();

@@ -1,29 +1,15 @@
-using System;
-using System.IO;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class SaveLoadTests
 {
-	// Boots into sce_game; StartGameLoad has run once the mission slots have their missions.
-	static void StartGame(string dir)
-	{
-		GameHost.Boot(dir);
-		Assert.True(GameHost.Until(() => SceneManager.GetActiveScene().name == "sce_game"
-			&& Mission_Controller.instance != null && Mission_Controller.instance.CheckHaveMission(MissionNumber.One), 10));
-	}
-
 	[Fact]
 	public void ProgressComesBackAfterARestart()
 	{
-		var server = new GameServer(0);
-		server.Start();
-		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + server.Port);
-		try
+		using (new ServerFixture())
 		{
-			string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
-			StartGame(dir);
+			string dir = Boot.NewDevice();
+			Boot.Start(dir, Boot.MissionsLoaded);
 			PlayerProperty_Controller property = PlayerProperty_Controller.instance;
 
 			// Coins from a run's reward chest.
@@ -50,7 +36,7 @@ public class SaveLoadTests
 			int missionOne = Mission_Controller.currentMissionOneNum;
 			Assert.Equal(1, slowMotion);
 
-			StartGame(dir);
+			Boot.Start(dir, Boot.MissionsLoaded);
 			property = PlayerProperty_Controller.instance;
 			Assert.Equal(money, property.MoneyStr);
 			Assert.Equal(slowMotion, property.SlowMotionItem);
@@ -59,11 +45,6 @@ public class SaveLoadTests
 			Assert.Equal(1, Mission_1.MyLevel);
 			Assert.Equal(missionOne, Mission_Controller.currentMissionOneNum);
 			Assert.Equal("Rostam", SetPlayerName.playerName);
-		}
-		finally
-		{
-			Environment.SetEnvironmentVariable("http_proxy", null);
-			server.Stop();
 		}
 	}
 }

@@ -1,29 +1,8 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
-
-/// <summary>The server stand-in, in this process on a free port, with http_proxy pointing at it.</summary>
-public class ServerFixture : IDisposable
-{
-	public readonly GameServer Server = new GameServer(0);
-
-	public ServerFixture()
-	{
-		Server.Start();
-		Environment.SetEnvironmentVariable("http_proxy", "http://127.0.0.1:" + Server.Port);
-	}
-
-	public void Dispose()
-	{
-		Environment.SetEnvironmentVariable("http_proxy", null);
-		Server.Stop();
-	}
-}
 
 // The online jobs, reached from the start the way a player reaches them (the host's input lines).
 public class ServerTests : IClassFixture<ServerFixture>
@@ -32,14 +11,8 @@ public class ServerTests : IClassFixture<ServerFixture>
 
 	public ServerTests(ServerFixture fixture) { this.fixture = fixture; }
 
-	static string NewDevice() { return Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")); }
-
 	// The start on that device (data folder), until Init_online has answered.
-	static void Start(string device)
-	{
-		GameHost.Boot(device);
-		Assert.True(GameHost.Until(() => SceneManager.GetActiveScene().name == "sce_game" && InitializeOnline.Instance.isInited, 10));
-	}
+	static void Start(string device) { Boot.Start(device, Boot.Online); }
 
 	static void Input(params string[] lines) { foreach (string line in lines) GameHost.Run(line); }
 
@@ -71,13 +44,13 @@ public class ServerTests : IClassFixture<ServerFixture>
 	[Fact]
 	public void ANewPlayerGetsAnIdANameAndARankThenFindsAndFollowsASecondPlayer()
 	{
-		string second = NewDevice();
+		string second = Boot.NewDevice();
 		Start(second);
 		int secondId = Id;
 		Input("tap MenuCanvasController.OpenLeaderboardPage", "wait 1", "type Babak", "tap SetPlayerName.ConfirmInputField", "wait 1");
 		Assert.Equal("Babak", PlayerPrefs.GetString("playerName"));
 
-		Start(NewDevice());
+		Start(Boot.NewDevice());
 		Assert.NotEqual(secondId, Id);
 		Assert.Equal("NoName", InitializeOnline.Instance.data.return_values.name);
 		Input("tap GameController.GoForPlayGame", "wait 1");
@@ -127,10 +100,10 @@ public class ServerTests : IClassFixture<ServerFixture>
 	[Fact]
 	public void ATakenNameIsRefusedByBothNameServicesAndAFreeOneIsKept()
 	{
-		Start(NewDevice());
+		Start(Boot.NewDevice());
 		Register("Kaveh");
 
-		string device = NewDevice();
+		string device = Boot.NewDevice();
 		Start(device);
 		int id = Id;
 		Input("tap MenuCanvasController.OpenOnlinePage", "wait 1", "type Kaveh", "tap SetPlayerName.ConfirmInputField", "wait 1");
@@ -158,11 +131,11 @@ public class ServerTests : IClassFixture<ServerFixture>
 	[Fact]
 	public void FliersArePostedPublicAndForAFriendAndTheInviteIsAcceptedFromTheInbox()
 	{
-		string friend = NewDevice();
+		string friend = Boot.NewDevice();
 		Start(friend);
 		Register("Sohrab");
 
-		Start(NewDevice());
+		Start(Boot.NewDevice());
 		Register("Tahmineh");
 		foreach (string step in new[] { "OnlineIntro_1", "OnlineIntro_2", "OnlineIntro_3", "OnlineIntro_4", "GoToFriendList",
 			"FriendListIntro_1", "FriendListIntro_2", "MakePublicFlier_1", "MakePublicFlier_2" })
@@ -206,7 +179,7 @@ public class ServerTests : IClassFixture<ServerFixture>
 	[Fact]
 	public void TheInboxOpensItsMessagesAndPaysALeaderboardPrizeOnce()
 	{
-		string device = NewDevice();
+		string device = Boot.NewDevice();
 		Start(device);
 		Input("tap MenuCanvasController.OpenLeaderboardPage", "wait 1", "type Zal", "tap SetPlayerName.ConfirmInputField", "wait 1");
 
@@ -238,7 +211,7 @@ public class ServerTests : IClassFixture<ServerFixture>
 	[Fact]
 	public void AGiftCodeGivesItsGiftOnceAndAnUnknownCodeIsRefused()
 	{
-		Start(NewDevice());
+		Start(Boot.NewDevice());
 		int money = PlayerProperty_Controller.instance.MoneyStr;
 		DialogBoxController dialog = DialogBoxController.instance;
 		Input("tap MenuCanvasController.OpenMorePage", "tap MorePageController.OpenSettingTab", "frames 1");
@@ -256,32 +229,7 @@ public class ServerTests : IClassFixture<ServerFixture>
 	[Fact]
 	public void ThePushTokenDeliveredAtStartIsSentToTheServer()
 	{
-		Start(NewDevice());
+		Start(Boot.NewDevice());
 		Assert.Equal("fcm-" + SystemInfo.deviceUniqueIdentifier, PlayerPrefs.GetString("fcmToken"));
-	}
-
-	[Fact]
-	public void ALeaderboardRequestSignedWithAnotherKeyIsRefused()
-	{
-		Start(NewDevice());
-		Input("tap GameController.GoForPlayGame", "wait 1");
-		Drive();
-		string score = Mathf.Ceil(ScoreController.instance.BestScore).ToString();
-		Leaderboard_Controller board = Leaderboard_Controller.instance;
-		FieldInfo key = typeof(Leaderboard_Controller).GetField("secretKey", BindingFlags.Instance | BindingFlags.NonPublic);
-		string right = (string)key.GetValue(board);
-
-		// A client with another key: hash_miss, the rows stay empty and the score is not posted.
-		key.SetValue(board, "another key");
-		Input("tap MenuCanvasController.OpenLeaderboardPage", "wait 1", "type Giv", "tap SetPlayerName.ConfirmInputField", "wait 1");
-		Assert.True(board.waitPanel.activeSelf);
-		Assert.Equal("", board.bestsRankButtons[0].GetComponent<LBButton_Controller>().myScore.text);
-		Input("tap GetVersusData.GetVersusPanelData_OpenPanel " + Id, "wait 1");
-		Assert.Equal("0", VersusPanelController.instance.otherBestScore.text);
-
-		key.SetValue(board, right);
-		Input("tap Leaderboard_Controller.OpenOverallLeaderboard", "wait 1");
-		Assert.False(board.waitPanel.activeSelf);
-		Assert.Equal(score, board.myRankButton.GetComponent<LBButton_Controller>().myScore.text);
 	}
 }

@@ -1,18 +1,12 @@
-using System;
-using System.IO;
-using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
-
-// The engine stand-in and the game keep static state: tests run one at a time.
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 public class StartTests
 {
 	[Fact]
 	public void SplashLeadsThroughLoadingToTheGameScene()
 	{
-		GameHost.Boot(Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
+		GameHost.Boot(Boot.NewDevice());
 		Assert.Equal("sce_splash", SceneManager.GetActiveScene().name);
 		Assert.NotNull(GameHost.Find<SplashScreenController>());
 

@@ -1,6 +1,3 @@
-using System;
-using System.IO;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 public class StoreTests
@@ -8,8 +5,7 @@ public class StoreTests
 	[Fact]
 	public void ACoinPackPurchaseEndsUnpaid()
 	{
-		GameHost.Boot(Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N")));
-		Assert.True(GameHost.Until(() => SceneManager.GetActiveScene().name == "sce_game" && DialogBoxController.instance != null, 10));
+		Boot.Start(Boot.NewDevice(), () => DialogBoxController.instance != null);
 		GameHost.Run("tap SoomlaInitialiaze.InitSoomla");
 		int money = PlayerProperty_Controller.instance.MoneyStr;
 
