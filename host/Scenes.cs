@@ -49,6 +49,8 @@ public static class Scenes
 		{ "DriverDenUiController", "DriverDenUiController.changeNameCost=1000" },
 		{ "ScaleWithCamera", "tag=MainCamera Camera" },
 		{ "CarHorn.hornButton", "inactive" },
+		{ "CompetitorGhostCar.ghostCarRenderer", "inactive" },
+		{ "ScoreTagSpawner.bestScoreTag", "inactive" },
 		{ "RingLightControl.ringLightObject", "inactive SpriteRenderer" },
 		{ "LevelPooler", "LevelPooler.firstSpawnCount=4" },
 		{ "GameHardnessManager", "GameHardnessManager.easyLevelsCount=5 GameHardnessManager.normalLevelsCount=10 GameHardnessManager.hardLevelCounts=10" },
