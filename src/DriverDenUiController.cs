@@ -201,6 +201,7 @@ public class DriverDenUiController : MonoBehaviour
         // dialog is already closed.
         if(PlayerProperty_Controller.instance.ConsumeMoney(int.Parse(changeNameCost)))
         {
+            MenuCanvasController.instance.RefreshTotalMoney();
             SetPlayerName.instance.ActiveInputNamePanel(true, ShowChangeNameSuccessMessage);
             SetPlayerName.instance.ActiveClosePanelButton(true);
         }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections;
 
 /// <summary>
 /// Plays the music tape chosen in the shop. GameOption's music button mutes it (MuteMusic,

@@ -25,7 +25,7 @@ public class Player
 
 public class Flier
 {
-    public int Id, CreatorId, Level, Score, Distance, Car, Seed, ForId;
+    public int Id, CreatorId, Level, Score, Car, Seed, ForId;
     public List<Play> Plays = new List<Play>();
     public int Coin => 100 + Score / 20;
     public int Exp => 20 + 4 * Level;
@@ -71,8 +71,6 @@ public class ServerState
     static readonly int[] DailyPrizes = { 500, 300, 200, 100, 50 }, WeeklyPrizes = { 3000, 2000, 1000, 500, 250 };
     static readonly string[] MedalNames = { "gold", "silver", "bronze" };
 
-    const bool IsUp = true;
-    const string DownText = "The server is under maintenance";
     const string MinVersion = "1.0";
     /// <summary>Added to the clock; lets a test move into the next day or week.</summary>
     public TimeSpan TimeShift = TimeSpan.Zero;
@@ -180,7 +178,7 @@ public class ServerState
         var now = Now;
         return new
         {
-            server_status = new { is_up = IsUp, error = IsUp ? "" : DownText },
+            server_status = new { is_up = true, error = "" },
             return_values = new
             {
                 version_check = new { need_update = old, error = old ? "Please update the game to version " + MinVersion + " or later" : "" },
@@ -414,7 +412,7 @@ public class ServerState
         p.Level = Math.Max(p.Level, Int(r["player_level"]));
         var f = new Flier
         {
-            Id = nextId++, CreatorId = p.Id, Level = Math.Max(1, Int(r["player_level"])), Score = Int(r["score"]), Distance = Int(r["distance"]),
+            Id = nextId++, CreatorId = p.Id, Level = Math.Max(1, Int(r["player_level"])), Score = Int(r["score"]),
             Car = Int(r["carID"]), Seed = Int(r["random_seed"]), ForId = forId
         };
         fliers.Add(f);

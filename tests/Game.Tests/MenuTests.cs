@@ -110,11 +110,12 @@ public class MenuTests : IDisposable
 			Assert.Equal("Rostam" + i, InitializeOnline.Instance.data.return_values.name);
 		}
 		Assert.Equal(0, Property.MoneyStr);
-		Coins(1000);
+		Coins(1500);
 		Run("tap DriverDenUiController.changeNameButton", "frames 5");
 		Assert.False(SetPlayerName.instance.getNamePanel.activeSelf);
 		Run("tap DialogBoxController.yesButton", "type Sohrab", "tap SetPlayerName.confirmButton", "frames 5");
-		Assert.Equal(0, Property.MoneyStr);
+		Assert.Equal(500, Property.MoneyStr);
+		Assert.Equal("500", MenuCanvasController.instance.totalMoneyText.text);
 		Assert.Equal("Sohrab", PlayerPrefs.GetString("playerName"));
 		Assert.Equal("Sohrab", DriverDenSetName.instance.nameText.text);
 	}

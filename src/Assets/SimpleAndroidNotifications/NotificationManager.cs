@@ -9,12 +9,6 @@ namespace Assets.SimpleAndroidNotifications
     /// </summary>
     public enum NotificationIcon
     {
-        Bell,
-        Clock,
-        Event,
-        Heart,
-        Message,
-        Star
     }
 
     public static class NotificationManager
