@@ -11,6 +11,7 @@
 //   tap Type.Method [args]  call that public method on the scene's object of that type (a button's onClick);
 //                        args are converted to the parameter types (numbers, true/false, enum names);
 //                        Type.field[.field...].Method: on the object those fields (name or name[i]) lead to;
+//                        Type[i]...: on the i-th active object of that type (from 0), as a row of a list
 //                        Type.field: press the Button that field holds (its onClick runs if it is active and interactable)
 //   touch left|right|none   hold a touch on the left/right half of the screen from now on (none lifts it)
 //   key NAME             the key (KeyCode name) is down during one frame; that frame runs
@@ -118,10 +119,14 @@ public static class GameHost
 	{
 		string[] parts = rest.Split(new[] { ' ' }, 2);
 		string[] path = parts[0].Split('.');
+		int br = path[0].IndexOf('['), index = br < 0 ? -1 : int.Parse(path[0].Substring(br + 1).TrimEnd(']'));
+		if (br > 0) path[0] = path[0].Substring(0, br); // Type[i]: the i-th active object of that type
 		int k = 1;
 		while (k < path.Length - 1 && GameType(string.Join(".", path, 0, k)) == null) k++;
 		string typeName = string.Join(".", path, 0, k), method = path[path.Length - 1];
-		object target = Find(typeName);
+		Type type = GameType(typeName);
+		object target = index < 0 || type == null ? Find(typeName)
+			: PlayerLoop.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents(type)).ElementAtOrDefault(index);
 		if (target == null) { Console.WriteLine("[host] no object of type " + typeName); return; }
 		// fields on the way (name or name[i]) lead to the object that the button's onClick holds
 		for (int i = k; i < path.Length - 1 && target != null; i++) target = Member(target, path[i]);

@@ -14,9 +14,11 @@ public static class Scenes
 {
 	// What reflection cannot see, by "Owner.field", "field", "Owner.*suffix" or "Owner.*" (any GameObject field):
 	// "prefab" (an asset only copied by Instantiate), "inactive", "tag=X", "name=X", "parent=field" (another
-	// placeholder), "Type.field=value" (a value the inspector holds), then component type names; "; Child: ..."
-	// adds a child ("; A/B: ..." a child B under a new child A); "^" is the owner's parent object; a controller's
-	// type name gives its own object's tag and components.
+	// placeholder; "parent=Type.field" one of that controller's), "at=x,y,z" (the local position),
+	// "Type.field=value" (a value the inspector holds; "Type.field=" an empty array), then component type names;
+	// "; Child: ..." adds a child ("; A/B: ..." a child B under the child A); "^" is the owner's parent object; a
+	// controller's type name gives its own object's tag, parent and components; "Owner.field[i]" shapes that entry
+	// of an array instead of "Owner.field".
 	// The placeholders of a controller's fields are roots; those of deeper fields are children of their owner's object.
 	static readonly Dictionary<string, string> Specs = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase)
 	{
@@ -25,17 +27,22 @@ public static class Scenes
 		{ "PlayerCarSpawner.*", "prefab " + Car },
 		{ "LevelPooler.starterLevelPart", "inactive name=city_starterPart CityMissionController " + Part },
 		{ "CityMissionController.*", "MissionTextsControllers" },
-		{ "LevelPooler.cloudPart", "inactive name=city_cloudPart CloudPartController " + Part },
+		// the cloud part, where the car comes back after a crash, has no traffic and no barriers
+		{ "LevelPooler.cloudPart", "inactive name=city_cloudPart CloudPartController City_Part_Controller.myCars= City_Part_Boundry EnvironmentMove_Cotroller" },
 		{ "LevelPooler.betweenLevelParts", "inactive name=city_BetweenLevels LevelNumber " + Part },
 		{ "LevelPooler.tutorialParts", "inactive name=city_tutorialPart " + Part },
+		// the tutorial's drop zone is on the part that ResetTutorial(4) spawns first
+		{ "LevelPooler.tutorialParts[4]", "inactive name=city_tutorialPart " + Part + "; DropZone: at=3,0,0 PassengerArea_Drop_Controller SpriteRenderer" },
 		{ "LevelPooler.beginnerParts", "inactive " + Part },
 		{ "LevelPooler.easyParts", "inactive " + Part },
 		{ "LevelPooler.normalParts", "inactive " + Part },
 		{ "LevelPooler.hardParts", "inactive " + Part },
 		{ "LevelPooler.veryHardParts", "inactive " + Part },
 		{ "City_Part_Controller.myCoins", "tag=Coin Coin_Controller SpriteRenderer" },
-		{ "City_Part_Controller.myCars", "StreetLineController" }, // a traffic lane: its engine moves a holder of cars
-		{ "StreetLineController.myEngine", "StreetLineEngine; cars/car: tag=PplCar PeopleCarController PeopleCarCollision SpriteRenderer" },
+		// a traffic lane standing still: its engine holds a car of each kind, named as Car_Collision tells them apart
+		{ "City_Part_Controller.myCars", "StreetLineController StreetLineController.lineSpeedMovement=0" },
+		{ "StreetLineController.myEngine", "StreetLineEngine; cars/Pride: at=2,0,0 " + LaneCar + "; cars/Nissan: at=4,0,0 " + LaneCar
+			+ "; cars/Bus: at=6,0,0 " + LaneCar + "; cars/Minibus: at=8,0,0 " + LaneCar },
 		{ "City_Part_Controller.myPassengers", "PassengerArea_Controller SpriteRenderer" },
 		{ "PassengerArea_Controller.myPassengerSpawner", "Passenger_Spawner" },
 		{ "Passenger_Spawner.PassengerArea", "^" },
@@ -43,6 +50,10 @@ public static class Scenes
 		{ "Passenger_Controller_v2.dialogBaloon", "DialogMannager_V2" },
 		{ "DialogMannager_V2.myPassengerController", "^" },
 		{ "CarShopUiController.myScrollRectSnap", "name=carPages" },
+		{ "CarShopUiController.SelectOrBuyText", "name=carSelectOrBuyText parent=MenuCanvasController.garagePage" },
+		{ "CarShopUiController.SelectOrBuyButton", "name=carSelectOrBuyButton parent=MenuCanvasController.garagePage" },
+		{ "DriverDenUiController.SelectOrBuyText", "name=driverSelectOrBuyText parent=MenuCanvasController.driverPage" },
+		{ "DriverDenUiController.SelectOrBuyButton", "name=driverSelectOrBuyButton parent=MenuCanvasController.driverPage" },
 		{ "CarShopUiController.cars", "parent=carPages CarInfo" },
 		{ "DriverDenUiController.myScrollRectSnap", "name=driverPages" },
 		{ "DriverDenUiController.drivers", "parent=driverPages DriverInfo" },
@@ -65,6 +76,21 @@ public static class Scenes
 		{ "VersusPanelController.versusPanel", "inactive" },
 		{ "MessagesPanelController.*Panel", "inactive" },
 		{ "getNamePanel", "inactive" },
+		{ "SetPlayerName.nameInputField", "parent=getNamePanel" },
+		{ "SetPlayerName.confirmButton", "parent=getNamePanel" },
+		{ "InviteRecieverPanel_UI.publicInviteButton", "parent=flierMakingInvitePanel" },
+		{ "DialogBoxController.dialogBoxObject", "inactive" },
+		{ "DialogBoxController.*Button", "parent=dialogBoxObject" },
+		{ "DialogBoxController.*Text", "parent=dialogBoxObject" },
+		{ "LeaderboardRewardPanel_Controller.okeyButton", "name=rewardOkeyButton" },
+		// the item shop: its tabs, with the items, the tapes and the market's perks, open inside it
+		{ "GameCanvas_Controller.itemShop", "inactive name=itemShopWindow" },
+		{ "ItemShopUI_Controller.*Panel", "inactive parent=GameCanvas_Controller.itemShop" },
+		{ "ItemShopUI_Controller.telvelinMarketPanel", "inactive parent=GameCanvas_Controller.itemShop TelvelinMarketOnEnable" },
+		{ "ItemShopController", "parent=ItemShopUI_Controller.itemTabPanel" },
+		{ "MusicTapesParent_Controller.tapes", "parent=ItemShopUI_Controller.cassetTabPanel" },
+		{ "MissionPageController.missionTwoTextController", "MissionTextsControllers.myNumber=Two" },
+		{ "MissionPageController.missionThreeTextController", "MissionTextsControllers.myNumber=Three" },
 		{ "audioSource", "^" }, // each sound controller plays through an AudioSource of its own object
 		{ "MorePageController.settingTabObject", "inactive GiftCodeController" },
 		{ "MorePageController.*TabObject", "inactive" },
@@ -82,7 +108,9 @@ public static class Scenes
 	const string Car = "tag=PlayerCar Car Car.myForwardSpeed=8 Car.forwardAcceleration=0.05 Car.myBrakeSpeed=0.1 Car.mySideSpeed=0.05 "
 		+ "Car.sideAcceleration=0.005 Car.myTopPosition=0,0.5,0 Car.myBottomPosition=0,-0.5,0 Car_Collision Car_Passenger_Ctrl CarBreakLightCtrl SpriteRenderer Animator; "
 		+ "BrakeLight_Left: SpriteRenderer; BrakeLight_Right: SpriteRenderer; LeftTire: tag=LeftTire; RightTire: tag=RightTire";
-	const string Part = "City_Part_Controller City_Part_Boundry EnvironmentMove_Cotroller";
+	const string Part = "City_Part_Controller City_Part_Boundry EnvironmentMove_Cotroller; Barrier_HendoneForosh: at=2,0,0 " + Barrier
+		+ "; Barrier_khaak: at=5,0,0 " + Barrier + "; Barrier_PrideTerkide: at=8,0,0 " + Barrier;
+	const string LaneCar = "tag=PplCar PeopleCarController PeopleCarCollision SpriteRenderer", Barrier = "tag=Barrier SpriteRenderer";
 
 	// Arrays indexed by an enum get one entry per value (its components' field of that enum type holds it);
 	// other arrays get DefaultCount entries.
@@ -93,6 +121,8 @@ public static class Scenes
 	static readonly Dictionary<string, int> ArrayCounts = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase)
 	{
 		{ "missionsDsc", 38 }, { "myCoins", 2 }, { "myCars", 1 }, { "myPassengers", 1 },
+		// the tutorial's steps restart on parts 3, 4 and 5 (ResetTutorial)
+		{ "tutorialParts", 6 },
 		// the leaderboard asks for 25 best ranks; the server sends the 5 around the player's own
 		{ "bestsRankButtons", 25 }, { "samesRankButtons", 5 },
 		// LevelPooler keeps repitaionPermitRate (5) recent picks out of their lists: each list needs more parts
@@ -128,12 +158,9 @@ public static class Scenes
 			default: Debug.LogWarning("[host] no scene named " + scene); return;
 		}
 		new GameObject("EventSystem").AddComponent<UnityEngine.EventSystems.EventSystem>(); // as each UI scene has
-		foreach (Type t in types)
-		{
-			var go = new GameObject(t.Name);
-			controllers[t] = go.AddComponent(t);
-			if (Specs.TryGetValue(t.Name, out string spec)) Shape(go, spec, null, 0);
-		}
+		foreach (Type t in types) controllers[t] = new GameObject(t.Name).AddComponent(t);
+		foreach (var p in controllers.ToList())
+			if (Specs.TryGetValue(p.Key.Name, out string spec)) Shape(p.Value.gameObject, spec, null, 0);
 		foreach (Component c in controllers.Values.ToList()) Fill(c, c, 0);
 		while (singletons.Count > 0) singletons.Dequeue()();
 		Console.WriteLine("[host] scene " + scene + ": " + controllers.Count + " controllers, "
@@ -185,13 +212,13 @@ public static class Scenes
 
 	static object Make(Type t, string name, Component owner, int depth)
 	{
-		if (t == typeof(GameObject)) return Placeholder(name, owner, depth);
-		if (typeof(Transform).IsAssignableFrom(t)) return Placeholder(name, owner, depth).transform;
+		if (t == typeof(GameObject)) return Placeholder(name, owner, depth, true);
+		if (typeof(Transform).IsAssignableFrom(t)) return Placeholder(name, owner, depth, true).transform;
 		if (typeof(Component).IsAssignableFrom(t))
 		{
 			if (controllers.TryGetValue(t, out Component c)) return c;
 			if (t.IsAbstract) return null;
-			GameObject go = Placeholder(name, owner, depth);
+			GameObject go = Placeholder(name, owner, depth, false);
 			return go.GetComponent(t) ?? Add(go, t, depth);
 		}
 		if (typeof(Object).IsAssignableFrom(t))
@@ -213,7 +240,7 @@ public static class Scenes
 				if (e == typeof(GameObject) || typeof(Component).IsAssignableFrom(e))
 				{
 					// each entry its own object, shaped by the array's spec
-					GameObject go = NewObject(name + "[" + i + "]", Spec(owner, name, true), owner, depth);
+					GameObject go = NewObject(name + "[" + i + "]", Spec(owner, name + "[" + i + "]", true) ?? Spec(owner, name, true), owner, depth);
 					item = e == typeof(GameObject) ? go : typeof(Transform).IsAssignableFrom(e) ? go.transform
 						: (object)(go.GetComponent(e) ?? (e.IsAbstract ? null : Add(go, e, depth)));
 					if (ArrayEnums.TryGetValue(name, out string en) && GameHost.Game.GetType(en) is Type et)
@@ -222,7 +249,7 @@ public static class Scenes
 				}
 				else
 				{
-					item = Make(e, name + "[" + i + "]", owner, depth);
+					item = Make(e, name + "[" + i + "]", owner, depth + 1); // each entry's objects are its own
 					if (EntryValues.TryGetValue(name, out string ev))
 						e.GetField(ev.Split(':')[0]).SetValue(item, Words(ev)[i]);
 				}
@@ -269,17 +296,20 @@ public static class Scenes
 	}
 
 	// A controller's fields (depth 0) are scene objects: one per field name (or per the spec's name=), shared by
-	// fields of that name in other controllers; a field named like a controller (ignoring case, '_',
-	// "Controller"/"Ctrl") is that controller's object. Deeper fields (of placeholders' components) get their
-	// own object under the owner.
-	static GameObject Placeholder(string name, Component owner, int depth)
+	// fields of that name in other controllers; a GameObject or Transform field named like another controller
+	// (ignoring case, '_', "Controller"/"Ctrl") is that controller's object, and one named like its own
+	// controller is an object under it. Deeper fields (of placeholders' components) get their own object under
+	// the owner.
+	static GameObject Placeholder(string name, Component owner, int depth, bool isObject)
 	{
 		string own = Spec(owner, name, true);
 		if (own == "^") return owner.transform.parent != null ? owner.transform.parent.gameObject : owner.gameObject;
 		if (depth > 0) return NewObject(name, own, owner, depth);
 		string named = (own ?? "").Split(' ', ';').FirstOrDefault(x => x.StartsWith("name="));
 		string key = Norm(named == null ? name : named.Substring(5));
-		foreach (var p in controllers) if (Norm(p.Key.Name) == key) return p.Value.gameObject;
+		foreach (var p in controllers)
+			if (Norm(p.Key.Name) == key && p.Value == owner) return NewObject(name, own, owner, 1);
+			else if (Norm(p.Key.Name) == key && isObject) return p.Value.gameObject;
 		if (shared.TryGetValue(key, out GameObject o) && o != null) return o;
 		GameObject go = NewObject(name, own, owner, depth);
 		shared[key] = go;
@@ -296,8 +326,13 @@ public static class Scenes
 		foreach (string child in segments.Skip(1))
 		{
 			string[] kv = child.Split(new[] { ':' }, 2), path = kv[0].Trim().Split('/');
-			Transform at = go.transform; // "a/b: ..." puts b under a new child a
-			foreach (string p in path.Take(path.Length - 1)) { var t = new GameObject(p).transform; t.SetParent(at, false); at = t; }
+			Transform at = go.transform; // "a/b: ..." puts b under the child a
+			foreach (string p in path.Take(path.Length - 1))
+			{
+				Transform t = at.Find(p);
+				if (t == null) { t = new GameObject(p).transform; t.SetParent(at, false); }
+				at = t;
+			}
 			Shape(new GameObject(path.Last()), kv.Length > 1 ? kv[1] : "", owner, depth).transform.SetParent(at, false);
 		}
 		if (prefab) PlayerLoop.MakeAsset(go);
@@ -313,17 +348,25 @@ public static class Scenes
 			if (x == "inactive") go.SetActive(false);
 			else if (x.StartsWith("tag=")) go.tag = x.Substring(4);
 			else if (x.StartsWith("name=")) go.name = x.Substring(5) + go.name.Substring(go.name.IndexOf('[') < 0 ? go.name.Length : go.name.IndexOf('['));
-			else if (x.StartsWith("parent=")) go.transform.SetParent(Placeholder(x.Substring(7), owner, depth).transform, false);
+			else if (x.StartsWith("parent="))
+			{
+				string[] of = x.Substring(7).Split('.'); // field, or Type.field of another controller
+				Component o = of.Length > 1 ? controllers[GameHost.GameType(of[0])] : owner;
+				go.transform.SetParent(Placeholder(of.Last(), o, of.Length > 1 ? 0 : depth, true).transform, false);
+			}
+			else if (x.StartsWith("at=")) go.transform.localPosition = Vector(x.Substring(3));
 			else if (x.IndexOf('.') > 0 && x.Contains('='))
 			{
 				string[] kv = x.Split(new[] { '=' }, 2);
 				int dot = kv[0].LastIndexOf('.');
 				Type t = GameHost.GameType(kv[0].Substring(0, dot));
-				Component c = go.GetComponent(t) ?? Add(go, t, depth);
 				FieldInfo f = t.GetField(kv[0].Substring(dot + 1));
-				float[] n = f.FieldType == typeof(Vector3) ? kv[1].Split(',').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray() : null;
-				f.SetValue(c, f.FieldType.IsEnum ? Enum.Parse(f.FieldType, kv[1]) : n != null ? new Vector3(n[0], n[1], n[2])
-					: System.Convert.ChangeType(kv[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture));
+				object value = f.FieldType.IsEnum ? Enum.Parse(f.FieldType, kv[1]) : f.FieldType == typeof(Vector3) ? Vector(kv[1])
+					: f.FieldType.IsArray ? Array.CreateInstance(f.FieldType.GetElementType(), 0)
+					: System.Convert.ChangeType(kv[1], f.FieldType, System.Globalization.CultureInfo.InvariantCulture);
+				Component c = go.GetComponent(t);
+				if (c != null) f.SetValue(c, value);
+				else Add(go, t, depth, added => f.SetValue(added, value)); // set before its other fields are filled
 			}
 			else
 			{
@@ -335,11 +378,18 @@ public static class Scenes
 		return go;
 	}
 
-	static Component Add(GameObject go, Type t, int depth)
+	static Vector3 Vector(string xyz)
+	{
+		float[] n = xyz.Split(',').Select(v => float.Parse(v, System.Globalization.CultureInfo.InvariantCulture)).ToArray();
+		return new Vector3(n[0], n[1], n[2]);
+	}
+
+	static Component Add(GameObject go, Type t, int depth, Action<Component> set = null)
 	{
 		Component c = go.AddComponent(t);
 		// a UI button or toggle comes with its Image, as Unity makes them
 		if (c is UnityEngine.UI.Selectable && go.GetComponent<UnityEngine.UI.Image>() == null) go.AddComponent<UnityEngine.UI.Image>();
+		set?.Invoke(c);
 		if (t.Assembly == GameHost.Game) Fill(c, c, depth + 1);
 		return c;
 	}

@@ -145,7 +145,7 @@ public class MenuTests : IDisposable
 		Music_Controller music = Music_Controller.instance;
 		Assert.Same(music.musicClips[0], music.musicSource.clip);
 		// Bought while the music is off, the tape plays and turns the music back on.
-		Run("tap GameOption.MusicButton", "tap GameController.GoForPlayGame", "tap ItemShopUI_Controller.OpenCassetTab");
+		Run("tap GameOption.MusicButton", "tap GameController.GoForPlayGame", "tap ItemShopUI_Controller.OpenCassetTab", "frames 1");
 		Assert.True(music.IsMute());
 		Run("tap MusicTapesParent_Controller.tapes[1].TapeButton");
 		Assert.Equal(50, Property.MoneyStr);
@@ -167,6 +167,7 @@ public class MenuTests : IDisposable
 	{
 		StartMenu();
 		Coins(100);
+		Run("tap GameController.GoForPlayGame", "tap ItemShopUI_Controller.OpenCassetTab", "frames 1");
 		string log = Run("tap GameOption.soundButton", "tap MusicTapesParent_Controller.tapes[1].TapeButton");
 		Assert.Contains("[FMOD] mute all events", log);
 		Assert.DoesNotContain("play purchaseSound", log);

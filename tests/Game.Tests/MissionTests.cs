@@ -43,4 +43,26 @@ public class MissionTests
 		Assert.Equal(1, PlayerPrefs.GetInt("mission38_level"));
 		Assert.Equal(0, MissionDataBase.totalCountOfNissanAccident);
 	}
+
+	[Fact]
+	public void APrideAccidentMissionCompletesByACrashIntoAPride()
+	{
+		Boot.Start(Boot.NewDevice(Boot.TutorialsDone + ",\"currentMissionOneNum\":4,\"extraLive\":1"), Boot.MissionsLoaded);
+		MissionDataBase.totalCountOfPrideAccident = Mission_4.MissionValue - 1;
+		foreach (string line in new[] { "tap GameController.GoForPlayGame", "tap GameController.StartGame", "touch right", "wait 3" })
+			GameHost.Run(line);
+
+		// A barrier spends the extra life and counts no car; the run goes on from the cloud part, and the first
+		// car met after it is a Pride.
+		GameHost.Run("contact Barrier");
+		Assert.Equal(0, PlayerProperty_Controller.instance.ExtraLive);
+		Assert.Equal(Mission_4.MissionValue - 1, MissionDataBase.totalCountOfPrideAccident);
+		GameHost.Wait(1);
+		GameHost.Run("contact PplCar");
+		Assert.True(GameController.GameIsOver);
+		Assert.Equal(Mission_4.MissionValue, MissionDataBase.totalCountOfPrideAccident);
+		// The game over completes it: its level rises.
+		GameHost.Wait(2);
+		Assert.Equal(1, Mission_4.MyLevel);
+	}
 }

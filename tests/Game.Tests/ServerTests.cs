@@ -70,10 +70,11 @@ public class ServerTests : IClassFixture<ServerFixture>
 			Assert.Contains(rows.Skip(mine), b => (b.myName.text, b.myScore.text) == ("Babak", "0"));
 		}
 
-		// A row opens the versus panel with that player; the own row shows the stats sent when the page opened.
+		// A row (the i-th shown row, as the host picks it) opens the versus panel with that player; the own row
+		// shows the stats sent when the page opened.
 		VersusPanelController versus = VersusPanelController.instance;
-		rows.First(b => b.myName.text == "Babak").myButton.onClick.Invoke();
-		GameHost.Wait(1);
+		int row = Array.IndexOf(Shown<LBButton_Controller>(), rows.First(b => b.myName.text == "Babak"));
+		Input("tap LBButton_Controller[" + row + "].myButton", "wait 1");
 		Assert.Equal("Babak", versus.otherPlayerName.text);
 		Assert.True(versus.followButton.gameObject.activeSelf);
 		board.myRankButton.GetComponent<LBButton_Controller>().myButton.onClick.Invoke();
