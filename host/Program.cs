@@ -67,12 +67,14 @@ public static class GameHost
 		return condition();
 	}
 
-	/// <summary>The scene's object of that type (active first; inactive ones too).</summary>
+	/// <summary>The scene's object of that type (active first; inactive ones too), or with an index the
+	/// index-th active one.</summary>
 	public static T Find<T>() where T : Object { return (T)Find(typeof(T)); }
 	public static Component Find(string typeName) { Type t = GameType(typeName); return t == null ? null : (Component)Find(t); }
-	internal static Object Find(Type t)
+	internal static Object Find(Type t, int index = -1)
 	{
 		Component[] all = PlayerLoop.AllObjects().SelectMany(g => g.GetComponents(t)).ToArray();
+		if (index >= 0) return all.Where(c => c.gameObject.activeInHierarchy).ElementAtOrDefault(index);
 		return all.FirstOrDefault(c => c.gameObject.activeInHierarchy) ?? all.FirstOrDefault();
 	}
 
@@ -125,8 +127,7 @@ public static class GameHost
 		while (k < path.Length - 1 && GameType(string.Join(".", path, 0, k)) == null) k++;
 		string typeName = string.Join(".", path, 0, k), method = path[path.Length - 1];
 		Type type = GameType(typeName);
-		object target = index < 0 || type == null ? Find(typeName)
-			: PlayerLoop.AllObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents(type)).ElementAtOrDefault(index);
+		object target = type == null ? null : Find(type, index);
 		if (target == null) { Console.WriteLine("[host] no object of type " + typeName); return; }
 		// fields on the way (name or name[i]) lead to the object that the button's onClick holds
 		for (int i = k; i < path.Length - 1 && target != null; i++) target = Member(target, path[i]);

@@ -308,8 +308,11 @@ public static class Scenes
 		string named = (own ?? "").Split(' ', ';').FirstOrDefault(x => x.StartsWith("name="));
 		string key = Norm(named == null ? name : named.Substring(5));
 		foreach (var p in controllers)
-			if (Norm(p.Key.Name) == key && p.Value == owner) return NewObject(name, own, owner, 1);
-			else if (Norm(p.Key.Name) == key && isObject) return p.Value.gameObject;
+		{
+			if (Norm(p.Key.Name) != key) continue;
+			if (p.Value == owner) return NewObject(name, own, owner, 1);
+			if (isObject) return p.Value.gameObject;
+		}
 		if (shared.TryGetValue(key, out GameObject o) && o != null) return o;
 		GameObject go = NewObject(name, own, owner, depth);
 		shared[key] = go;
