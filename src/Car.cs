@@ -61,6 +61,7 @@ public class Car : MonoBehaviour {
         }
         else
         {
+            GhostMode = false;
             spriteRender.color = new Color(spriteRender.color.r, spriteRender.color.g, spriteRender.color.b, 1);
         }
     }

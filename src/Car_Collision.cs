@@ -92,9 +92,9 @@ public class Car_Collision : MonoBehaviour
                 }
 
                 // In the tutorial a crash never spends a real extra life or calls GameOver. What
-                // happens depends on the current tutorial step, and any other step ignores the
-                // crash.
-                if (GameController.gameState == GameState.Tutorial && !accident)
+                // happens depends on the current tutorial step, and any other step, or a second
+                // crash in the death step, ignores the crash.
+                if (GameController.gameState == GameState.Tutorial)
                 {
                     if (GamePlayTutorialCtrl.tutState == TutorialState.CrossRoad)
                     {
@@ -113,7 +113,7 @@ public class Car_Collision : MonoBehaviour
                         RingLightControl.instance.ShowRingLight();
                         CarCrashSound.instance.PlayerCarCrashSound();
                     }
-                    else if (GamePlayTutorialCtrl.tutState == TutorialState.Death)
+                    else if (GamePlayTutorialCtrl.tutState == TutorialState.Death && !accident)
                     {
                         Car_Passenger_Ctrl.instance.DropPassenger(true);
                         CarCrashSound.instance.PlayerCarCrashSound();
@@ -251,6 +251,7 @@ public class Car_Collision : MonoBehaviour
                 {
                     transform.GetComponent<SpriteRenderer>().sortingOrder = otherSortingOrder + 50;
                     mySortingOrder = transform.GetComponent<SpriteRenderer>().sortingOrder;
+                    lastTopCheckedObject = -1;
 
                     CarBreakLightCtrl.instance.SetLightsSortOrder(mySortingOrder + 1);
                 }
@@ -286,6 +287,7 @@ public class Car_Collision : MonoBehaviour
         {
             transform.GetComponent<SpriteRenderer>().sortingOrder = 0;
             mySortingOrder = transform.GetComponent<SpriteRenderer>().sortingOrder;
+            lastTopCheckedObject = -1;
             CarBreakLightCtrl.instance.SetLightsSortOrder(1);
         }
     }

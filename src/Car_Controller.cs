@@ -93,7 +93,7 @@ public class Car_Controller : MonoBehaviour
                 while (Input.touchCount > 0 && touchCounter < Input.touchCount && touchCounter < 2)
                 {
 
-                    if (!EventSystem.current.IsPointerOverGameObject(touchCounter))
+                    if (!EventSystem.current.IsPointerOverGameObject(Input.GetTouch(touchCounter).fingerId))
                     {
                         touch = Input.GetTouch(touchCounter);
 
@@ -191,8 +191,8 @@ public class Car_Controller : MonoBehaviour
                 }
                 else if (WorldSpeed_Controller.currentWorldSpeed <= 0 && carState != CarState.Stay)
                 {
-                    HandleAnimations();
                     carState = CarState.Stay;
+                    HandleAnimations();
 
                     if (CarBreakLightCtrl.lightIsOn)
                     {

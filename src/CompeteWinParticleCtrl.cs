@@ -45,8 +45,10 @@ public class CompeteWinParticleCtrl : MonoBehaviour
 
     private void Update()
     {
-        // Pressing Q shows the banner on any build, not only in the editor.
+        // Pressing Q shows the banner, in the editor only.
+#if UNITY_EDITOR
         if (Input.GetKeyDown(KeyCode.Q))
             this.ShowVictory();
+#endif
     }
 }

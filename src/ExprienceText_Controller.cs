@@ -54,6 +54,7 @@ public class ExprienceText_Controller : MonoBehaviour
         else
         {
             noPlaceToGo = false;
+            CancelInvoke("CloseExprienceText");
             destinationPos = menuExpriencePlaceHolder.position;
         }
 
@@ -91,6 +92,7 @@ public class ExprienceText_Controller : MonoBehaviour
         else
         {
             noPlaceToGo = false;
+            CancelInvoke("CloseExprienceText");
             destinationPos = menuExpriencePlaceHolder.position;
         }
 

@@ -240,7 +240,8 @@ public class GamePlayTutorialCtrl : MonoBehaviour
             mainTutorialPanel.SetActive(false);
             uiBackground.SetActive(false);
             driverTalk.SetActive(false);
-            PlayerProperty_Controller.instance.AddTotalMoney(99999999);
+            // Covers the two buys the menu tutorial leads to next: a car (500) and a coin magnet (800).
+            PlayerProperty_Controller.instance.AddTotalMoney(1300);
             SaveLoad_Controller.instance.SaveMoney();
             ScoreController.instance.ResetScore();
             

@@ -107,9 +107,9 @@ public class PplCarCollision : MonoBehaviour {
 
 	public void ResetCollisionControllerStuff(){
 	
-		// mySortingOrder is not restored here, so the next sort check compares against the changed
-		// value.
+		// mySortingOrder is restored too, so the next sort check compares against the start value.
 		transform.GetComponent<SpriteRenderer>().sortingOrder = startSortingOrder;
+		mySortingOrder = startSortingOrder;
 
 		accident = false;
 		frontSortLayerDetect = false;

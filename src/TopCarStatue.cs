@@ -33,6 +33,7 @@ public class TopCarStatue : MonoBehaviour
         // shown sprite.
         if (!activeStatues.Contains("SlowMotion"))
             activeStatues.Add("SlowMotion");
+        StopCoroutine("cDisableStatue");
         statueHolder.gameObject.SetActive(true);
         statueSprRenderer.sprite = slowMoStatue;
         statueAnim.SetTrigger("Wiggle");
@@ -42,6 +43,7 @@ public class TopCarStatue : MonoBehaviour
     {
         if (!activeStatues.Contains("CoinMagnet"))
             activeStatues.Add("CoinMagnet");
+        StopCoroutine("cDisableStatue");
         statueHolder.gameObject.SetActive(true);
         statueSprRenderer.sprite = coinMagnetStatue;
         statueAnim.SetTrigger("Wiggle");
@@ -51,6 +53,7 @@ public class TopCarStatue : MonoBehaviour
     {
         if (!activeStatues.Contains("SuperPower"))
             activeStatues.Add("SuperPower");
+        StopCoroutine("cDisableStatue");
         statueHolder.gameObject.SetActive(true);
         statueSprRenderer.sprite = superPowerStatue;
         statueAnim.SetTrigger("Wiggle");

@@ -24,6 +24,7 @@ public class WhiteFlash : MonoBehaviour {
 		_flashSpeed = flashSpeed;
 		// Cancels a pending wait so that a new flash restarts the full hold time.
 		StopAllCoroutines();
+		_flash = false;
 		StartCoroutine( "flashWait" );
 	}
 
@@ -32,6 +33,7 @@ public class WhiteFlash : MonoBehaviour {
 		_flashWaitTime = waitTime;
 		_flashSpeed = speed;
 		StopAllCoroutines();
+		_flash = false;
 		StartCoroutine( "customFlashWait" );
 	}
 

@@ -58,6 +58,11 @@ public class PowerTests
 		Assert.True(GameHost.Until(() => !ExtraPowers.SlowMotion, ExtraPowers.instance.slowMotionTime + 0.1f));
 		Assert.True(GameCanvas_Controller.instance.slowMotionButton.interactable);
 		Assert.Equal(before, LaneMove(engine), 3);
+
+		// A power used just after the last one closed keeps the badge shown.
+		GameHost.Run("tap ExtraPowers.UseCoinMagnet");
+		GameHost.Wait(0.6f);
+		Assert.True(TopCarStatue.instance.statueHolder.gameObject.activeSelf);
 	}
 
 	// How far the lane moves along its street in one frame (its speed set by SetSpeed, scaled in slow motion).
@@ -124,5 +129,13 @@ public class PowerTests
 		Assert.Equal(2, ExprienceController.PlayerLevel);
 		Assert.Equal(drops * 15 - need, exp.CurrentExprience);
 		Assert.True(exp.NextLevelExprience > need);
+
+		// After game over a text flies to the menu and hands on its amount, though a drop's text was still showing.
+		GameHost.Run("contact PplCar");
+		Assert.True(GameController.GameIsOver);
+		int arrived = 0;
+		ExprienceText_Controller.instance.ShowExprienceText(new Vector3(300, 0, 0), 20, 3, e => arrived = e);
+		GameHost.Wait(5);
+		Assert.Equal(20, arrived);
 	}
 }

@@ -34,6 +34,7 @@ public class RunTests
 		}, 120));
 		GameHost.Run("touch none");
 		Assert.True(GameHost.Until(() => Car_Controller.carState == CarState.Stay, 5));
+		Assert.True(Car_Controller.instance.carObject.GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsTag("stay"));
 		GameHost.Frames(2);
 	}
 
@@ -158,12 +159,16 @@ public class RunTests
 		Assert.False(GameController.GameIsOver);
 		GameHost.Run("contact PplCar");
 		Assert.True(GameController.GameIsOver);
+		// A second crash in the death step spends no extra life.
+		PlayerProperty_Controller.instance.AddExtraLive(1);
+		GameHost.Run("contact PplCar");
+		Assert.Equal(1, PlayerProperty_Controller.instance.ExtraLive);
 
 		// The end: the menu opens with its tutorial, and the next start skips the gameplay tutorial.
 		Assert.True(GameHost.Until(() => GamePlayTutorialCtrl.isGamePlayTutDone, 10));
 		Assert.Equal(GameState.Beginner, GameController.gameState);
 		Assert.True(MenuCanvasController.instance.firstPage.activeInHierarchy);
-		Assert.Equal(99999999, PlayerPrefs.GetInt("money"));
+		Assert.Equal(1300, PlayerPrefs.GetInt("money"));
 		Assert.Equal(1, PlayerPrefs.GetInt("gameplayTutorial"));
 		Assert.True(UserInterfaceTutorial.instance.uiTutSteps.Single(s => s.tag == "BuyingCar_1").isActive);
 	}
@@ -171,7 +176,7 @@ public class RunTests
 	[Fact]
 	public void TheMenuTutorialLeadsThroughTheGarageTheItemsAndPlay()
 	{
-		StartGame("\"gameplayTutorial\":1,\"startUITutorial\":1,\"money\":99999999");
+		StartGame("\"gameplayTutorial\":1,\"startUITutorial\":1,\"money\":1300");
 		UserInterfaceTutorial ui = UserInterfaceTutorial.instance;
 		Func<string, Tutui> step = tag => ui.uiTutSteps.Single(s => s.tag == tag);
 		Assert.True(step("BuyingCar_1").isActive);
