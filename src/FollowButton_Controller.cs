@@ -85,5 +85,6 @@ public class FollowButton_Controller : MonoBehaviour {
 			//show the connection error dialog.
 			DialogBoxController.instance.ShowNoNetMessage();
 		}
+		followRequest.Dispose();
 	}
 }

@@ -86,6 +86,8 @@ public class FriendList : MonoBehaviour {
 
 			FriendList_UI.instance.ActiveLoadingPanel (false);
 		}else{
+			FriendList_UI.instance.ActiveLoadingPanel (false);
+
 			//show the connection error dialog.
 			if(VersusPanelController.instance.versusPanel.activeSelf == false)
 				DialogBoxController.instance.ShowNoNetMessage ();

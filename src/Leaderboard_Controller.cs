@@ -216,14 +216,20 @@ public class Leaderboard_Controller : MonoBehaviour
 
                     waitPanel.gameObject.SetActive(false);
                 }
+                else
+                {
+                    waitPanel.gameObject.SetActive(false);
+                }
             }
                         
             else if(lBoardResponse.status == "block")
             {
+                waitPanel.gameObject.SetActive(false);
                 DialogBoxController.instance.ShowCustomeMessage(lBoardResponse.error_text, DialogBoxController.instance.normalOkeyButtonText , DialogBoxController.instance.CloseDialogBox);
             }
             else if (lBoardResponse.status == "hash_miss")
             {
+                waitPanel.gameObject.SetActive(false);
                 Debug.Log("Hash Not Match");
             }
           
@@ -233,5 +239,6 @@ public class Leaderboard_Controller : MonoBehaviour
             MenuCanvasController.instance.CloseLeaderboardPage();
             DialogBoxController.instance.ShowNoNetMessage();
         }
+        getLeaderboardRequest.Dispose();
     }
 }

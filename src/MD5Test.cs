@@ -13,6 +13,7 @@ public class MD5Test : MonoBehaviour
         // hash bytes
         System.Security.Cryptography.MD5CryptoServiceProvider md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
         byte[] hashBytes = md5.ComputeHash(bytes);
+        md5.Clear();
 
         // Convert the hash bytes to a string (base 16)
         string hashString = "";

@@ -49,8 +49,8 @@ public class MessageButtonsController : MonoBehaviour {
         imageLoaded = false;
 
         // Each branch picks the view for this type, shows the wait panel and opens it before the
-        // download starts. The wait panel is hidden only after a successful parse. On a request
-        // error it stays shown.
+        // download starts. The wait panel is hidden after a successful parse. On a request error
+        // the view closes with it and the no-net message shows.
         if (myType == MessageType.CompetitionResult)
         {
             mc = MessagesPanelController.instance.GetMessageContoller(MessageType.CompetitionResult);
@@ -157,6 +157,7 @@ public class MessageButtonsController : MonoBehaviour {
                             leaderboardImage = getTextureRequest.texture;
                             imageLoaded = true;
                         }              
+                        getTextureRequest.Dispose();
                     }
                     if(imageLoaded)
                     {
@@ -186,6 +187,7 @@ public class MessageButtonsController : MonoBehaviour {
                             systemMessageImage = imageRequest.texture;
                             imageLoaded = true;
                         }
+                        imageRequest.Dispose();
                     }
                     if(imageLoaded)
                     {
@@ -218,6 +220,7 @@ public class MessageButtonsController : MonoBehaviour {
                             followFriendImage = followFriendImageRequest.texture;
                             imageLoaded = true;
                         }     
+                        followFriendImageRequest.Dispose();
                     }
                     if(imageLoaded)
                     {
@@ -241,5 +244,12 @@ public class MessageButtonsController : MonoBehaviour {
                 newTagImage.SetActive(false);
             }
         }
+        else
+        {
+            MessagesPanelController.instance.ActiveWaitPanel(false);
+            MessagesPanelController.instance.CloseMessage();
+            DialogBoxController.instance.ShowNoNetMessage();
+        }
+        dataRequest.Dispose();
     }
 }

@@ -220,6 +220,7 @@ public class MessageController : MonoBehaviour
         {
             bigButton.enabled = true;
             link = buttonLink;
+            bigButton.onClick.RemoveAllListeners();
             bigButton.onClick.AddListener(SystemMessageButtonClick);
         }
     }
@@ -245,6 +246,7 @@ public class MessageController : MonoBehaviour
         {
             smallbutton.gameObject.SetActive(true);
             link = smallButtonLink;
+            smallbutton.onClick.RemoveAllListeners();
             smallbutton.onClick.AddListener(SystemMessageButtonClick);
         }
     }
@@ -263,6 +265,7 @@ public class MessageController : MonoBehaviour
         {
             smallbutton.gameObject.SetActive(true);
             link = smallButtonLink;
+            smallbutton.onClick.RemoveAllListeners();
             smallbutton.onClick.AddListener(SystemMessageButtonClick);
         }
     }
@@ -288,6 +291,7 @@ public class MessageController : MonoBehaviour
         followimage.texture = _tex;
         followDescriptionText.text = descript.faConvert();
         followOtherID = otherID;
+        followVersusButton.onClick.RemoveAllListeners();
         followVersusButton.onClick.AddListener(OpenFollowVersusPanel);
     }
     public void FillFollowFriendMessage(string descript, string otherID)
@@ -297,6 +301,7 @@ public class MessageController : MonoBehaviour
 
         followDescriptionText.text = descript.faConvert();
         followOtherID = otherID;
+        followVersusButton.onClick.RemoveAllListeners();
         followVersusButton.onClick.AddListener(OpenFollowVersusPanel);
     }
 

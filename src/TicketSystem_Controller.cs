@@ -87,9 +87,9 @@ public class TicketSystem_Controller : MonoBehaviour
     public void MakeHalfFillTicketTime()
     {
         Debug.Log("Ticket Time Set To Half");
-        // Integer truncation: 10 minutes becomes 5, an odd 7 becomes 3, and 1 becomes 0, which
-        // would make the refill maths divide by zero.
-        fillTime_minute = (int)(fillTime_minute * 0.5f);
+        // Integer truncation: 10 minutes becomes 5 and an odd 7 becomes 3; 1 stays 1, as 0 would
+        // make the refill maths divide by zero.
+        fillTime_minute = Mathf.Max(1, (int)(fillTime_minute * 0.5f));
         fillTime_second = fillTime_minute * 60;
 
     }

@@ -346,13 +346,21 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void ASystemMessageWithoutALinkShowsNoLinkButtonAndASettingsTabStaysOpen()
+	public void ASystemMessageLinkButtonShowsOnlyWithALinkAndOpensItOnceAndASettingsTabStaysOpen()
 	{
 		StartMenu();
 		MessageController system = MessagesPanelController.instance.systemMessageController;
 		system.smallbutton.gameObject.SetActive(false);
 		system.FillSystemMessage("text", "not_found", "title");
 		Assert.False(system.smallbutton.gameObject.activeSelf);
+
+		// The same view filled by one message after another: a click opens the last link once.
+		system.FillSystemMessage_BigImage(null, "http://a.example/", "title");
+		system.FillSystemMessage_BigImage(null, "http://b.example/", "title");
+		system.FillSystemMessage_SmallImage(null, "text", "http://b.example/", "title");
+		system.FillSystemMessage("text", "http://b.example/", "title");
+		foreach (string button in new[] { "bigButton", "smallbutton" })
+			Assert.Single(Run("tap MessagesPanelController.systemMessageController." + button).Split('\n'), l => l.Contains("OpenURL"));
 
 		MorePageController more = MorePageController.instance;
 		more.tabActiveTrigger = "open";

@@ -43,6 +43,26 @@ public class OnlineTests : IDisposable
 		Assert.True(DialogBoxController.instance.dialogBoxObject.activeSelf);
 	}
 
+	// A failed request closes its wait panel: the leaderboard of a server that does not know the player (a new
+	// one) and, with no server, the friend list and a message's details.
+	[Fact]
+	public void AFailedRequestClosesItsWaitPanel()
+	{
+		GameServer other = new ServerFixture().Server;
+		GameHost.Run("tap Leaderboard_Controller.OpenOverallLeaderboard");
+		GameHost.Wait(1);
+		Assert.Equal("Unknown player", DialogBoxController.instance.messageText.text);
+		Assert.False(Leaderboard_Controller.instance.waitPanel.activeSelf);
+
+		other.Stop();
+		foreach (string line in new[] { "tap OnlinePage_UI_Controller.OpenFriendList", "tap MenuCanvasController.OpenMessagePage",
+			"tap MessageBoxController.systemTabButton", "tap MessageButtonsController[0].myButton", "wait 1" })
+			GameHost.Run(line);
+		Assert.False(FriendList_UI.instance.loadingPanel.activeSelf);
+		Assert.False(MessagesPanelController.instance.waitPanelObject.activeSelf);
+		Assert.False(MessagesPanelController.instance.messagesPanel.activeSelf);
+	}
+
 	[Fact]
 	public void TicketsRefillOverTime()
 	{
