@@ -208,8 +208,9 @@ public class PassengerArea_Controller : MonoBehaviour
                 {
                     if (transform.position.x >= -2.5f)
                     {
-                        // Hidden if the car's class is below the passenger's class.
-                        if ((int)Car_Controller.instance.carClass < (int)myPassengerSpawner.passengerClass)
+                        // Hidden if the car's class is below the passenger's class; a special
+                        // passenger is never hidden.
+                        if ((int)Car_Controller.instance.carClass < (int)myPassengerSpawner.passengerClass && myPassengerSpawner.passengerClass != PassengerClass.Special)
                         {
                             HidePassengerArea();
                         }

@@ -175,8 +175,7 @@ public class PassengerArea_Controller_v2 : MonoBehaviour
                         imDestination = true;
                         Car_Passenger_Ctrl.destinationFound = true;
                         areaMode = AreaMode.Drop;
-                        // The sprite renderer is not re-enabled here, so a zone hidden since Start
-                        // stays invisible in Drop mode.
+                        spriteRenderer.enabled = true;
                         spriteRenderer.sprite = dropAreaSpr;
 
                         if (Passenger != null)
@@ -191,14 +190,14 @@ public class PassengerArea_Controller_v2 : MonoBehaviour
                     imChecked = true;
                 }
             }
-            else
+            else if (!Car_Passenger_Ctrl.havePassenger)
             {
                 if (playerHadPassenger && !secondCheck)
                 {
                     // The zone has to move back to x >= 3 before its passenger is shown again.
                     if (transform.position.x >= secondChanceDis)
                     {
-                        if ((int)Car_Controller.instance.carClass < (int)myPassengerSpawner.passengerClass)
+                        if ((int)Car_Controller.instance.carClass < (int)myPassengerSpawner.passengerClass && myPassengerSpawner.passengerClass != PassengerClass.Special)
                         {
                             HidePassengerArea();
                         }

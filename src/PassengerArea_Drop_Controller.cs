@@ -32,13 +32,13 @@ public class PassengerArea_Drop_Controller : MonoBehaviour
     }
 
     /// <summary>
-    /// correctlyDrop is not cleared, so a zone that has already had its drop stays done after a
-    /// revert.
+    /// A reverted zone takes a drop again, and in the drop step passing it restarts the step.
     /// </summary>
     public void RevertPassenger()
     {
         stayChecked = false;
         spriteRenderer.enabled = true;
+        correctlyDrop = false;
     }
 
     void FixedUpdate()

@@ -46,9 +46,9 @@ public class Passenger_Controller_v2 : MonoBehaviour {
 
     void FixedUpdate()
     {
-        // The car may not exist yet, or may be replaced; this looks it up again each step. If none
-        // is tagged PlayerCar, .transform throws.
-        if (playerCar == null)
+        // The car may not exist yet, or may be replaced; this looks it up again each step, and
+        // while none is tagged PlayerCar the checks below wait.
+        if (playerCar == null && GameObject.FindGameObjectWithTag("PlayerCar") != null)
         {
             playerCar = GameObject.FindGameObjectWithTag("PlayerCar").transform;
         }

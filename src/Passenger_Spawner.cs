@@ -109,7 +109,8 @@ public class Passenger_Spawner : MonoBehaviour
     public float veryHard_classFourChance = 0.1f;
     public float veryHard_classFiveChance = 0.1f;
     /// <summary>
-    /// This is set by every selection method and read by Start, RevertPassenger and SpawnPassenger.
+    /// This is set by every selection method (and cleared by SpawnPassenger when nothing was
+    /// selected) and read by Start, RevertPassenger and SpawnPassenger.
     /// The selection methods pass state through shared fields rather than through return values.
     /// </summary>
     bool accessable = true;
@@ -134,10 +135,12 @@ public class Passenger_Spawner : MonoBehaviour
         {
             isSelectedPassenger = false;
             // Selection repeats, with new random rolls each time, until one of the pools yields an
-            // inactive passenger.
+            // inactive passenger; a failed roll waits a frame, so while every pool is in use the
+            // spot stays empty and the game runs on.
             while (!isSelectedPassenger)
             {
                 isSelectedPassenger = SelectRandomPassenger();
+                if (!isSelectedPassenger) yield return null;
             }
         }
         else
@@ -386,7 +389,7 @@ public class Passenger_Spawner : MonoBehaviour
     {
         selectedPassenger = null;
         // A car model with no case here leaves selectedPassenger null. SpawnPassenger, which runs
-        // next in Start and RevertPassenger, needs a non-null selection.
+        // next in Start and RevertPassenger, then spawns nothing and the area is hidden.
         switch (PlayerProperty_Controller.selectedCar)
         {
             case CarModel.Zhian_spider:
@@ -612,8 +615,9 @@ public class Passenger_Spawner : MonoBehaviour
 
 
             }
-            // A car's own character is always accessible.
+            // A car's own character is always accessible, and its fare is the special rate.
             accessable = true;
+            passengerClass = PassengerClass.Special;
         }
         else
         {
@@ -730,8 +734,10 @@ public class Passenger_Spawner : MonoBehaviour
                         }
                     }
                 }
-                // A bought character is always accessible, without any check on the car's class.
+                // A bought character is always accessible, without any check on the car's class,
+                // and its fare is the special rate.
                 accessable = true;
+                passengerClass = PassengerClass.Special;
             }
             else
             {
@@ -1100,11 +1106,18 @@ public class Passenger_Spawner : MonoBehaviour
     }
 
     /// <summary>
-    /// SpawnPassenger expects selectedPassenger to be set already. It activates the chosen pool
-    /// object instead of creating a new one, and an active object is skipped by every later search.
+    /// SpawnPassenger expects selectedPassenger to be set already; with none (a forced class or car
+    /// with no free passenger) it spawns nothing and marks the spot inaccessible, so the area is
+    /// hidden. It activates the chosen pool object instead of creating a new one, and an active
+    /// object is skipped by every later search.
     /// </summary>
     void SpawnPassenger()
     {
+        if (selectedPassenger == null)
+        {
+            accessable = false;
+            return;
+        }
         selectedPassenger.SetActive(true);
         spawnedPassenger = selectedPassenger;
         // The passenger is moved to the spawner's position before it is reparented. Setting

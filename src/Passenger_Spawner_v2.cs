@@ -109,8 +109,7 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 	public int classFourCostRefrence = 25;
 	public int classFiveCostRefrence = 30;
 	/// <summary>
-	/// Never read in this class; special passengers keep whatever passengerClass held before, so
-	/// their fare uses that class's rate.
+	/// The fare rate of a car's own or a bought character (passengerClass Special).
 	/// </summary>
 	public int specialClassCostRefrence = 25;
 
@@ -173,14 +172,15 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 		yield return new WaitForSeconds(0.25f);
 		if (!forceClass) {
 			isSelectedPassenger = false;
-			// Retries until a free passenger is found; if every eligible pool is fully active, or
-			// the class never matches a table, this spins forever within a single frame.
+			// Retries until a free passenger is found; a failed try waits a frame, so while every
+			// eligible pool is fully active the spot stays empty and the game runs on.
 			while(!isSelectedPassenger){
 				isSelectedPassenger = SelectRandomPassenger();
+				if(!isSelectedPassenger) yield return null;
 			}
 		} else {
-			// Does not wait for a result; if no object is free it schedules a retry, but
-			// SpawnPassenger below still runs straight away with a null selection.
+			// Does not wait for a result; if no object is free it schedules a retry of
+			// RevertPassenger, and SpawnPassenger below spawns nothing until then.
 			SelectCertainPassenger();
 		}
 
@@ -343,9 +343,8 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 				break;
 		}
 		if (selectedPassenger == null) {
-			// Retries by name after 0.2 s until a passenger frees up. A retry that succeeds
-			// assigns selectedPassenger but does not spawn it.
-			Invoke("SelectCertainPassenger",0.2f);
+			// Retries the whole spawn by name after 0.2 s until a passenger frees up.
+			Invoke("RevertPassenger",0.2f);
 		}else {
 			accessable = (int)Car_Controller.instance.carClass >= (int)passengerClass;
 		}
@@ -541,6 +540,9 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 				}
 				break;
 			}
+			// A car's own character is always accessable, and its fare is the special rate.
+			accessable = true;
+			passengerClass = PassengerClass.Special;
 		} else {
 			// A fresh roll is taken here so this 0.8 threshold is independent of the special-car
 			// roll.
@@ -669,7 +671,9 @@ public class Passenger_Spawner_V2 : MonoBehaviour
                         }
                     }
                 }
-
+                // A bought character is always accessable, and its fare is the special rate.
+                accessable = true;
+                passengerClass = PassengerClass.Special;
             } 
             else {
                 // Beginner shares the Easy weights. VeryHard is checked in a separate if, and any
@@ -948,9 +952,6 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 		} 
 	}
 
-	/// <summary>
-	/// Classes outside One to Five leave travelCost unchanged from its last value.
-	/// </summary>
 	void SetTravelCost(){
 		switch (passengerClass) {
 		case PassengerClass.One:
@@ -967,6 +968,9 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 			break;
 		case PassengerClass.Five:
 			travelCost = destinationLenght * classFiveCostRefrence;
+			break;
+		case PassengerClass.Special:
+			travelCost = destinationLenght * specialClassCostRefrence;
 			break;
 		}
 	}
@@ -993,11 +997,15 @@ public class Passenger_Spawner_V2 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Requires a non-null selectedPassenger, because the first call is made on it without a check.
-	/// The accessable flag must be final before this runs, since it is copied to the passenger
-	/// here.
+	/// With no selectedPassenger (a forced class with none free) it spawns nothing; the retry
+	/// that SelectCertainPassenger scheduled spawns one later. The accessable flag must be final
+	/// before this runs, since it is copied to the passenger here.
 	/// </summary>
 	void SpawnPassenger(){
+		if (selectedPassenger == null) {
+			spawnedPassenger = null;
+			return;
+		}
 		selectedPassenger.SetActive (true);
 		spawnedPassenger = selectedPassenger;
 		spawnedPassenger.transform.position = transform.position;

@@ -55,10 +55,11 @@ public class Sound_Controller : MonoBehaviour {
             if (!audioSource.isPlaying) {
                 somthingPlaying = false;
                 if (afterPlayingFunc != null) {
-                    // The callback runs before it is cleared, so a callback that starts a new
-                    // one-shot with its own callback has that one erased.
-                    afterPlayingFunc();
+                    // Cleared before it runs, so a callback that starts a new one-shot with its
+                    // own callback keeps that one.
+                    UnityAction func = afterPlayingFunc;
                     afterPlayingFunc = null;
+                    func();
                 }
             }
         }

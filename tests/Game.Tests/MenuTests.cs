@@ -366,10 +366,15 @@ public class MenuTests : IDisposable
 	public void EveryVoiceClipOfADriverCanPlay()
 	{
 		StartMenu();
-		string log = "";
-		for (int i = 0; i < 60; i++) log += Run("tap DriverPassengerSounds.PlayPickPassengerSound VeryLowClassMan");
-		foreach (AudioClip clip in DriverPassengerSounds.instance.veryLowClassMan_Pick)
-			Assert.Contains("play " + clip.name, log);
+		foreach (string driver in new[] { "DriverPassengerSounds", "DriverPassengerSounds_calbenor", "DriverPassengerSounds_obleto" })
+			foreach (string kind in new[] { "Pick", "GoodDrop", "BadDrop" })
+			{
+				string log = "";
+				for (int i = 0; i < 60; i++) log += Run("tap " + driver + ".Play" + kind + "PassengerSound VeryLowClassMan");
+				Component sounds = GameHost.Find(driver);
+				foreach (AudioClip clip in (AudioClip[])sounds.GetType().GetField("veryLowClassMan_" + kind).GetValue(sounds))
+					Assert.Contains("play " + clip.name, log);
+			}
 	}
 
 	[Fact]

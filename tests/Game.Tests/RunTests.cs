@@ -204,6 +204,7 @@ public class RunTests
 	}
 
 	// Issue 12: a market passenger pool of a single entry spawns (its loop reaches entry 0).
+	// Issue 22: at the special fare; a spot forced to the car's own character, with a car that has none, stays empty and hidden.
 	[Fact]
 	public void ASingleEntryMarketPassengerPoolSpawns()
 	{
@@ -222,5 +223,72 @@ public class RunTests
 		Assert.Equal(pink.transform, area.Passenger);
 		Assert.True(pink.activeSelf);
 		Assert.Equal(pink.GetComponent<Passenger_Controller_v2>().myName, area.myPassengerName);
+		Assert.Equal(PassengerClass.Special, spawner.passengerClass);
+		Assert.Equal(spawner.destinationLenght * spawner.specialClassCostRefrence, spawner.travelCost);
+
+		spawner.forceClass = true;
+		spawner.passengerClass = PassengerClass.Special;
+		area.ReleaseMyPassenger();
+		spawner.RevertPassenger();
+		Assert.False(pink.activeSelf);
+		Assert.False(Shows(area));
+	}
+
+	// Issue 22: the second kind of zone and spawner (no scene holds them), on a part of their own, sharing the first spot's pools.
+	static PassengerArea_Controller_v2 ZoneV2(Vector3 at)
+	{
+		var zone = new GameObject("zoneV2");
+		zone.transform.SetParent(new GameObject("partV2").transform);
+		zone.transform.position = at;
+		zone.AddComponent<SpriteRenderer>();
+		var spawner = new GameObject("spawnerV2");
+		spawner.SetActive(false);
+		spawner.transform.SetParent(zone.transform);
+		PassengerArea_Controller_v2 area = zone.AddComponent<PassengerArea_Controller_v2>();
+		area.myPassengerSpawner = spawner.AddComponent<Passenger_Spawner_V2>();
+		area.myPassengerSpawner.PassengerArea = zone.transform;
+		area.myPassengerSpawner.veryLowClassMan_passenger = GameHost.Find<Passenger_Spawner>().veryLowClassMan_passenger;
+		area.myPassengerSpawner.veryLowClassWoman_passenger = GameHost.Find<Passenger_Spawner>().veryLowClassWoman_passenger;
+		return area;
+	}
+
+	// Issue 22: a zone passed with a passenger aboard counts once; as the destination it shows, though it spawned hidden.
+	[Fact]
+	public void ZonesOfTheSecondKindCountOnceShowTheDestinationAndFillAForcedSpot()
+	{
+		StartGame(Boot.TutorialsDone);
+		GameHost.Run("tap GameController.GoForPlayGame");
+		GameHost.Run("tap GameController.StartGame");
+		StopAt(NextPickUp);
+		GameHost.Run("tap CarHorn.Hoot");
+		GameHost.Frames(2);
+		Assert.False(Car_Passenger_Ctrl.destinationFound);
+		GameController.instance.passegerAreaCounter = Car_Passenger_Ctrl.passengerDestinationLenght - 1;
+		PassengerArea_Controller_v2 area = ZoneV2(new Vector3(7, 0, 0));
+		GameHost.Frames(5);
+		Assert.Equal(Car_Passenger_Ctrl.passengerDestinationLenght, GameController.instance.passegerAreaCounter);
+		Assert.True(area.GetComponent<SpriteRenderer>().enabled);
+		Assert.True(Car_Passenger_Ctrl.destinationFound);
+
+		// A spot forced to a class whose passengers are all out spawns one once one is free.
+		area = ZoneV2(new Vector3(12, 0, 0));
+		Passenger_Spawner_V2 spawner = area.myPassengerSpawner;
+		GameObject[] pool = spawner.veryLowClassMan_passenger.Concat(spawner.veryLowClassWoman_passenger).ToArray();
+		foreach (GameObject p in pool) p.SetActive(true);
+		spawner.forceClass = true;
+		spawner.passengerClass = PassengerClass.One;
+		spawner.gameObject.SetActive(true);
+		var log = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(log);
+		try { GameHost.Wait(1); }
+		finally { Console.SetOut(console); }
+		Assert.DoesNotContain("[Exception]", log.ToString());
+		Assert.Null(area.Passenger);
+		foreach (GameObject p in pool) p.SetActive(false);
+		GameHost.Wait(0.5f);
+		Assert.NotNull(area.Passenger);
+		Assert.True(area.Passenger.gameObject.activeSelf);
+		Assert.Equal(spawner.destinationLenght * spawner.classOneCostRefrence, spawner.travelCost);
 	}
 }
