@@ -82,6 +82,7 @@ public static class Scenes
 		{ "DialogBoxController.dialogBoxObject", "inactive" },
 		{ "DialogBoxController.*Button", "parent=dialogBoxObject" },
 		{ "DialogBoxController.*Text", "parent=dialogBoxObject" },
+		{ "VideoSpecialOfferCtrl.watchOfferButton", "inactive" }, // shown once an offer is made
 		{ "LeaderboardRewardPanel_Controller.okeyButton", "name=rewardOkeyButton" },
 		// the item shop: its tabs, with the items, the tapes and the market's perks, open inside it
 		{ "GameCanvas_Controller.itemShop", "inactive name=itemShopWindow" },

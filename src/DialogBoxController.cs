@@ -249,6 +249,8 @@ public class DialogBoxController : MonoBehaviour
     }
     void ClearButtonsListeners()
     {
+        // Each message that replaces the panel also drops a timed wait's pending timeout.
+        CancelWaitPanel();
         okeyButton.onClick.RemoveAllListeners();
         yesButton.onClick.RemoveAllListeners();
         noButton.onClick.RemoveAllListeners();

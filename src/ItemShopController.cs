@@ -813,6 +813,17 @@ public class ItemShopController : MonoBehaviour
             coinMagnetBuyButton.interactable = true;
             coinMagnetVideoButton.interactable = true;
         }
+
+        if(PlayerProperty_Controller.instance.SuperPowerItem >= maximumSuperPower)
+        {
+            superPowerBuyButton.interactable = false;
+            superPowerVideoButton.interactable = false;
+        }
+        else
+        {
+            superPowerBuyButton.interactable = true;
+            superPowerVideoButton.interactable = true;
+        }
     }
 
 

@@ -162,14 +162,13 @@ public class VideoSpecialOfferCtrl : MonoBehaviour
                 tempRnd = Random.Range(0.0f, coinOfferChance + tempExtraLiveChance + tempMagnetChance + tempNitroChance + tempSuperPowerChance + tempSlowMoChance);
 
                 // The bands are contiguous and half-open, so at most one branch below adds an
-                // accept listener for a given roll.
+                // accept listener for a given roll; the earlier offer's listener is removed first.
+                acceptButton.onClick.RemoveAllListeners();
                 if (tempRnd < coinOfferChance)
                 {
                     // set image, text and accept callback
                     offerImage.sprite = coinImage;
                     offerDescrip.text = Fa.faConvert(coinOfferText);
-                    // Listeners are added and never removed here, so every later offer adds
-                    // another callback to the same accept button.
                     acceptButton.onClick.AddListener(WatchVideoForExtraCoin);
                 }
                 if (tempRnd >= coinOfferChance && tempRnd < coinOfferChance + tempExtraLiveChance)

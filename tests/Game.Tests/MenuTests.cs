@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -125,7 +126,10 @@ public class MenuTests : IDisposable
 	{
 		StartMenu();
 		Coins(4800);
+		// Super powers already at the cap: the shop opens with their buy and video buttons off.
+		Property.AddSuperPower(5);
 		Run("tap GameController.GoForPlayGame", "frames 2", "tap ItemShopController.UpgradeSlowMoItem");
+		Assert.False(ItemShopController.instance.superPowerBuyButton.interactable || ItemShopController.instance.superPowerVideoButton.interactable);
 		Assert.Equal(0, Property.MoneyStr);
 		Assert.Equal(2, ExtraPowers.SlowMoLevel);
 		Assert.Equal(2, PlayerPrefs.GetInt("slowMoLevel"));
@@ -319,6 +323,31 @@ public class MenuTests : IDisposable
 		Assert.True(File.Exists(shot));
 		Assert.Contains("android.net.Uri.parse(\"file://" + Application.persistentDataPath + "/DastFarmoonScreenShot/gameScreenShot.png\")", log);
 		Assert.Contains("startActivity(android.content.Intent)", log);
+	}
+
+	[Fact]
+	public void AGiftCodeWithoutTheServerKeepsItsNoNetMessage()
+	{
+		StartMenu();
+		DialogBoxController dialog = DialogBoxController.instance;
+		dialog.noNetMessageText = "No net";
+		Run("tap MenuCanvasController.OpenMorePage", "tap MorePageController.OpenSettingTab", "frames 1",
+			"tap GiftCodeController.enterGiftCodeButton", "type lamber", "wait 16");
+		Assert.Equal("No net", dialog.messageText.text);
+	}
+
+	[Fact]
+	public void EachAcceptedSpecialOfferStartsOneVideo()
+	{
+		StartMenu();
+		VideoSpecialOfferCtrl offer = VideoSpecialOfferCtrl.instance;
+		Run("tap GameController.GoForPlayGame", "frames 2");
+		for (int i = 0; i < 2; i++)
+		{
+			for (int tries = 0; tries < 200 && !offer.CheckSpecialOfferAvailable(); tries++) { }
+			string log = Run("tap VideoSpecialOfferCtrl.watchOfferButton", "tap VideoSpecialOfferCtrl.acceptButton", "frames 2");
+			Assert.Single(Regex.Matches(log, @"\[Tapsell\] show video"));
+		}
 	}
 
 	[Fact]
