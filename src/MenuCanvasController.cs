@@ -99,6 +99,10 @@ public class MenuCanvasController : MonoBehaviour {
 				messagePage.SetActive (false);
 			}
 
+			if (driverPage != null) {
+				driverPage.SetActive (false);
+			}
+
 		}
 
 		// Runs even when page changes are blocked, so the banner is always hidden on a close-all.
@@ -379,17 +383,19 @@ public class MenuCanvasController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Unlike the cached path, this callback does not check need_update, so the leaderboard can
-	/// open on a version that needs updating.
+	/// Like the cached path, this callback checks need_update before opening.
 	/// </summary>
 	void AfterInitOnline_leaderboard(bool isInit){
 
 		if (isInit) {
 			
-			if (InitializeOnline.Instance.data.server_status.is_up) {
+			if (InitializeOnline.Instance.data.server_status.is_up
+				&& !InitializeOnline.Instance.data.return_values.version_check.need_update) {
 				
 				if (InitializeOnline.Instance.data.return_values.name != "NoName") {
 					
+					DialogBoxController.instance.CloseDialogBox ();
+
 					SendPlayerStats.instance.Send ();
 
 					leaderboardPage.SetActive (true);
@@ -404,18 +410,23 @@ public class MenuCanvasController : MonoBehaviour {
 
 				} else {
 					
-					// Here the wait message is not closed before the name panel, unlike the other
-					// name paths.
+					DialogBoxController.instance.CloseDialogBox ();
+
 					SetPlayerName.instance.ActiveInputNamePanel (true , OpenLeaderboardAfterGetName);
 
 				}
 
-			} else {
+			} else if (!InitializeOnline.Instance.data.server_status.is_up) {
 				
 				DialogBoxController.instance.ShowCustomeMessage (
 					Fa.faConvert (InitializeOnline.Instance.data.server_status.error) , 
 					DialogBoxController.instance.normalOkeyButtonText ,
 					DialogBoxController.instance.CloseDialogBox);
+
+			} else {
+
+				DialogBoxController.instance.ShowUpdateGameMessage (
+					InitializeOnline.Instance.data.return_values.version_check.error);
 
 			}
 
@@ -511,7 +522,7 @@ public class MenuCanvasController : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Mirrors the leaderboard init callback but also checks need_update before opening.
+	/// Mirrors the leaderboard init callback.
 	/// </summary>
 	void AfterInitOnline_online(bool inited){
 
@@ -521,6 +532,8 @@ public class MenuCanvasController : MonoBehaviour {
 				&& !InitializeOnline.Instance.data.return_values.version_check.need_update ) {
 				
 				if (InitializeOnline.Instance.data.return_values.name != "NoName") {
+
+					DialogBoxController.instance.CloseDialogBox ();
 
 					SendPlayerStats.instance.Send ();
 

@@ -34,6 +34,13 @@ public class OnlineTests : IDisposable
 		Assert.True(InternetConnection.isConnected);
 		Assert.False(DialogBoxController.instance.dialogBoxObject.activeSelf);
 
+		// The first open this session (Init_online not answered yet) opens it too, and the wait message closes.
+		MenuCanvasController.instance.onlinePage.SetActive(false);
+		InitializeOnline.Instance.isInited = false;
+		GameHost.Run("tap MenuCanvasController.OpenOnlinePage");
+		Assert.True(GameHost.Until(() => MenuCanvasController.instance.onlinePage.activeSelf, 5));
+		Assert.False(DialogBoxController.instance.dialogBoxObject.activeSelf);
+
 		// Without the server the check fails and the no-net message shows instead.
 		MenuCanvasController.instance.onlinePage.SetActive(false);
 		fixture.Server.Stop();

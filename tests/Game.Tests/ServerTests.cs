@@ -47,8 +47,20 @@ public class ServerTests : IClassFixture<ServerFixture>
 		string second = Boot.NewDevice();
 		Start(second);
 		int secondId = Id;
-		Input("tap MenuCanvasController.OpenLeaderboardPage", "wait 1", "type Babak", "tap SetPlayerName.ConfirmInputField", "wait 1");
+		// The first open this session (Init_online not answered yet): the wait message gives way to the name panel.
+		DialogBoxController dialog = DialogBoxController.instance;
+		InitializeOnline.Instance.isInited = false;
+		Input("tap MenuCanvasController.OpenLeaderboardPage", "wait 1");
+		Assert.True(SetPlayerName.instance.getNamePanel.activeSelf);
+		Assert.False(dialog.dialogBoxObject.activeSelf);
+		Input("type Babak", "tap SetPlayerName.ConfirmInputField", "wait 1");
 		Assert.Equal("Babak", PlayerPrefs.GetString("playerName"));
+		// With a name it opens the page, and the wait message closes too.
+		MenuCanvasController.instance.leaderboardPage.SetActive(false);
+		InitializeOnline.Instance.isInited = false;
+		Input("tap MenuCanvasController.OpenLeaderboardPage", "wait 1");
+		Assert.True(MenuCanvasController.instance.leaderboardPage.activeSelf);
+		Assert.False(dialog.dialogBoxObject.activeSelf);
 
 		Start(Boot.NewDevice());
 		Assert.NotEqual(secondId, Id);
