@@ -103,6 +103,8 @@ public class AndroidNativeSharing : MonoBehaviour {
 		flierUICamera.targetTexture = null;
 
 		byte[] imageBytes = texture.EncodeToPNG ();
+		Destroy (texture);
+		Destroy (renderTex);
 
 		Directory.CreateDirectory (Application.persistentDataPath + "/DastFarmoonScreenShot");
 		lastFlierScreenShotPath = Application.persistentDataPath + "/DastFarmoonScreenShot/flierScreenShot.png";

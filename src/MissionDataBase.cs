@@ -617,7 +617,12 @@ public class MissionDataBase : MonoBehaviour
             totalFriendRegisterFlierCount++;
         }
 
-        if (permitOfCountingFriendRegisterFlier || permitOfCountingPublicRegisterFlier)
+        if (permitOfCountingTotalFlier)
+        {
+            totalFlierRegister++;
+        }
+
+        if (permitOfCountingFriendRegisterFlier || permitOfCountingPublicRegisterFlier || permitOfCountingTotalFlier)
         {
             SaveLoad_Controller.instance.SaveMissionTotalData();
         }

@@ -29,6 +29,8 @@ public class TestScreenShot : MonoBehaviour
         camera.targetTexture = null;
 
         byte[] imageBytes = texture.EncodeToPNG();
+        Destroy(texture);
+        Destroy(renderTex);
 
         string path = Application.persistentDataPath + "/TestScreenShot.png";
         System.IO.File.WriteAllBytes(path, imageBytes);

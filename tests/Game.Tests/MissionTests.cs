@@ -42,6 +42,12 @@ public class MissionTests
 		Assert.Equal(1, Mission_38.MyLevel);
 		Assert.Equal(1, PlayerPrefs.GetInt("mission38_level"));
 		Assert.Equal(0, MissionDataBase.totalCountOfNissanAccident);
+
+		// While the total is counted, each registered flier adds to it and is kept.
+		MissionDataBase.permitOfCountingTotalFlier = true;
+		MissionDataBase.AddToCountOfRegisteredFlier(ContactType.Public);
+		Assert.Equal(1, MissionDataBase.totalFlierRegister);
+		Assert.Equal(1, PlayerPrefs.GetInt("totalFlierRegister"));
 	}
 
 	[Fact]
