@@ -331,6 +331,7 @@ public class MenuTests : IDisposable
 		StartMenu();
 		DialogBoxController dialog = DialogBoxController.instance;
 		dialog.noNetMessageText = "No net";
+		// Offline, the no-net message replaces the gift's timed wait; the wait's 15 s timeout must not replace it later.
 		Run("tap MenuCanvasController.OpenMorePage", "tap MorePageController.OpenSettingTab", "frames 1",
 			"tap GiftCodeController.enterGiftCodeButton", "type lamber", "wait 16");
 		Assert.Equal("No net", dialog.messageText.text);
