@@ -58,7 +58,7 @@ public class GiftCodeController : MonoBehaviour
     {
         WWWForm form = new WWWForm();
         form.AddField("uID", uID);
-        form.AddField("gc", WWW.EscapeURL(giftCode));
+        form.AddField("gc", giftCode);
 
         WWW giftRequest = new WWW(giftCodeURL, form);
         yield return giftRequest;
