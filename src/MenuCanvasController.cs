@@ -392,10 +392,10 @@ public class MenuCanvasController : MonoBehaviour {
 			if (InitializeOnline.Instance.data.server_status.is_up
 				&& !InitializeOnline.Instance.data.return_values.version_check.need_update) {
 				
+				DialogBoxController.instance.CloseDialogBox ();
+
 				if (InitializeOnline.Instance.data.return_values.name != "NoName") {
 					
-					DialogBoxController.instance.CloseDialogBox ();
-
 					SendPlayerStats.instance.Send ();
 
 					leaderboardPage.SetActive (true);
@@ -410,8 +410,6 @@ public class MenuCanvasController : MonoBehaviour {
 
 				} else {
 					
-					DialogBoxController.instance.CloseDialogBox ();
-
 					SetPlayerName.instance.ActiveInputNamePanel (true , OpenLeaderboardAfterGetName);
 
 				}

@@ -29,7 +29,7 @@ public class MenuTests : IDisposable
 	}
 
 	// Runs host input lines; returns what they printed (the game's log and the stand-ins' logs).
-	static string Run(params string[] lines)
+	internal static string Run(params string[] lines)
 	{
 		var log = new StringWriter();
 		TextWriter console = Console.Out;

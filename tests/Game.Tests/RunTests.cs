@@ -252,8 +252,9 @@ public class RunTests
 		PassengerArea_Controller_v2 area = zone.AddComponent<PassengerArea_Controller_v2>();
 		area.myPassengerSpawner = spawner.AddComponent<Passenger_Spawner_V2>();
 		area.myPassengerSpawner.PassengerArea = zone.transform;
-		area.myPassengerSpawner.veryLowClassMan_passenger = GameHost.Find<Passenger_Spawner>().veryLowClassMan_passenger;
-		area.myPassengerSpawner.veryLowClassWoman_passenger = GameHost.Find<Passenger_Spawner>().veryLowClassWoman_passenger;
+		Passenger_Spawner first = GameHost.Find<Passenger_Spawner>();
+		area.myPassengerSpawner.veryLowClassMan_passenger = first.veryLowClassMan_passenger;
+		area.myPassengerSpawner.veryLowClassWoman_passenger = first.veryLowClassWoman_passenger;
 		return area;
 	}
 
@@ -283,12 +284,7 @@ public class RunTests
 		spawner.forceClass = true;
 		spawner.passengerClass = PassengerClass.One;
 		spawner.gameObject.SetActive(true);
-		var log = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(log);
-		try { GameHost.Wait(1); }
-		finally { Console.SetOut(console); }
-		Assert.DoesNotContain("[Exception]", log.ToString());
+		MenuTests.Run("wait 1");
 		Assert.Null(area.Passenger);
 		foreach (GameObject p in pool) p.SetActive(false);
 		GameHost.Wait(0.5f);
