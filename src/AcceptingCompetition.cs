@@ -8,7 +8,7 @@ using System.Collections;
 public class AcceptingCompetition : MonoBehaviour {
 
 	public static AcceptingCompetition instance;
-	private const string fun = "YOUR_MATCH_HASH_KEY";					// The same hash key as SendMatchMakingData; the php file checks it.
+	private const string hashKey = "YOUR_MATCH_HASH_KEY";					// The same hash key as SendMatchMakingData; the php file checks it.
 
 	private string acceptLink = InitializeOnline.baseUrl + "Onlinematch/Accept";
 
@@ -48,7 +48,7 @@ public class AcceptingCompetition : MonoBehaviour {
 	private IEnumerator cAccept(){
 		myId = InitializeOnline.Instance.data.return_values.player_id.ToString ();
 
-		string hash = MD5Test.Md5Sum (myId + competitionId + fun);
+		string hash = MD5Test.Md5Sum (myId + competitionId + hashKey);
 
 		WWWForm form = new WWWForm ();
 		form.AddField ("player_id", myId);

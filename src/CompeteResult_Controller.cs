@@ -17,7 +17,7 @@ public class CompeteResultData{
 public class CompeteResult_Controller : MonoBehaviour {
 
 	public static CompeteResult_Controller instance;
-	private const string fun = "YOUR_MATCH_HASH_KEY";					// The same hash key as SendMatchMakingData; the php file checks it.
+	private const string hashKey = "YOUR_MATCH_HASH_KEY";					// The same hash key as SendMatchMakingData; the php file checks it.
 
 	private string sendResultLink = InitializeOnline.baseUrl + "Onlinematch/Result";
 
@@ -61,7 +61,7 @@ public class CompeteResult_Controller : MonoBehaviour {
 	private IEnumerator cSendCompeteResult(){
 		myId = InitializeOnline.Instance.data.return_values.player_id.ToString ();
 
-		string hash = MD5Test.Md5Sum (myId + competeId + score + carNumber + playerLevel + fun);
+		string hash = MD5Test.Md5Sum (myId + competeId + score + carNumber + playerLevel + hashKey);
 
 		WWWForm form = new WWWForm ();
 		form.AddField ("player_id", myId);

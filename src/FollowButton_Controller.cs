@@ -8,7 +8,7 @@ public class FollowButton_Controller : MonoBehaviour {
 	
 	private string setFollowLink = InitializeOnline.baseUrl + "Follow_unfollow";
 
-	private const string fun = "YOUR_FOLLOW_HASH_KEY";					// This is a hash key. If you changed this you have to change that in php file too.
+	private const string hashKey = "YOUR_FOLLOW_HASH_KEY";					// This is a hash key. If you changed this you have to change that in php file too.
 
 	private string myId;
 	private string otherId;
@@ -33,8 +33,8 @@ public class FollowButton_Controller : MonoBehaviour {
 
 	IEnumerator cSetFollow(){
 		
-		string siaw = otherId + myId + fun;
-		string hash = MD5Test.Md5Sum(siaw);
+		string hashInput = otherId + myId + hashKey;
+		string hash = MD5Test.Md5Sum(hashInput);
 
 		
 		//Create a new form to use to send to the server.

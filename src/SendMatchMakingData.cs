@@ -4,7 +4,7 @@ using System.Collections;
 public class SendMatchMakingData : MonoBehaviour {
 
 	public static SendMatchMakingData instance;
-	private const string fun = "YOUR_MATCH_HASH_KEY";					// This is a hash key. If you changed this you have to change that in php file too.
+	private const string hashKey = "YOUR_MATCH_HASH_KEY";					// This is a hash key. If you changed this you have to change that in php file too.
 
 	private string sendFlierDataLink = InitializeOnline.baseUrl + "Onlinematch/Create";		// The php link for get data in it.
 
@@ -59,8 +59,8 @@ public class SendMatchMakingData : MonoBehaviour {
 
 		myId = InitializeOnline.Instance.data.return_values.player_id.ToString ();
 
-		string siaw = myId + playerCarNumber + flierScore + flierDistance + playerLevel + recieverID + fun;
-		string hash = MD5Test.Md5Sum(siaw); 
+		string hashInput = myId + playerCarNumber + flierScore + flierDistance + playerLevel + recieverID + hashKey;
+		string hash = MD5Test.Md5Sum(hashInput); 
 
 		//Create a new form to use to send to the server.
 		WWWForm form = new WWWForm ();
