@@ -122,7 +122,7 @@ public class FetchMessageList : MonoBehaviour {
 					//Take the message type
 					tempType = (MessageType)systemMessages [i].type;
 					//set the message data on that gameobject.
-					systemMessageObjects [i].transform.transform.GetComponent <MessageButtonsController> ().Init (systemMessages [i].link, systemMessages [i].title, tempIsNew, tempType);
+					systemMessageObjects [i].transform.GetComponent <MessageButtonsController> ().Init (systemMessages [i].link, systemMessages [i].title, tempIsNew, tempType);
 				}
 
 				for (int i = 0; i < competitionMessageObjects.Count; i++) {
@@ -146,7 +146,7 @@ public class FetchMessageList : MonoBehaviour {
 					}
 
 					//set the message data on that gameobject.
-					competitionMessageObjects [i].transform.transform.GetComponent <MessageButtonsController> ().Init (competitionMessages [i].link, competitionMessages [i].title, tempIsNew, tempType);
+					competitionMessageObjects [i].transform.GetComponent <MessageButtonsController> ().Init (competitionMessages [i].link, competitionMessages [i].title, tempIsNew, tempType);
 				}
 
 				for (int i = 0; i < followMessageObjects.Count; i++) {
@@ -161,7 +161,7 @@ public class FetchMessageList : MonoBehaviour {
 					//Take the message type
 					tempType = (MessageType)followMessages [i].type;
 					//set the message data on that gameobject.
-					followMessageObjects [i].transform.transform.GetComponent <MessageButtonsController> ().Init (followMessages [i].link, followMessages [i].title, tempIsNew, tempType);
+					followMessageObjects [i].transform.GetComponent <MessageButtonsController> ().Init (followMessages [i].link, followMessages [i].title, tempIsNew, tempType);
 				}
 
 				//save the number of new messages.

@@ -53,7 +53,7 @@ public class GetVersusData : MonoBehaviour
 
         if (versusRequest.error == null)
         {
-            string _textFromServer = versusRequest.text as string;
+            string _textFromServer = versusRequest.text;
             vsjsonClass vsFile = JsonUtility.FromJson<vsjsonClass>(_textFromServer);
             VersusPanelController.instance.InitializeOtherPlayer(vsFile.other);
             VersusPanelController.instance.InitializeMyPlayer(vsFile.self);

@@ -65,9 +65,7 @@ public class GiftCodeController : MonoBehaviour
 
         if(giftRequest.error == null)
         {
-            string temp = giftRequest.text;
-
-            Gift gift = JsonUtility.FromJson<Gift>(temp);
+            Gift gift = JsonUtility.FromJson<Gift>(giftRequest.text);
 
             switch((GiftType)gift.type)
             {

@@ -34,12 +34,12 @@ public class LeaderboardRewardPanel_Controller : MonoBehaviour
     
     public void Initialize(string title , string numOneReward, string numTwoReward, string numThreeReward, string numFourReward, string numFiveReward)
     {
-        rewardTitle.text = (Fa.faConvert(title));
-        firstPlaceReward.text = (Fa.faConvert(numOneReward));
-        SecondPlaceReward.text = (Fa.faConvert(numTwoReward));
-        thirdPlaceReward.text = (Fa.faConvert(numThreeReward));
-        forthPlaceReward.text = (Fa.faConvert(numFourReward));
-        fifthPlaceReward.text = (Fa.faConvert(numFiveReward));
+        rewardTitle.text = Fa.faConvert(title);
+        firstPlaceReward.text = Fa.faConvert(numOneReward);
+        SecondPlaceReward.text = Fa.faConvert(numTwoReward);
+        thirdPlaceReward.text = Fa.faConvert(numThreeReward);
+        forthPlaceReward.text = Fa.faConvert(numFourReward);
+        fifthPlaceReward.text = Fa.faConvert(numFiveReward);
     }
 
     public void OpenRewardPanel()

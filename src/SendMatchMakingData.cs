@@ -31,7 +31,6 @@ public class SendMatchMakingData : MonoBehaviour {
 		flierDistance = _distance;
 		flierScore = _score;
 		playerLevel = _playerLevel;
-		flierScore = _score;
 		playerCarNumber = _playerCarNum;
 		randomSeed = _randomSeed;
 		recieverID = _reciverId;

@@ -138,7 +138,7 @@ public class SetPlayerName : MonoBehaviour
         yield return checkNameRequest;
         if (checkNameRequest.error == null)
         {
-            string textFromServer = checkNameRequest.text as string;
+            string textFromServer = checkNameRequest.text;
             SetNameJson setNameJson = JsonUtility.FromJson<SetNameJson>(textFromServer);
             if(setNameJson.error_bool == false)
             {
