@@ -92,11 +92,11 @@ public class FetchMessageList : MonoBehaviour {
 
 				for(int i = 0 ; i < messageButtonResponse.messageButtons.Length ; i++){
 					//Put message object on their message contaner.
-					if (messageButtonResponse.messageButtons [i].type == 2 || messageButtonResponse.messageButtons [i].type == 1) {
+					if (messageButtonResponse.messageButtons [i].type == (int)MessageType.System || messageButtonResponse.messageButtons [i].type == (int)MessageType.LeaderboardReward) {
 						systemMessages.Add (messageButtonResponse.messageButtons [i]);
-					}else if (messageButtonResponse.messageButtons [i].type == 4 || messageButtonResponse.messageButtons [i].type == 0) {
+					}else if (messageButtonResponse.messageButtons [i].type == (int)MessageType.CompetitionInvite || messageButtonResponse.messageButtons [i].type == (int)MessageType.CompetitionResult) {
 						competitionMessages.Add (messageButtonResponse.messageButtons [i]);
-					}else if (messageButtonResponse.messageButtons [i].type == 3) {
+					}else if (messageButtonResponse.messageButtons [i].type == (int)MessageType.FollowFriend) {
 						followMessages.Add (messageButtonResponse.messageButtons [i]);
 					}
 				}
