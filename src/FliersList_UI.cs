@@ -84,23 +84,23 @@ public class FliersList_UI : MonoBehaviour
  
                     Vector2 newPos = new Vector2(centerPos.anchoredPosition.x, newY);
 
-                    GameObject obj = Instantiate(flierObject);
+                    GameObject newFlierObject = Instantiate(flierObject);
                     // Parent is set before scale and position so the anchored position is read in
                     // the panel's space.
-                    obj.transform.SetParent(scrollPanel);
-                    obj.transform.GetComponent<RectTransform>().localScale = Vector3.one;
-                    obj.transform.GetComponent<RectTransform>().anchoredPosition = newPos;
+                    newFlierObject.transform.SetParent(scrollPanel);
+                    newFlierObject.transform.GetComponent<RectTransform>().localScale = Vector3.one;
+                    newFlierObject.transform.GetComponent<RectTransform>().anchoredPosition = newPos;
 
-                    existFlierObjects.Add(obj.GetComponent<Transform>());
+                    existFlierObjects.Add(newFlierObject.GetComponent<Transform>());
                 }
 
             }
             else if (increament < 0)
             {
-                int op = Mathf.Abs(increament);
+                int removeCount = Mathf.Abs(increament);
                 // Removes from the end so earlier rows, and what the caller already filled in
                 // them, stay in place.
-                for (int i = op; i > 0; i--)
+                for (int i = removeCount; i > 0; i--)
                 {
                     Destroy(existFlierObjects[existFlierObjects.Count - 1].gameObject);
                     existFlierObjects.RemoveAt(existFlierObjects.Count - 1);

@@ -79,22 +79,22 @@ public class FliersStatus_UI : MonoBehaviour
                     float newY = (centerPos.anchoredPosition.y + (scrollRectTransformHeight * .5f)) - ((betweenButtonGap * (i + 1)) + fliersObjectHeight * (i + .5f));
 
                     Vector2 newPos = new Vector2(centerPos.anchoredPosition.x, newY);
-                    GameObject obj = Instantiate(flierStatusObject);
+                    GameObject newFlierStatusObject = Instantiate(flierStatusObject);
                     // Parenting comes before scale and position so both apply in the panel's
                     // space.
-                    obj.transform.SetParent(scrollPanel);
-                    obj.transform.GetComponent<RectTransform>().localScale = Vector3.one;
-                    obj.transform.GetComponent<RectTransform>().anchoredPosition = newPos;
+                    newFlierStatusObject.transform.SetParent(scrollPanel);
+                    newFlierStatusObject.transform.GetComponent<RectTransform>().localScale = Vector3.one;
+                    newFlierStatusObject.transform.GetComponent<RectTransform>().anchoredPosition = newPos;
 
-                    existFlierStatusObjects.Add(obj.GetComponent<Transform>());
+                    existFlierStatusObjects.Add(newFlierStatusObject.GetComponent<Transform>());
                 }
 
             }
             else if (increament < 0)
             {
-                int op = Mathf.Abs(increament);
+                int removeCount = Mathf.Abs(increament);
                 // Trims from the end so the first rows keep their place and content.
-                for (int i = op; i > 0; i--)
+                for (int i = removeCount; i > 0; i--)
                 {
                     Destroy(existFlierStatusObjects[existFlierStatusObjects.Count - 1].gameObject);
                     existFlierStatusObjects.RemoveAt(existFlierStatusObjects.Count - 1);

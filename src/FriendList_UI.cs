@@ -79,20 +79,20 @@ public class FriendList_UI : MonoBehaviour
                     float newY = (centerPos.anchoredPosition.y + (scrollRectTransformHeight * .5f)) - ((betweenButtonGap * (i + 1)) + buttonHeight * (i + .5f));
                    
                     Vector2 newPos = new Vector2(centerPos.anchoredPosition.x, newY);
-                    GameObject obj = Instantiate(friendPanel);
-                    obj.transform.SetParent(scrollPanel);
-                    obj.transform.GetComponent<RectTransform>().localScale = Vector3.one;
-                    obj.transform.GetComponent<RectTransform>().anchoredPosition = newPos;
+                    GameObject newFriendButton = Instantiate(friendPanel);
+                    newFriendButton.transform.SetParent(scrollPanel);
+                    newFriendButton.transform.GetComponent<RectTransform>().localScale = Vector3.one;
+                    newFriendButton.transform.GetComponent<RectTransform>().anchoredPosition = newPos;
 
-                    existFriendButtons.Add(obj.GetComponent<Transform>());
+                    existFriendButtons.Add(newFriendButton.GetComponent<Transform>());
                 }
 
             }
             else if (increament < 0)
             {
-                int op = Mathf.Abs(increament);
+                int removeCount = Mathf.Abs(increament);
                 // Drops rows from the end so the caller's earlier rows are kept.
-                for (int i = op; i > 0; i--)
+                for (int i = removeCount; i > 0; i--)
                 {
                     Destroy(existFriendButtons[existFriendButtons.Count - 1].gameObject);
                     existFriendButtons.RemoveAt(existFriendButtons.Count - 1);

@@ -118,21 +118,21 @@ public class InviteRecieverPanel_UI : MonoBehaviour
                     float newY = (centerPos.anchoredPosition.y + (scrollRectTransformHeight * .5f)) - ((betweenButtonGap * (i + 1)) + buttonHeight * (i + .5f));
 
                     Vector2 newPos = new Vector2(centerPos.anchoredPosition.x, newY);
-                    GameObject obj = Instantiate(friendInviteButton);
+                    GameObject newFriendButton = Instantiate(friendInviteButton);
                     // Parent before scale and position so they apply within the panel.
-                    obj.transform.SetParent(scrollPanel);
-                    obj.transform.GetComponent<RectTransform>().localScale = Vector3.one;
-                    obj.transform.GetComponent<RectTransform>().anchoredPosition = newPos;
+                    newFriendButton.transform.SetParent(scrollPanel);
+                    newFriendButton.transform.GetComponent<RectTransform>().localScale = Vector3.one;
+                    newFriendButton.transform.GetComponent<RectTransform>().anchoredPosition = newPos;
 
-                    existFriendButtons.Add(obj.GetComponent<Transform>());
+                    existFriendButtons.Add(newFriendButton.GetComponent<Transform>());
                 }
 
             }
             else if (increament < 0)
             {
-                int op = Mathf.Abs(increament);
+                int removeCount = Mathf.Abs(increament);
                 // Removes from the end so remaining buttons keep their order.
-                for (int i = op; i > 0; i--)
+                for (int i = removeCount; i > 0; i--)
                 {
                     Destroy(existFriendButtons[existFriendButtons.Count - 1].gameObject);
                     existFriendButtons.RemoveAt(existFriendButtons.Count - 1);

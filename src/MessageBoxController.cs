@@ -188,7 +188,7 @@ public class MessageBoxController : MonoBehaviour {
         {
             // Saved before the resize, because changing the content height moves the normalized
             // scroll position.
-            float temp = scrollRect.verticalNormalizedPosition;
+            float scrollPosition = scrollRect.verticalNormalizedPosition;
 
             // Total height is the buttons plus count + 1 gaps. For example, height 100, gap 10 and
             // 3 buttons give 300 + 40 = 340.
@@ -266,7 +266,7 @@ public class MessageBoxController : MonoBehaviour {
             }
             else
             {
-                scrollRect.verticalNormalizedPosition = temp;
+                scrollRect.verticalNormalizedPosition = scrollPosition;
             }
         }
         else
@@ -288,7 +288,7 @@ public class MessageBoxController : MonoBehaviour {
     {
         if (count > 0)
         {
-            float temp = scrollRect.verticalNormalizedPosition;
+            float scrollPosition = scrollRect.verticalNormalizedPosition;
 
             // Same layout as the system tab: count buttons with count + 1 gaps, centered on the
             // anchor.
@@ -352,7 +352,7 @@ public class MessageBoxController : MonoBehaviour {
             }
             else
             {
-                scrollRect.verticalNormalizedPosition = temp;
+                scrollRect.verticalNormalizedPosition = scrollPosition;
             }
         }
         else
@@ -373,7 +373,7 @@ public class MessageBoxController : MonoBehaviour {
     {
         if (count > 0)
         {
-            float temp = scrollRect.verticalNormalizedPosition;
+            float scrollPosition = scrollRect.verticalNormalizedPosition;
 
             // Same layout as the system tab: count buttons with count + 1 gaps, centered on the
             // anchor.
@@ -436,7 +436,7 @@ public class MessageBoxController : MonoBehaviour {
             }
             else
             {
-                scrollRect.verticalNormalizedPosition = temp;
+                scrollRect.verticalNormalizedPosition = scrollPosition;
             }
         }
         else
