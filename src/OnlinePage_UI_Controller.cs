@@ -78,12 +78,12 @@ public class OnlinePage_UI_Controller : MonoBehaviour
     /// list is reloaded on every call.
     /// </summary>
     public void OpenPublicFlierList()
-    { 
-             if (!fliersListTab.activeSelf)
-            {
-                CloseAllTabs();
-                fliersListTab.SetActive(true);
-            }
+    {
+        if (!fliersListTab.activeSelf)
+        {
+            CloseAllTabs();
+            fliersListTab.SetActive(true);
+        }
         else
         {
             friendFlierListAnim.SetTrigger(deactiveTabTrigger);
@@ -98,17 +98,17 @@ public class OnlinePage_UI_Controller : MonoBehaviour
     /// </summary>
     public void OpenFriendsFlierList()
     {
-            if (!fliersListTab.activeSelf)
-            {
-                CloseAllTabs();
-                fliersListTab.SetActive(true);
-            }
-            else
-            {
-                publicFlierListAnim.SetTrigger(deactiveTabTrigger);
-            }
-            flierListAnim.SetTrigger(activeTabTrigger);
-            friendFlierListAnim.SetTrigger(activeTabTrigger);
+        if (!fliersListTab.activeSelf)
+        {
+            CloseAllTabs();
+            fliersListTab.SetActive(true);
+        }
+        else
+        {
+            publicFlierListAnim.SetTrigger(deactiveTabTrigger);
+        }
+        flierListAnim.SetTrigger(activeTabTrigger);
+        friendFlierListAnim.SetTrigger(activeTabTrigger);
         FliersList_Controller.instance.GetFriendsFlierList();
     }
 
