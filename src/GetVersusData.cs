@@ -1,32 +1,81 @@
+using System.Collections;
 using UnityEngine;
 
-[System.Serializable]
-public class VersusData{
-	public string name;
-	public string level;
-	public string best_score;
-	public string best_distance;
-	public string lbrewards_events_gold;
-	public string lbrewards_events_silver;
-	public string lbrewards_events_bronze;
-	public string lbrewards_weekly_gold;
-	public string lbrewards_weekly_silver;
-	public string lbrewards_weekly_bronze;
-	public string lbrewards_daily_gold;
-	public string lbrewards_daily_silver;
-	public string lbrewards_daily_bronze;
-	public string lbrewards_total_golds;
-	public string lbrewards_total_silvers;
-	public string lbrewards_total_bronzes;
-	public string online_wins;
-	public string online_loses;
-	public string car_count;
-	public int car_number;
-}
+public class GetVersusData : MonoBehaviour
+{
+    public static GetVersusData instance;
 
-[System.Serializable]
-public class vsjsonClass {
-	public VersusData self;
-	public VersusData other;
-	public bool isFriend;
+    string getVersusDataLink   = InitializeOnline.baseUrl + "Versus_panel";
+
+    private bool panelIsOpen;
+    string otherPlayerId;
+    string myPlayerId;
+
+    private void Awake()
+    {
+        instance = this;
+    }
+
+    public void GetVersusPanelData_OpenPanel(string _otherId)
+    {
+        panelIsOpen = true;
+
+        otherPlayerId = _otherId;
+
+        myPlayerId = InitializeOnline.Instance.data.return_values.player_id.ToString();
+
+        StopAllCoroutines();
+        StartCoroutine("cGetVersusData");
+        VersusPanelController.instance.ActiveFollowButton(false);
+        VersusPanelController.instance.OpenPanel();
+    }
+
+    public void GetVersusPanelData(string _otherId)
+    {
+        panelIsOpen = false;
+
+        otherPlayerId = _otherId;
+
+        myPlayerId = InitializeOnline.Instance.data.return_values.player_id.ToString();
+
+        StopAllCoroutines();
+        VersusPanelController.instance.ActiveFollowButton(false);
+        StartCoroutine("cGetVersusData");
+    }
+
+    IEnumerator cGetVersusData()
+    {
+        WWWForm form = new WWWForm();
+        form.AddField("other_id", otherPlayerId);
+        form.AddField("my_id", myPlayerId);
+        WWW versusRequest = new WWW(getVersusDataLink, form);
+        yield return versusRequest;
+
+        if (versusRequest.error == null)
+        {
+            string _textFromServer = versusRequest.text;
+            vsjsonClass vsFile = JsonUtility.FromJson<vsjsonClass>(_textFromServer);
+            VersusPanelController.instance.InitializeOtherPlayer(vsFile.other);
+            VersusPanelController.instance.InitializeMyPlayer(vsFile.self);
+            VersusPanelController.instance.InitializeFollowButton(myPlayerId, otherPlayerId, vsFile.isFriend);
+            VersusPanelController.instance.InitializeInviteCompetitionButton(otherPlayerId);
+            VersusPanelController.instance.ActiveOtherCarImage(true);
+            if (otherPlayerId == myPlayerId)
+            {
+                VersusPanelController.instance.ActiveFollowButton(false);
+                VersusPanelController.instance.ActiveSendFlierButton(false);
+            }
+            else
+            {
+                VersusPanelController.instance.ActiveFollowButton(true);
+                VersusPanelController.instance.ActiveSendFlierButton(true);
+            }
+            VersusPanelController.instance.ActiveWaitPanel(false);
+        }
+        else if(panelIsOpen)
+        {
+            VersusPanelController.instance.ClosePanel();
+            DialogBoxController.instance.ShowNoNetMessage();
+        }
+    }
 }
