@@ -43,9 +43,9 @@ public class Car_Passenger_Ctrl : MonoBehaviour {
 
 	void FixedUpdate () {
 	
-		// A forced drop waits until Car_Controller.carState is 0, then it is paid once and the
+		// A forced drop waits until Car_Controller.carState is Stay, then it is paid once and the
 		// flag is cleared.
-		if (dropEveryWhere && Car_Controller.carState == 0){
+		if (dropEveryWhere && Car_Controller.carState == CarState.Stay){
 		
 			MissionDataBase.AddToCountOfOverDropedPassenger(Car_Controller.instance.carClass);
 		
@@ -159,7 +159,7 @@ public class Car_Passenger_Ctrl : MonoBehaviour {
 	
 			// 20% of the base fare, truncated. For a base of 55 this gives 11, and for a base of 4
 			// it gives 0.
-			int extraCoin = (int)((float)_passengerRent * extraCoinPercent);
+			int extraCoin = (int)(_passengerRent * extraCoinPercent);
 			newPos = new Vector3(Camera.main.transform.position.x + 2.0f, Camera.main.transform.position.y + 2.0f, 100.0f);
 			MoneyText_Controller.instance.OpenExtraMoneyText(newPos, "+" + extraCoin.ToString(), extraCoin, PlayerProperty_Controller.instance.AddMoney);
 	
