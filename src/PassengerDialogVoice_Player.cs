@@ -87,44 +87,44 @@ public class PassengerDialogVoice_Player : MonoBehaviour {
 
     /// <summary>
     /// Advances the index for the given passenger type and returns it. The increment happens while
-    /// the index is below soundListLenght, so the value returned can equal soundListLenght itself:
-    /// with a length of 5 the sequence runs 1,2,3,4,5 then 0. Callers indexing a list must allow
-    /// for that.
+    /// the index is below lastDialogIndex, so the value returned can equal lastDialogIndex itself:
+    /// with a lastDialogIndex of 5 the sequence runs 1,2,3,4,5 then 0. Callers indexing a list must
+    /// allow for that.
     /// </summary>
-    public int GetDialogNum(PassengerName name, int soundListLenght) {
+    public int GetDialogNum(PassengerName name, int lastDialogIndex) {
         switch (name) {
             // Each case below follows the same pattern on its own static counter; changing the
             // rule means changing every case.
             case PassengerName.VeryLowClassMan:
-                if (veryLowClassMan_SoundNum < soundListLenght) {
+                if (veryLowClassMan_SoundNum < lastDialogIndex) {
                     veryLowClassMan_SoundNum++;
                 } else {
                     veryLowClassMan_SoundNum = 0;
                 }
                 return veryLowClassMan_SoundNum;
             case PassengerName.LowClassMan:
-                if (lowClassMan_SoundNum < soundListLenght) {
+                if (lowClassMan_SoundNum < lastDialogIndex) {
                     lowClassMan_SoundNum++;
                 } else {
                     lowClassMan_SoundNum = 0;
                 }
                 return lowClassMan_SoundNum;
             case PassengerName.NormalClassMan:
-                if (normalClassMan_SoundNum < soundListLenght) {
+                if (normalClassMan_SoundNum < lastDialogIndex) {
                     normalClassMan_SoundNum++;
                 } else {
                     normalClassMan_SoundNum = 0;
                 }
                 return normalClassMan_SoundNum;
             case PassengerName.HighClassMan:
-                if (highClassMan_SoundNum < soundListLenght) {
+                if (highClassMan_SoundNum < lastDialogIndex) {
                     highClassMan_SoundNum++;
                 } else {
                     highClassMan_SoundNum = 0;
                 }
                 return highClassMan_SoundNum;
             case PassengerName.VeryHighClassMan:
-                if (veryHighClassMan_SoundNum < soundListLenght) {
+                if (veryHighClassMan_SoundNum < lastDialogIndex) {
                     veryHighClassMan_SoundNum++;
                 } else {
                     veryHighClassMan_SoundNum = 0;
@@ -133,35 +133,35 @@ public class PassengerDialogVoice_Player : MonoBehaviour {
 
 
             case PassengerName.VeryLowClassWoman:
-                if (veryLowClassWoman_SoundNum < soundListLenght) {
+                if (veryLowClassWoman_SoundNum < lastDialogIndex) {
                     veryLowClassWoman_SoundNum++;
                 } else {
                     veryLowClassWoman_SoundNum = 0;
                 }
                 return veryLowClassWoman_SoundNum;
             case PassengerName.LowClassWoman:
-                if (lowClassWoman_SoundNum < soundListLenght) {
+                if (lowClassWoman_SoundNum < lastDialogIndex) {
                     lowClassWoman_SoundNum++;
                 } else {
                     lowClassWoman_SoundNum = 0;
                 }
                 return lowClassWoman_SoundNum;
             case PassengerName.NormalClassWoman:
-                if (normalClassWoman_SoundNum < soundListLenght) {
+                if (normalClassWoman_SoundNum < lastDialogIndex) {
                     normalClassWoman_SoundNum++;
                 } else {
                     normalClassWoman_SoundNum = 0;
                 }
                 return normalClassWoman_SoundNum;
             case PassengerName.HighClassWoman:
-                if (highClassWoman_SoundNum < soundListLenght) {
+                if (highClassWoman_SoundNum < lastDialogIndex) {
                     highClassWoman_SoundNum++;
                 } else {
                     highClassWoman_SoundNum = 0;
                 }
                 return highClassWoman_SoundNum;
             case PassengerName.VeryHighClassWoman:
-                if (veryHighClassWoman_SoundNum < soundListLenght) {
+                if (veryHighClassWoman_SoundNum < lastDialogIndex) {
                     veryHighClassWoman_SoundNum++;
                 } else {
                     veryHighClassWoman_SoundNum = 0;
@@ -171,70 +171,70 @@ public class PassengerDialogVoice_Player : MonoBehaviour {
 
 
             case PassengerName.SpiderMan:
-                if (spiderman_SoundNum < soundListLenght) {
+                if (spiderman_SoundNum < lastDialogIndex) {
                     spiderman_SoundNum++;
                 } else {
                     spiderman_SoundNum = 0;
                 }
                 return spiderman_SoundNum;
             case PassengerName.Undertaker:
-                if (undertaker_SoundNum < soundListLenght) {
+                if (undertaker_SoundNum < lastDialogIndex) {
                     undertaker_SoundNum++;
                 } else {
                     undertaker_SoundNum = 0;
                 }
                 return undertaker_SoundNum;
             case PassengerName.Sonic:
-                if (sonic_SoundNum < soundListLenght) {
+                if (sonic_SoundNum < lastDialogIndex) {
                     sonic_SoundNum++;
                 } else {
                     sonic_SoundNum = 0;
                 }
                 return sonic_SoundNum;
             case PassengerName.Batman:
-                if (batman_SoundNum < soundListLenght) {
+                if (batman_SoundNum < lastDialogIndex) {
                     batman_SoundNum++;
                 } else {
                     batman_SoundNum = 0;
                 }
                 return batman_SoundNum;
             case PassengerName.Mario:
-                if (mario_SoundNum < soundListLenght) {
+                if (mario_SoundNum < lastDialogIndex) {
                     mario_SoundNum++;
                 } else {
                     mario_SoundNum = 0;
                 }
                 return mario_SoundNum;
             case PassengerName.PinkPanther:
-                if (pinkpanther_SoundNum < soundListLenght) {
+                if (pinkpanther_SoundNum < lastDialogIndex) {
                     pinkpanther_SoundNum++;
                 } else {
                     pinkpanther_SoundNum = 0;
                 }
                 return pinkpanther_SoundNum;
             case PassengerName.Raphael:
-                if (raphael_SoundNum < soundListLenght) {
+                if (raphael_SoundNum < lastDialogIndex) {
                     raphael_SoundNum++;
                 } else {
                     raphael_SoundNum = 0;
                 }
                 return raphael_SoundNum;
             case PassengerName.Looty:
-                if (looty_SoundNum < soundListLenght) {
+                if (looty_SoundNum < lastDialogIndex) {
                     looty_SoundNum++;
                 } else {
                     looty_SoundNum = 0;
                 }
                 return looty_SoundNum;
             case PassengerName.Charlie:
-                if (charlie_SoundNum < soundListLenght) {
+                if (charlie_SoundNum < lastDialogIndex) {
                     charlie_SoundNum++;
                 } else {
                     charlie_SoundNum = 0;
                 }
                 return charlie_SoundNum;
             case PassengerName.NMD:
-                if (nmd_SoundNum < soundListLenght) {
+                if (nmd_SoundNum < lastDialogIndex) {
                     nmd_SoundNum++;
                 } else {
                     nmd_SoundNum = 0;
