@@ -348,18 +348,18 @@ public class Passenger_Controller : MonoBehaviour
     void SetAreaColor()
     {
         // using convert a int to float
-        int a = Mathf.FloorToInt((easy_minDestinationLenght + veryHard_maxDestinationLenght) / 3);
+        int colorBand = Mathf.FloorToInt((easy_minDestinationLenght + veryHard_maxDestinationLenght) / 3);
 
-        if (destinationLenght <= a)
+        if (destinationLenght <= colorBand)
         {
             PassengerArea.SendMessage("SetColorSprite", AreaColor.Green, SendMessageOptions.DontRequireReceiver);
         }
-        else if (destinationLenght > a && destinationLenght < (a * 2))
+        else if (destinationLenght > colorBand && destinationLenght < (colorBand * 2))
         {
             PassengerArea.SendMessage("SetColorSprite", AreaColor.Yellow, SendMessageOptions.DontRequireReceiver);
             
         }
-        else if (destinationLenght >= (a * 2))
+        else if (destinationLenght >= (colorBand * 2))
         {
             PassengerArea.SendMessage("SetColorSprite", AreaColor.Red, SendMessageOptions.DontRequireReceiver);           
         }
