@@ -45,8 +45,8 @@ public class BrakeLineController : MonoBehaviour
     {
         if(imActive)
         {
-            emiRate = Mathf.Ceil((float)baseEmiRate * WorldSpeed_Controller.currentWorldSpeed);
-            emiRate = Mathf.Max((float)baseEmiRate, emiRate);
+            emiRate = Mathf.Ceil(baseEmiRate * WorldSpeed_Controller.currentWorldSpeed);
+            emiRate = Mathf.Max(baseEmiRate, emiRate);
             myParticleSysEmission.rate = new ParticleSystem.MinMaxCurve(emiRate);
         }
         

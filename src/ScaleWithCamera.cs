@@ -25,7 +25,7 @@ public class ScaleWithCamera : MonoBehaviour {
     {
         // Sizes the view so targetWidth pixels span the screen width. For example, 720 on a
         // 1080x1920 screen gives 1280, and with pixelToUnit 100 the size is 6.4.
-        var value = Mathf.RoundToInt((float)targetWidth / (float)Screen.width * (float)Screen.height);
+        var value = Mathf.RoundToInt((float)targetWidth / Screen.width * Screen.height);
         GetComponent<Camera>().orthographicSize = value / pixelToUnit / 2f;
     }
 
