@@ -14,33 +14,33 @@ public class CompeteWinParticleCtrl : MonoBehaviour
 
     private void Awake()
     {
-        CompeteWinParticleCtrl.instance = this;
+        instance = this;
     }
 
     public void ShowVictory()
     {
-        this.TextCanvasObj.SetActive(true);
+        TextCanvasObj.SetActive(true);
         // The Animator must define a trigger named "Start".
-        this.anim.SetTrigger("Start");
-        Sound_Controller.instance.PlayOneShot(this.winAudioClip);
+        anim.SetTrigger("Start");
+        Sound_Controller.instance.PlayOneShot(winAudioClip);
     }
 
     public void PlayParticle()
     {
-        this.particleSys.Play();
+        particleSys.Play();
     }
 
     public void Hide()
     {
         // Restarting cancels an earlier pending hide so the 2.5-second timer starts fresh.
-        this.StopAllCoroutines();
-        this.StartCoroutine("cHide");
+        StopAllCoroutines();
+        StartCoroutine("cHide");
     }
 
     private IEnumerator cHide()
     {
         yield return new WaitForSeconds(2.5f);
-        this.TextCanvasObj.SetActive(false);
+        TextCanvasObj.SetActive(false);
     }
 
     private void Update()
@@ -48,7 +48,7 @@ public class CompeteWinParticleCtrl : MonoBehaviour
         // Pressing Q shows the banner, in the editor only.
 #if UNITY_EDITOR
         if (Input.GetKeyDown(KeyCode.Q))
-            this.ShowVictory();
+            ShowVictory();
 #endif
     }
 }
