@@ -81,13 +81,13 @@ public class HUD_Controller : MonoBehaviour
         {
             // This is the rival's score minus the player's, rounded up: 100 - 97.5 gives 3. Once
             // the player is ahead it goes negative.
-            float _remainScore = Mathf.Ceil(CompetitorScore - ScoreController.instance.Score);
+            float remainScore = Mathf.Ceil(CompetitorScore - ScoreController.instance.Score);
 
-            competitorScore.text = _remainScore.ToString();
+            competitorScore.text = remainScore.ToString();
 
             // The flag makes the victory effect fire only once per race, on the first frame the
             // remaining score drops below zero.
-            if(!competeVictory && _remainScore < 0)
+            if(!competeVictory && remainScore < 0)
             {
                 competeVictory = true;
                 CompeteWinParticleCtrl.instance.ShowVictory();

@@ -195,8 +195,7 @@ public class ScoreController : MonoBehaviour
         {
             newRecord = true;
             // Rounds up, so a best of 1234.2 is stored as 1235.
-            float to_Floor = Mathf.Ceil(Score);
-            BestScore = to_Floor;
+            BestScore = Mathf.Ceil(Score);
             bestRecordCarNum = (int)PlayerCarSpawner.currentCar;
         }
         else
