@@ -26,7 +26,7 @@ public class ExprienceText_Controller : MonoBehaviour
     Vector3 destinationPos = new Vector3();
 
     UnityAction<int> reachPlaceAction;
-    int exprienceA = 0;
+    int exprienceAmount = 0;
 
     void Awake()
     {
@@ -112,7 +112,7 @@ public class ExprienceText_Controller : MonoBehaviour
         exprienceTextAnim.SetTrigger("Open");
         reachPlaceAction = _reachPlaceAction;
         // This amount is what the callback receives on arrival.
-        exprienceA = _exprienceAmount;
+        exprienceAmount = _exprienceAmount;
         textActive = true;
     }
 
@@ -143,7 +143,7 @@ public class ExprienceText_Controller : MonoBehaviour
                     // The rank refresh and the save happen only when a callback was given.
                     if(reachPlaceAction != null)
                     {
-                        reachPlaceAction.Invoke(exprienceA);
+                        reachPlaceAction.Invoke(exprienceAmount);
                         MenuCanvasController.instance.RefreshPlayerRank();
                         SaveLoad_Controller.instance.SaveExprienceProgress();
                     }
