@@ -9,7 +9,7 @@ public class StreetLineEngine : MonoBehaviour {
 
 	private float moveSpeed;
 
-	private float tempSpeed;
+	private float normalSpeed;
 
 	private bool engineIsOn;
 	
@@ -31,7 +31,7 @@ public class StreetLineEngine : MonoBehaviour {
 		moveSpeed = value;
 
 		// Keeps the normal speed so slow motion can scale it and later restore it.
-		tempSpeed = moveSpeed; 
+		normalSpeed = moveSpeed; 
 
 	}
 
@@ -50,10 +50,10 @@ public class StreetLineEngine : MonoBehaviour {
 	public void SetSlowMotion(bool active){
 	
 		if (active)
-			moveSpeed = tempSpeed * ExtraPowers.instance.slowMotion_speedScale;
+			moveSpeed = normalSpeed * ExtraPowers.instance.slowMotion_speedScale;
 		
 		else
-			moveSpeed = tempSpeed;
+			moveSpeed = normalSpeed;
 	
 	}
 
