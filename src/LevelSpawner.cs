@@ -196,9 +196,8 @@ public class LevelSpawner : MonoBehaviour
         ResetSpawnerVariables();
         DestroyExistParts();
 
-        var myCloud = Instantiate(starterLevelPart, starterPosition, Quaternion.identity);
-        Transform myTransform = myCloud.transform;
-        existParts.Add(myTransform);
+        var starterPart = Instantiate(starterLevelPart, starterPosition, Quaternion.identity);
+        existParts.Add(starterPart.transform);
 
         // The first pick happens while the state is still Beginner, so it comes from
         // beginnerParts. Every later pick uses the Easy rules.
@@ -232,8 +231,7 @@ public class LevelSpawner : MonoBehaviour
         DestroyExistParts();
 
         var myCloud = Instantiate(cloudPart, starterPosition, Quaternion.identity);
-        Transform myTransform = myCloud.transform;
-        existParts.Add(myTransform);
+        existParts.Add(myCloud.transform);
 
         // Resumes from passedLevel. The counter is set to a multiple of levelsLenght so that
         // breaks still fall every levelsLenght sections.
@@ -610,9 +608,8 @@ public class LevelSpawner : MonoBehaviour
         var spawn_z = existParts[existParts.Count - 1].transform.position.z;
         spawnPosition = new Vector3(spawn_x, spawn_y, spawn_z);
 
-        var myCloud = Instantiate(choosedLevelPart, spawnPosition, Quaternion.identity);
-        Transform myTransform = myCloud.transform;
-        existParts.Add(myTransform);
+        var newPart = Instantiate(choosedLevelPart, spawnPosition, Quaternion.identity);
+        existParts.Add(newPart.transform);
     }
 
     void SpawnBetweenLevelPart()
@@ -627,9 +624,8 @@ public class LevelSpawner : MonoBehaviour
         var spawn_z = existParts[existParts.Count - 1].transform.position.z;
         spawnPosition = new Vector3(spawn_x, spawn_y, spawn_z);
 
-        var myCloud = Instantiate(spawnedBetweenLevelPart, spawnPosition, Quaternion.identity);
-        Transform myTransform = myCloud.transform;
-        existParts.Add(myTransform);
+        var newPart = Instantiate(spawnedBetweenLevelPart, spawnPosition, Quaternion.identity);
+        existParts.Add(newPart.transform);
     }
 
     void DeleteExpiredPart()
