@@ -21,7 +21,7 @@ public class Problems : MonoBehaviour {
     /// </summary>
     public void ShowTapsellCheckVideoProblem()
     {
-        DialogBoxController.instance.ShowCustomeMessage(tapsellCheckProblemDesc, DialogBoxController.instance. normalOkeyButtonText, DialogBoxController.instance.CloseDialogBox);
+        DialogBoxController.instance.ShowCustomeMessage(tapsellCheckProblemDesc, DialogBoxController.instance.normalOkeyButtonText, DialogBoxController.instance.CloseDialogBox);
     }
 
 
