@@ -7,6 +7,6 @@ public class TutorialTextPanelController : MonoBehaviour {
 
 	public void CloseTutorialTextPanel()
     {
-        this.gameObject.SetActive(false);
+        gameObject.SetActive(false);
     }
 }
