@@ -206,7 +206,7 @@ public class MissionPageController : MonoBehaviour
 			Mission_Controller.instance.SetNewActiveMissionOne();
 			// Each completed mission grants 200 experience. The loop below polls the bar and rank
 			// every frame until IncreasingExprience reports completion.
-			ExprienceController.instance.IncreaseExprience(200, IncreasingExprience, LevelUpStuff);
+			ExprienceController.instance.IncreaseExprience(Mission_Controller.exprienceAmount, IncreasingExprience, LevelUpStuff);
 			while(continueCoroutine != true)
 			{
 				exprienceProgressBar.fillAmount = ExprienceController.instance.GetLevelProgress();
@@ -243,7 +243,7 @@ public class MissionPageController : MonoBehaviour
 			MissionSounds.instance.PlayTikSound();
 			missionTwoCheckBox.isOn = true;
 			Mission_Controller.instance.SetNewActiveMissionTwo();
-			ExprienceController.instance.IncreaseExprience(200, IncreasingExprience, LevelUpStuff);
+			ExprienceController.instance.IncreaseExprience(Mission_Controller.exprienceAmount, IncreasingExprience, LevelUpStuff);
 			while(continueCoroutine != true)
 			{
 				exprienceProgressBar.fillAmount = ExprienceController.instance.GetLevelProgress();
@@ -277,7 +277,7 @@ public class MissionPageController : MonoBehaviour
 			MissionSounds.instance.PlayTikSound();
 			missionThreeCheckBox.isOn = true;
 			Mission_Controller.instance.SetNewActiveMissionThree();
-			ExprienceController.instance.IncreaseExprience(200, IncreasingExprience, LevelUpStuff);
+			ExprienceController.instance.IncreaseExprience(Mission_Controller.exprienceAmount, IncreasingExprience, LevelUpStuff);
 			while(continueCoroutine != true)
 			{
 				exprienceProgressBar.fillAmount = ExprienceController.instance.GetLevelProgress();
@@ -493,7 +493,7 @@ public class MissionPageController : MonoBehaviour
 
 			Mission_Controller.instance.SetNewActiveMissionOne();
 
-			ExprienceController.instance.IncreaseExprience(200, IncreasingExprience, LevelUpStuff);
+			ExprienceController.instance.IncreaseExprience(Mission_Controller.exprienceAmount, IncreasingExprience, LevelUpStuff);
 			while(continueCoroutine != true)
 			{
 				exprienceProgressBar.fillAmount = ExprienceController.instance.GetLevelProgress();
@@ -523,7 +523,7 @@ public class MissionPageController : MonoBehaviour
 			
 			Mission_Controller.instance.SetNewActiveMissionTwo();
 
-			ExprienceController.instance.IncreaseExprience(200, IncreasingExprience, LevelUpStuff);
+			ExprienceController.instance.IncreaseExprience(Mission_Controller.exprienceAmount, IncreasingExprience, LevelUpStuff);
 			while(continueCoroutine != true)
 			{
 				exprienceProgressBar.fillAmount = ExprienceController.instance.GetLevelProgress();
@@ -551,7 +551,7 @@ public class MissionPageController : MonoBehaviour
 
 			Mission_Controller.instance.SetNewActiveMissionThree();
 
-			ExprienceController.instance.IncreaseExprience(200, IncreasingExprience, LevelUpStuff);
+			ExprienceController.instance.IncreaseExprience(Mission_Controller.exprienceAmount, IncreasingExprience, LevelUpStuff);
 			while(continueCoroutine != true)
 			{
 				exprienceProgressBar.fillAmount = ExprienceController.instance.GetLevelProgress();
