@@ -599,12 +599,12 @@ public class MissionPageController : MonoBehaviour
 	/// <summary>
 	/// Callback from IncreaseExprience; true releases whichever wait loop is currently polling.
 	/// </summary>
-	public void IncreasingExprience(bool r)
+	public void IncreasingExprience(bool done)
 	{
-		continueCoroutine = r;
+		continueCoroutine = done;
 	}
 
-	public void LevelUpStuff(bool r)
+	public void LevelUpStuff(bool levelUp)
 	{
 		rankText.text = ExprienceController.PlayerLevel.ToString();
 		MenuCanvasController.instance.RefreshPlayerRank();

@@ -390,9 +390,9 @@ public class Mission_Controller : MonoBehaviour
 		return false ;
 	}
 
-	public bool CheckHaveMission (MissionNumber m)
+	public bool CheckHaveMission (MissionNumber missionNum)
 	{
-		switch(m)
+		switch(missionNum)
 		{
 		case MissionNumber.One:
 			if(missionOne != null)
