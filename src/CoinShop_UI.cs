@@ -28,13 +28,13 @@ public class CoinShop_UI : MonoBehaviour
 
     private void Awake()
     {
-        CoinShop_UI.instance = this;
+        instance = this;
     }
 
     private void Start()
     {
-        this.coinPacksTabButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OpenCoinPacksTab));
-        this.freeCoinTabButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OpenFreeCoinTab));
+        coinPacksTabButton.onClick.AddListener(OpenCoinPacksTab);
+        freeCoinTabButton.onClick.AddListener(OpenFreeCoinTab);
     }
 
     /// <summary>
@@ -46,50 +46,50 @@ public class CoinShop_UI : MonoBehaviour
     {
         if (!scr_ContactUs.getTelegramReward)
         {
-            this.telegramRewardText.gameObject.SetActive(true);
-            this.telegramButton.interactable = true;
+            telegramRewardText.gameObject.SetActive(true);
+            telegramButton.interactable = true;
             // The prefix is passed through faConvert before the number is appended, so the digits
             // are not part of the converted text.
-            this.telegramRewardText.text = System.Collections.Fa.faConvert(this.socialFollowRewardFa) + 500.ToString();
+            telegramRewardText.text = Fa.faConvert(socialFollowRewardFa) + scr_ContactUs.telegramReward.ToString();
         }
         else
         {
-            this.telegramButton.interactable = false;
-            this.telegramRewardText.gameObject.SetActive(false);
+            telegramButton.interactable = false;
+            telegramRewardText.gameObject.SetActive(false);
         }
         if (!scr_ContactUs.getInstagramReward)
         {
-            this.instagramRewardText.gameObject.SetActive(true);
-            this.instagramButton.interactable = true;
-            this.instagramRewardText.text = System.Collections.Fa.faConvert(this.socialFollowRewardFa) + 500.ToString();
+            instagramRewardText.gameObject.SetActive(true);
+            instagramButton.interactable = true;
+            instagramRewardText.text = Fa.faConvert(socialFollowRewardFa) + scr_ContactUs.instagramReward.ToString();
         }
         else
         {
-            this.instagramButton.interactable = false;
-            this.instagramRewardText.gameObject.SetActive(false);
+            instagramButton.interactable = false;
+            instagramRewardText.gameObject.SetActive(false);
         }
     }
 
     private void CloseAllTabs()
     {
-        this.coinPacksTab.SetActive(false);
-        this.freeCoinTab.SetActive(false);
+        coinPacksTab.SetActive(false);
+        freeCoinTab.SetActive(false);
     }
 
     public void OpenCoinPacksTab()
     {
         // Hides both tabs first so only the requested one ends up visible.
-        this.CloseAllTabs();
-        this.coinPacksTab.SetActive(true);
-        this.coinPacksTabButtonAnim.SetTrigger(this.activeTabTrigger);
-        this.freeCoinTabButtonAnim.SetTrigger(this.deactiveTabTrigger);
+        CloseAllTabs();
+        coinPacksTab.SetActive(true);
+        coinPacksTabButtonAnim.SetTrigger(activeTabTrigger);
+        freeCoinTabButtonAnim.SetTrigger(deactiveTabTrigger);
     }
 
     public void OpenFreeCoinTab()
     {
-        this.CloseAllTabs();
-        this.freeCoinTab.SetActive(true);
-        this.coinPacksTabButtonAnim.SetTrigger(this.deactiveTabTrigger);
-        this.freeCoinTabButtonAnim.SetTrigger(this.activeTabTrigger);
+        CloseAllTabs();
+        freeCoinTab.SetActive(true);
+        coinPacksTabButtonAnim.SetTrigger(deactiveTabTrigger);
+        freeCoinTabButtonAnim.SetTrigger(activeTabTrigger);
     }
 }

@@ -14,7 +14,7 @@ public class ContactUs_UI : MonoBehaviour
 
     private void Awake()
     {
-        ContactUs_UI.instance = this;
+        instance = this;
     }
 
     /// <summary>
@@ -24,18 +24,18 @@ public class ContactUs_UI : MonoBehaviour
     {
         if (!scr_ContactUs.getTelegramReward)
         {
-            this.telegramRewardText.gameObject.SetActive(true);
-            this.telegramRewardText.text = System.Collections.Fa.faConvert(this.socialFollowRewardFa) + 500.ToString();
+            telegramRewardText.gameObject.SetActive(true);
+            telegramRewardText.text = Fa.faConvert(socialFollowRewardFa) + scr_ContactUs.telegramReward.ToString();
         }
         else
-            this.telegramRewardText.gameObject.SetActive(false);
+            telegramRewardText.gameObject.SetActive(false);
 
         if (!scr_ContactUs.getInstagramReward)
         {
-            this.instagramRewardText.gameObject.SetActive(true);
-            this.instagramRewardText.text = System.Collections.Fa.faConvert(this.socialFollowRewardFa) + 500.ToString();
+            instagramRewardText.gameObject.SetActive(true);
+            instagramRewardText.text = Fa.faConvert(socialFollowRewardFa) + scr_ContactUs.instagramReward.ToString();
         }
         else
-            this.instagramRewardText.gameObject.SetActive(false);
+            instagramRewardText.gameObject.SetActive(false);
     }
 }

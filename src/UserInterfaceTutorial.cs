@@ -86,7 +86,7 @@ public class UserInterfaceTutorial : MonoBehaviour
                 {
                     // The description goes through the Fa converter before it is shown; an empty
                     // description leaves the earlier text panel as it is.
-                    textField.text = System.Collections.Fa.faConvert(uiTutSteps[i].description);
+                    textField.text = Fa.faConvert(uiTutSteps[i].description);
                     textFieldPanel.SetActive(true);
                 }
 
