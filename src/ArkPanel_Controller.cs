@@ -39,69 +39,69 @@ public class ArkPanel_Controller : MonoBehaviour
 
     private void Awake()
     {
-        ArkPanel_Controller.instance = this;
+        instance = this;
     }
 
     private void Start()
     {
-        this.ClosePanelButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.ClosePanel));
-        this.arkButton.onClick.AddListener(new UnityEngine.Events.UnityAction(this.OpenArk));
+        ClosePanelButton.onClick.AddListener(ClosePanel);
+        arkButton.onClick.AddListener(OpenArk);
     }
 
     public void OpenPanel(int coin, int exprience)
     {
         // Clears any callback from an earlier opening so closing this time does not hand control
         // back to a match mode.
-        this.afterClosingFunc = null;
-        this.coinAmount = coin;
-        this.exprienceAmount = exprience;
-        this.arkPanel.SetActive(true);
+        afterClosingFunc = null;
+        coinAmount = coin;
+        exprienceAmount = exprience;
+        arkPanel.SetActive(true);
         // The close button stays hidden until the reward reveal finishes, so the panel cannot be
         // shut mid-animation.
-        this.ClosePanelButton.gameObject.SetActive(false);
-        this.panelAnim.SetTrigger(this.openPanel_trigger);
+        ClosePanelButton.gameObject.SetActive(false);
+        panelAnim.SetTrigger(openPanel_trigger);
         ArkPanelSoundController.instance.PlayArkComingSound();
     }
 
     public void OpenPanel(int coin, int exprience, UnityEngine.Events.UnityAction<GameMode> _afterClosingFunc)
     {
-        this.afterClosingFunc = _afterClosingFunc;
-        this.coinAmount = coin;
-        this.exprienceAmount = exprience;
-        this.arkPanel.SetActive(true);
-        this.ClosePanelButton.gameObject.SetActive(false);
-        this.panelAnim.SetTrigger(this.openPanel_trigger);
+        afterClosingFunc = _afterClosingFunc;
+        coinAmount = coin;
+        exprienceAmount = exprience;
+        arkPanel.SetActive(true);
+        ClosePanelButton.gameObject.SetActive(false);
+        panelAnim.SetTrigger(openPanel_trigger);
         ArkPanelSoundController.instance.PlayArkComingSound();
     }
 
     public void ClosePanel()
     {
-        this.backArkBg.SetActive(false);
-        this.leftStraw.SetActive(false);
-        this.rightStraw.SetActive(false);
-        this.coinText.gameObject.SetActive(false);
-        this.exprienceText.gameObject.SetActive(false);
-        this.isArkOpen = false;
-        this.arkPanel.SetActive(false);
-        if (this.afterClosingFunc != null)
-            this.Invoke("RunAfterClosingFunc", 0.25f);
+        backArkBg.SetActive(false);
+        leftStraw.SetActive(false);
+        rightStraw.SetActive(false);
+        coinText.gameObject.SetActive(false);
+        exprienceText.gameObject.SetActive(false);
+        isArkOpen = false;
+        arkPanel.SetActive(false);
+        if (afterClosingFunc != null)
+            Invoke("RunAfterClosingFunc", 0.25f);
         ArkPanelSoundController.instance.PlayCloseButtonClickSound();
     }
 
     private void RunAfterClosingFunc()
     {
         // The callback is always given GameMode.Compete.
-        this.afterClosingFunc(GameMode.Compete);
+        afterClosingFunc(GameMode.Compete);
     }
 
     public void OpenArk()
     {
         // Guards against a second tap crediting the reward twice; reset only by ClosePanel.
-        if (this.isArkOpen)
+        if (isArkOpen)
             return;
-        this.StopAllCoroutines();
-        this.StartCoroutine("cOpenArk");
-        this.isArkOpen = true;
+        StopAllCoroutines();
+        StartCoroutine("cOpenArk");
+        isArkOpen = true;
     }
 
     private IEnumerator cOpenArk()
@@ -109,50 +109,50 @@ public class ArkPanel_Controller : MonoBehaviour
         WhiteFlash.instance.Flash(0.1f, 0.05f);
         // Waits one frame so the flash starts before the chest animation triggers.
         yield return null;
-        this.panelAnim.SetTrigger(this.openArk_trigger);
-        this.panelAnim.SetTrigger(this.openStraw_trigger);
+        panelAnim.SetTrigger(openArk_trigger);
+        panelAnim.SetTrigger(openStraw_trigger);
         yield return new WaitForSeconds(0.1f);
         ArkPanelSoundController.instance.PlayOpenArkSound();
         yield return new WaitForSeconds(0.4f);
         // Coins and experience together use the NA triggers, and a single reward uses the A
         // triggers. If both are zero, nothing is shown and the close button never reappears.
-        if (this.coinAmount > 0)
+        if (coinAmount > 0)
         {
-            if (this.exprienceAmount > 0)
+            if (exprienceAmount > 0)
             {
-                this.coinText.text = this.coinAmount.ToString();
-                this.exprienceText.text = this.exprienceAmount.ToString();
-                this.panelAnim.SetTrigger(this.showCoinNA_trigger);
+                coinText.text = coinAmount.ToString();
+                exprienceText.text = exprienceAmount.ToString();
+                panelAnim.SetTrigger(showCoinNA_trigger);
                 // The combined path calls AddTotalMoney while the coin-only path calls AddMoney.
-                PlayerProperty_Controller.instance.AddTotalMoney(this.coinAmount);
+                PlayerProperty_Controller.instance.AddTotalMoney(coinAmount);
                 MenuCanvasController.instance.RefreshTotalMoney();
                 yield return new WaitForSeconds(1f);
-                this.panelAnim.SetTrigger(this.showExprienceNA_trigger);
-                ExprienceController.instance.InstantlyIncreaseExpr(this.exprienceAmount);
+                panelAnim.SetTrigger(showExprienceNA_trigger);
+                ExprienceController.instance.InstantlyIncreaseExpr(exprienceAmount);
                 MenuCanvasController.instance.RefreshPlayerRank();
                 yield return new WaitForSeconds(1f);
-                this.ClosePanelButton.gameObject.SetActive(true);
+                ClosePanelButton.gameObject.SetActive(true);
                 ArkPanelSoundController.instance.PlayCloseButtonAppearSound();
             }
             else
             {
-                this.coinText.text = this.coinAmount.ToString();
-                this.panelAnim.SetTrigger(this.showCoinA_trigger);
-                PlayerProperty_Controller.instance.AddMoney(this.coinAmount);
+                coinText.text = coinAmount.ToString();
+                panelAnim.SetTrigger(showCoinA_trigger);
+                PlayerProperty_Controller.instance.AddMoney(coinAmount);
                 MenuCanvasController.instance.RefreshTotalMoney();
                 yield return new WaitForSeconds(1f);
-                this.ClosePanelButton.gameObject.SetActive(true);
+                ClosePanelButton.gameObject.SetActive(true);
                 ArkPanelSoundController.instance.PlayCloseButtonAppearSound();
             }
         }
-        else if (this.exprienceAmount > 0)
+        else if (exprienceAmount > 0)
         {
-            this.exprienceText.text = this.exprienceAmount.ToString();
-            this.panelAnim.SetTrigger(this.showExprienceA_trigger);
-            ExprienceController.instance.InstantlyIncreaseExpr(this.exprienceAmount);
+            exprienceText.text = exprienceAmount.ToString();
+            panelAnim.SetTrigger(showExprienceA_trigger);
+            ExprienceController.instance.InstantlyIncreaseExpr(exprienceAmount);
             MenuCanvasController.instance.RefreshPlayerRank();
             yield return new WaitForSeconds(1f);
-            this.ClosePanelButton.gameObject.SetActive(true);
+            ClosePanelButton.gameObject.SetActive(true);
             ArkPanelSoundController.instance.PlayCloseButtonAppearSound();
         }
         // Saving happens on every path, including when both amounts are zero, but only after the
