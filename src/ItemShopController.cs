@@ -833,45 +833,45 @@ public class ItemShopController : MonoBehaviour
     /// </summary>
     public void ManagePlayerItemText_Shop()
     {
-        string temp = string.Empty;
+        string activeTime = string.Empty;
         string nextLevelNumber = string.Empty;
         
         // NITRO
         switch (ExtraPowers.NitroLevel) 
         {
             case 1:
-                temp = ExtraPowers.instance.nitroTime.ToString();
+                activeTime = ExtraPowers.instance.nitroTime.ToString();
                 nextLevelNumber = ExtraPowers.instance.nitroLvl2Time.ToString();
                 nitroUpgradeCostText.text = nitroLevel2Cost;
                 break;
             case 2:
-                temp = ExtraPowers.instance.nitroLvl2Time.ToString();
+                activeTime = ExtraPowers.instance.nitroLvl2Time.ToString();
                 nextLevelNumber = ExtraPowers.instance.nitroLvl3Time.ToString();
                 nitroUpgradeCostText.text = nitroLevel3Cost;
                 break;
             case 3:
-                temp = ExtraPowers.instance.nitroLvl3Time.ToString();
+                activeTime = ExtraPowers.instance.nitroLvl3Time.ToString();
                 nextLevelNumber = ExtraPowers.instance.nitroLvl4Time.ToString();
                 nitroUpgradeCostText.text = nitroLevel4Cost;
                 break;
             case 4:
-                temp = ExtraPowers.instance.nitroLvl4Time.ToString();
+                activeTime = ExtraPowers.instance.nitroLvl4Time.ToString();
                 nextLevelNumber = ExtraPowers.instance.nitroLvl5Time.ToString();
                 nitroUpgradeCostText.text = nitroLevel5Cost;
               
                 break;
             case 5:
-                temp = ExtraPowers.instance.nitroLvl5Time.ToString();
+                activeTime = ExtraPowers.instance.nitroLvl5Time.ToString();
                 // Level 5 is the cap. The upgrade button gets the inactive sprite and the coin
                 // icon and cost are hidden, because there is nothing left to buy.
-                nitroUpgradeButton.transform.GetComponent<Image>().sprite = this.inactiveUpgradeButtonSpr;
+                nitroUpgradeButton.transform.GetComponent<Image>().sprite = inactiveUpgradeButtonSpr;
                 nitroUpgradeCoinImage.SetActive(false);
                 nitroUpgradeFaText.SetActive(false);
                 nitroUpgradeCostText.text = string.Empty;
                 break;
         } 
 
-        nitroActiveTimeText.text = secondFaText.faConvert() + " " + temp;
+        nitroActiveTimeText.text = secondFaText.faConvert() + " " + activeTime;
 
         // An empty nextLevelNumber means the level is maxed or outside 1 to 5. Nitro and slow
         // motion then show "...", while coin magnet and super power show an empty label.
@@ -890,35 +890,35 @@ public class ItemShopController : MonoBehaviour
         switch (ExtraPowers.SlowMoLevel) 
         {
             case 1:
-                temp = ExtraPowers.instance.slowMotionTime.ToString();
+                activeTime = ExtraPowers.instance.slowMotionTime.ToString();
                 nextLevelNumber = ExtraPowers.instance.slowMotionLvl2Time.ToString();
                 slowMoUpgradeCostText.text = slowMoLevel2Cost;
                 break;
             case 2:
-                temp = ExtraPowers.instance.slowMotionLvl2Time.ToString();
+                activeTime = ExtraPowers.instance.slowMotionLvl2Time.ToString();
                 nextLevelNumber = ExtraPowers.instance.slowMotionLvl3Time.ToString();
                 slowMoUpgradeCostText.text = slowMoLevel3Cost;
                 break;
             case 3:
-                temp = ExtraPowers.instance.slowMotionLvl3Time.ToString();
+                activeTime = ExtraPowers.instance.slowMotionLvl3Time.ToString();
                 nextLevelNumber = ExtraPowers.instance.slowMotionLvl4Time.ToString();
                 slowMoUpgradeCostText.text = slowMoLevel4Cost;
                 break;
             case 4:
-                temp = ExtraPowers.instance.slowMotionLvl4Time.ToString();
+                activeTime = ExtraPowers.instance.slowMotionLvl4Time.ToString();
                 nextLevelNumber = ExtraPowers.instance.slowMotionLvl5Time.ToString();
                 slowMoUpgradeCostText.text = slowMoLevel5Cost;
                 break;
             case 5:
-                temp = ExtraPowers.instance.slowMotionLvl5Time.ToString();
-                slowMoUpgradeButton.transform.GetComponent<Image>().sprite = this.inactiveUpgradeButtonSpr;
+                activeTime = ExtraPowers.instance.slowMotionLvl5Time.ToString();
+                slowMoUpgradeButton.transform.GetComponent<Image>().sprite = inactiveUpgradeButtonSpr;
                 slowMoUpgradeCoinImage.SetActive(false);
                 slowMoUpgradeFaText.SetActive(false);
                 slowMoUpgradeCostText.text = string.Empty;
                 break;
         } 
 
-        slowMoActiveTimeText.text = secondFaText.faConvert() + " " + temp;
+        slowMoActiveTimeText.text = secondFaText.faConvert() + " " + activeTime;
 
         if(nextLevelNumber != string.Empty)
         {
@@ -935,38 +935,38 @@ public class ItemShopController : MonoBehaviour
         switch (ExtraPowers.CoinMagnetLevel) 
         {
             case 1:
-                temp = ExtraPowers.instance.coinMagnetLvl1Time.ToString();
+                activeTime = ExtraPowers.instance.coinMagnetLvl1Time.ToString();
                 nextLevelNumber = ExtraPowers.instance.coinMagnetLvl2Time.ToString();
                 magnetUpgradeCostText.text = coinMagnetLevel2Cost;
                 break;
             case 2:
-                temp = ExtraPowers.instance.coinMagnetLvl2Time.ToString();
+                activeTime = ExtraPowers.instance.coinMagnetLvl2Time.ToString();
                 nextLevelNumber = ExtraPowers.instance.coinMagnetLvl3Time.ToString();
                 magnetUpgradeCostText.text = coinMagnetLevel3Cost;
               
                 break;
             case 3:
-                temp = ExtraPowers.instance.coinMagnetLvl3Time.ToString();
+                activeTime = ExtraPowers.instance.coinMagnetLvl3Time.ToString();
                 nextLevelNumber = ExtraPowers.instance.coinMagnetLvl4Time.ToString();
                 magnetUpgradeCostText.text = coinMagnetLevel4Cost;
                
                 break;
             case 4:
-                temp = ExtraPowers.instance.coinMagnetLvl4Time.ToString();
+                activeTime = ExtraPowers.instance.coinMagnetLvl4Time.ToString();
                 nextLevelNumber = ExtraPowers.instance.coinMagnetLvl5Time.ToString();
                 magnetUpgradeCostText.text = coinMagnetLevel5Cost;
                
                 break;
             case 5:
-                temp = ExtraPowers.instance.coinMagnetLvl5Time.ToString();
-                coinMagnetUpgradeButton.transform.GetComponent<Image>().sprite = this.inactiveUpgradeButtonSpr;
+                activeTime = ExtraPowers.instance.coinMagnetLvl5Time.ToString();
+                coinMagnetUpgradeButton.transform.GetComponent<Image>().sprite = inactiveUpgradeButtonSpr;
                 coinMagnetUpgradeCoinImage.SetActive(false);
                 coinMagnetUpgradeFaText.SetActive(false);
                 magnetUpgradeCostText.text = string.Empty;      
                 break;
         } 
 
-        coinMagnetActiveTimeText.text =  secondFaText.faConvert() + " " + temp;
+        coinMagnetActiveTimeText.text =  secondFaText.faConvert() + " " + activeTime;
 
         if(nextLevelNumber != string.Empty)
         {
@@ -983,36 +983,36 @@ public class ItemShopController : MonoBehaviour
         switch (ExtraPowers.SuperPowerLevel) 
         {
             case 1:
-                temp = ExtraPowers.instance.superPowerLvl1Time.ToString();
+                activeTime = ExtraPowers.instance.superPowerLvl1Time.ToString();
                 nextLevelNumber = ExtraPowers.instance.superPowerLvl2Time.ToString();
                 superPowerUpgradeCostText.text = superPowerLevel2Cost;
 
                 break;
             case 2:
-                temp = ExtraPowers.instance.superPowerLvl2Time.ToString();
+                activeTime = ExtraPowers.instance.superPowerLvl2Time.ToString();
                 nextLevelNumber = ExtraPowers.instance.superPowerLvl3Time.ToString();
                 superPowerUpgradeCostText.text = superPowerLevel3Cost;
                 break;
             case 3:
-                temp = ExtraPowers.instance.superPowerLvl3Time.ToString();
+                activeTime = ExtraPowers.instance.superPowerLvl3Time.ToString();
                 nextLevelNumber = ExtraPowers.instance.superPowerLvl4Time.ToString();
                 superPowerUpgradeCostText.text = superPowerLevel4Cost;
                 break;
             case 4:
-                temp = ExtraPowers.instance.superPowerLvl4Time.ToString();
+                activeTime = ExtraPowers.instance.superPowerLvl4Time.ToString();
                 nextLevelNumber = ExtraPowers.instance.superPowerLvl5Time.ToString();
                 superPowerUpgradeCostText.text = superPowerLevel5Cost;
                 break;
             case 5:
-                temp = ExtraPowers.instance.superPowerLvl5Time.ToString();
-                superPowerUpgradeButton.transform.GetComponent<Image>().sprite = this.inactiveUpgradeButtonSpr;
+                activeTime = ExtraPowers.instance.superPowerLvl5Time.ToString();
+                superPowerUpgradeButton.transform.GetComponent<Image>().sprite = inactiveUpgradeButtonSpr;
                 superPowerUpgradeCoinImage.SetActive(false);
                 superPowerUpgradeFaText.SetActive(false);
                 superPowerUpgradeCostText.text = string.Empty;
                 break;
         } 
 
-        superPowerActiveTimeText.text = secondFaText.faConvert() + " " + temp;
+        superPowerActiveTimeText.text = secondFaText.faConvert() + " " + activeTime;
 
         if(nextLevelNumber != string.Empty)
         {
