@@ -208,8 +208,8 @@ public class RunTests
 		Assert.Equal(0, PlayerPrefs.GetInt("buyingCarStep"));
 	}
 
-	// Issue 12: a market passenger pool of a single entry spawns (its loop reaches entry 0).
-	// Issue 22: at the special fare; a spot forced to the car's own character, with a car that has none, stays empty and hidden.
+	// A market passenger pool of a single entry spawns (its loop reaches entry 0), at the special fare; a spot forced to
+	// the car's own character, with a car that has none, stays empty and hidden.
 	[Fact]
 	public void ASingleEntryMarketPassengerPoolSpawns()
 	{
@@ -239,7 +239,7 @@ public class RunTests
 		Assert.False(Shows(area));
 	}
 
-	// Issue 22: the second kind of zone and spawner (no scene holds them), on a part of their own, sharing the first spot's pools.
+	// The second kind of zone and spawner (no scene holds them), on a part of their own, sharing the first spot's pools.
 	static PassengerArea_Controller_v2 ZoneV2(Vector3 at)
 	{
 		var zone = new GameObject("zoneV2");
@@ -258,7 +258,7 @@ public class RunTests
 		return area;
 	}
 
-	// Issue 22: a zone passed with a passenger aboard counts once; as the destination it shows, though it spawned hidden.
+	// Zones of the second kind: one passed with a passenger aboard counts once; as the destination it shows, though it spawned hidden.
 	[Fact]
 	public void ZonesOfTheSecondKindCountOnceShowTheDestinationAndFillAForcedSpot()
 	{
