@@ -298,7 +298,7 @@ public class MenuTests : IDisposable
 	}
 
 	[Fact]
-	public void RewardChestAddsCoinsAndExprience()
+	public void RewardChestAddsCoinsAndExperience()
 	{
 		StartMenu();
 		int exprience = ExprienceController.instance.CurrentExprience;
