@@ -149,7 +149,7 @@ public static class GameHost
 		object r;
 		try { r = m.Invoke(target, values); }
 		catch (TargetInvocationException e) { Debug.LogException(e.InnerException); return; }
-		if (r is IEnumerator e2 && target is MonoBehaviour mb) mb.StartCoroutine(e2);
+		if (r is IEnumerator routine && target is MonoBehaviour mb) mb.StartCoroutine(routine);
 	}
 
 	// The value of a public field or property, as a scene's onClick reaches only public members: name, or

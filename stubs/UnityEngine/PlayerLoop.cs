@@ -141,7 +141,7 @@ namespace UnityEngine
 			try { r = m.Invoke(b, m.GetParameters().Length == 1 ? new[] { arg } : null); }
 			catch (Exception e) { Report(e); return null; }
 			if (returnEnumerator) return r;
-			if (r is IEnumerator e2 && !b.destroyed) b.StartCoroutine(e2);
+			if (r is IEnumerator routine && !b.destroyed) b.StartCoroutine(routine);
 			return r;
 		}
 
