@@ -551,7 +551,7 @@ public class ServerState
 
     object GiftCode(Request r)
     {
-        string code = GameServer.Unescape(r["gc"]).Trim();   // the client escapes the code once more before the form does
+        string code = r["gc"].Trim();
         if (!GiftCodes.TryGetValue(code, out var g)) return new { type = -1, amount = "0", index = 0, description = "This code is not valid" };
         if (!usedCodes.Add(r["uID"] + "|" + code.ToLowerInvariant())) return new { type = -1, amount = "0", index = 0, description = "This code was already used" };
         return new { type = g.type, amount = g.amount.ToString(), index = g.index, description = g.description };
