@@ -24,6 +24,6 @@ public class MessageBoxCountText : MonoBehaviour
 
     void Awake()
     {
-        MessageBoxCountText.instance = this;
+        instance = this;
     }
 }
